@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// Small player blood effect that spawns its prefab above the player and then destroys itself.
+/// </summary>
+[RequireComponent(typeof(Rigidbody2D))]
+[RequireComponent(typeof(Collider2D))]
+public class BloodPlayerSmall : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject bloodPreFab;
+    [SerializeField]
+    private GameObject player;
+    private Rigidbody2D projectileRB;
+    private Transform projectilePos;
+    private Animator projectileAnim;
+    private Vector2 ProjTrans;
+    private Vector2 direction;
+    private bool facing;
+    private bool HAS_COLLIDED;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        projectileRB = this.GetComponent<Rigidbody2D>();
+        projectilePos = this.GetComponent<Transform>();
+        projectileAnim = this.GetComponent<Animator>();
+
+        ProjTrans = new Vector2(projectilePos.position.x, projectilePos.position.y);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void FixedUpdate()
+    {
+    }
+    
+    public void initialized(Vector2 direction)
+    {
+        this.direction = direction; 
+    }
+
+    public void ProjectileCollide()
+    {
+        // Position is the player's transform raised by 2 units, with no rotation.
+        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+            player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
+        // This object is gone right after the spawn.
+        OnBecameInvisible();
+    }
+
+    /// <summary>
+    /// Also triggered by Unity when the object leaves every camera.
+    /// </summary>
+    public void OnBecameInvisible()
+    {
+        Destroy(this.gameObject);
+    }
+}

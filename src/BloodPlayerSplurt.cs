@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// Needs only a Collider2D; no Rigidbody2D is required.
+/// </summary>
+[RequireComponent(typeof(Collider2D))]
+public class BloodPlayerSplurt : MonoBehaviour
+{
+    [SerializeField]
+    private GameObject bloodPreFab;
+    [SerializeField]
+    private GameObject player;
+    private Rigidbody2D projectileRB;
+    private Transform projectilePos;
+    private Animator projectileAnim;
+    private Vector2 ProjTrans;
+    private Vector2 direction;
+    private bool facing;
+    private bool HAS_COLLIDED;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        projectileRB = this.GetComponent<Rigidbody2D>();
+        projectilePos = this.GetComponent<Transform>();
+        projectileAnim = this.GetComponent<Animator>();
+
+        ProjTrans = new Vector2(projectilePos.position.x, projectilePos.position.y);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    private void FixedUpdate()
+    {
+    }
+
+    public void initialized(Vector2 direction)
+    {
+        this.direction = direction; 
+    }
+
+    public void ProjectileCollide()
+    {
+        // Spawned 2 units above the player with no rotation.
+        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+            player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
+        // Self destroys straight after spawning.
+        OnBecameInvisible();
+    }
+
+    /// <summary>
+    /// Unity also calls this when the object is no longer visible.
+    /// </summary>
+    public void OnBecameInvisible()
+    {
+        Destroy(this.gameObject);
+    }
+}

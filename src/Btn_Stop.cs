@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Emote button for right: lights on right input, and attack confirms it and plays the stop emote.
+/// </summary>
+public class Btn_Stop : MonoBehaviour
+{
+    private Animator btnAnim;
+    
+
+    [SerializeField]
+    private PlayerAudio playerAudio;
+    [SerializeField]
+    private GameObject btn;
+    [SerializeField]
+    private Player player;
+
+	// Use this for initialization
+	void Start ()
+    {
+        btnAnim = GetComponent<Animator>();
+        btn.SetActive(true);
+    }
+	
+	// Update is called once per frame
+	void FixedUpdate ()
+    {
+
+        if(player.btn_emote_active)
+        {
+
+            if(player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("idle") && !GlobalVars.PAUSE_HARD)
+            {
+                // Left is not excluded, so holding both can light this button and Btn_Fight
+                // together.
+                if(player.btn_right_active && !player.btn_up_active && !player.btn_down_active)
+                {
+                    if(btnAnim.GetCurrentAnimatorStateInfo(0).IsTag("unlit") && !GlobalVars.BTN_CONFIRM
+                        || btnAnim.GetCurrentAnimatorStateInfo(0).IsTag("confirm") && !GlobalVars.BTN_CONFIRM)
+                    {
+                        btnAnim.Play("btn_lit");
+                    }
+                    else if (btnAnim.GetCurrentAnimatorStateInfo(0).IsTag("lit") && !GlobalVars.BTN_CONFIRM
+                        && player.btn_attack_one_active)
+                    {
+                        btnAnim.Play("btn_confirm");
+                        // Shared with all emote buttons; while set, every button stops reacting.
+                        GlobalVars.BTN_CONFIRM = true;
+                        player.EmoteStop();
+                    }
+                }
+                else if(!GlobalVars.BTN_CONFIRM)
+                {
+                    // Leaving the direction returns the button to its idle loop, unless a confirm
+                    // is pending.
+                    btnAnim.Play("btn_loop");
+                }
+            }
+
+        }
+
+        
+
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class InventoryItem_02 : MonoBehaviour
+{
+    Animator inventAnim;
+    [SerializeField] private GlobalAudio globalAudio;
+    [SerializeField] private TutorialBox tutBoxObj;
+    [HideInInspector] private bool doOnce = false;
+
+    void Start()
+    {
+        inventAnim = GetComponent<Animator>();
+    }
+
+    void Update()
+    {
+        //Seduce
+        if (PauseScreen.INVENTORY_COUNT_X == 2 && PauseScreen.INVENTORY_COUNT_Y == 1)
+        {
+            inventAnim.Play("Inventory_item_active");
+            if (doOnce == false)
+            {
+                if(GlobalVars.PLAYER_MIND_BOND_SEDUCE > 0)
+                {
+                    tutBoxObj.DisplayDialogue("seduce_inventory");
+                }
+                globalAudio.MenuSelect();
+                doOnce = true;
+            }
+        }
+        else
+        {
+            inventAnim.Play("Inventory_item_static");
+            doOnce = false;
+        }
+    }
+}
