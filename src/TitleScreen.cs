@@ -156,7 +156,11 @@ public class TitleScreen : MonoBehaviour
 
     public void ConfirmButton()
     {
-
+        // The first entry starts the game at the stage CURRENT_STAGE names.
+        if (MENU_COUNT == 0 && BTN_CONFIRM_TIMER == 0)
+        {
+            GameManager.GoToStage(GlobalVars.CURRENT_STAGE);
+        }
     }
 
 

@@ -1,0 +1,14 @@
+// Stand-in for the TextMesh Pro package: its text components hold text.
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public class TMP_Text : Graphic
+    {
+        public string text = "";
+        public float fontSize = 36f;
+        public void SetText(string value) => text = value;
+    }
+    public class TextMeshProUGUI : TMP_Text { }
+    public class TextMeshPro : TMP_Text { }
+}

@@ -1,0 +1,118 @@
+// Stand-in for the Unity engine's Animator: the host gives it a RuntimeAnimatorController listing its
+// states (name, tag, length, and the state it moves to when it ends). Each layer plays one state whose
+// normalized time grows with scaled time; parameters and layer weights are stored.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AnimationState
+    {
+        public string name, tag = "";
+        public float length = 1f;
+        /// <summary>The state played when this one ends; null keeps the state (looping or holding).</summary>
+        public string next;
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        public RuntimeAnimatorController Add(string name, string tag = "", float length = 1f, string next = null)
+        {
+            states[name] = new AnimationState { name = name, tag = tag, length = length, next = next };
+            return this;
+        }
+        internal virtual AnimationState Find(string name) => states.TryGetValue(name, out var s) ? s : null;
+    }
+
+    /// <summary>Replaces a controller's clips and keeps its states.</summary>
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        public RuntimeAnimatorController runtimeAnimatorController;
+        internal override AnimationState Find(string name) => base.Find(name) ?? runtimeAnimatorController?.Find(name);
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal AnimationState state;
+        internal float time;
+        public bool IsName(string name) => state != null && state.name == name;
+        public bool IsTag(string tag) => state != null && state.tag == tag;
+        public float normalizedTime => state == null ? 0 : time / state.length;
+        public float length => state?.length ?? 1f;
+        public int shortNameHash => state?.name.GetHashCode() ?? 0;
+    }
+
+    public class Animator : Behaviour
+    {
+        class Layer { public AnimationState state; public float time, weight; }
+        Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
+        Dictionary<string, object> parameters = new Dictionary<string, object>();
+        public RuntimeAnimatorController runtimeAnimatorController;
+        public float speed = 1f;
+
+        internal override Component Copy()
+        {
+            var a = (Animator)base.Copy();
+            a.layers = layers.ToDictionary(p => p.Key, p => new Layer { state = p.Value.state, time = p.Value.time, weight = p.Value.weight });
+            a.parameters = new Dictionary<string, object>(parameters);
+            return a;
+        }
+
+        Layer Get(int layer)
+        {
+            if (!layers.TryGetValue(layer, out var l)) layers[layer] = l = new Layer { weight = layer == 0 ? 1 : 0 };
+            return l;
+        }
+
+        AnimationState Resolve(string name) => runtimeAnimatorController?.Find(name) ?? new AnimationState { name = name };
+
+        public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
+        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
+        /// <summary>Sets the layer's state; a normalized time, where given, places it within the state.</summary>
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            Layer l = Get(layer < 0 ? 0 : layer);
+            AnimationState s = Resolve(stateName);
+            bool same = l.state != null && l.state.name == s.name;
+            l.state = s;
+            if (!float.IsNegativeInfinity(normalizedTime)) l.time = normalizedTime * s.length;
+            else if (!same) l.time = 0;
+        }
+        public void CrossFade(string stateName, float duration) => Play(stateName);
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
+        {
+            Layer l = Get(layer);
+            return new AnimatorStateInfo { state = l.state, time = l.time };
+        }
+
+        public void SetLayerWeight(int layer, float weight) => Get(layer).weight = weight;
+        public float GetLayerWeight(int layer) => Get(layer).weight;
+
+        public void SetBool(string name, bool value) => parameters[name] = value;
+        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
+        public void SetTrigger(string name) => parameters[name] = true;
+        public void ResetTrigger(string name) => parameters.Remove(name);
+        public bool GetTrigger(string name) => GetBool(name);
+        public void SetFloat(string name, float value) => parameters[name] = value;
+        public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
+        public void SetInteger(string name, int value) => parameters[name] = value;
+        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
+
+        /// <summary>Moves every layer's time on; a state that ends moves to its next state, if it names one.</summary>
+        internal void Advance(float dt)
+        {
+            foreach (var l in layers.Values.ToList())
+            {
+                if (l.state == null) continue;
+                l.time += dt * speed;
+                if (l.state.next != null && l.time >= l.state.length)
+                {
+                    l.time -= l.state.length;
+                    l.state = Resolve(l.state.next);
+                }
+            }
+        }
+    }
+}
