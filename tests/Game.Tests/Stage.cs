@@ -1,0 +1,57 @@
+// The objects every stage scene holds, built as the scenes hold them: the main camera (Camera,
+// CamFollowPlayer, GlobalAudio, GlobalVars, SoundMixer, its audio channels) and the player (tag
+// "player": Rigidbody2D, BoxCollider2D, Animator, SkeletonAnimator, MeshRenderer, Player, PlayerAudio).
+using System;
+using UnityEngine;
+using UnityEngine.Audio;
+
+public class Stage
+{
+    public GameObject camObj, playerObj;
+    public Player player;
+    public Animator anim;
+    public Rigidbody2D body;
+    public GlobalAudio audio;
+    public GlobalVars vars;
+    public SoundMixer mixer;
+    public PlayerAudio playerAudio;
+
+    /// <summary>Resets the world and builds a stage; the player's animator lists the given states (see World.Anim).
+    /// `more` adds the test's own objects inside the same load, so their fields are set before any Awake.</summary>
+    public static Stage Build(string[] playerStates, Action<Stage> more = null)
+    {
+        World.Reset();
+        var s = new Stage();
+        World.Scene(() =>
+        {
+            s.playerObj = World.Obj("Player", "player");
+            s.body = s.playerObj.Add<Rigidbody2D>();
+            s.playerObj.Add<BoxCollider2D>().size = new Vector2(1, 2);
+            s.anim = s.playerObj.Anim(playerStates);
+            s.playerObj.Add<Spine.Unity.SkeletonAnimator>();
+            s.playerObj.Add<MeshRenderer>();
+            s.player = s.playerObj.Add<Player>();
+            var channels = new AudioSource[6];
+            var voice = World.Obj("PlayerAudio", parent: s.playerObj);
+            for (int i = 0; i < 6; i++) channels[i] = World.Channel(voice, "p_channel_0" + i);
+            s.playerAudio = voice.Add<PlayerAudio>();
+            s.playerAudio.SoundChannels = channels;
+            s.player.playerAudio = s.playerAudio;
+
+            s.camObj = World.Obj("Main Camera", "MainCamera");
+            s.camObj.transform.position = new Vector3(0, 0, -8);
+            s.camObj.Add<Camera>();
+            s.camObj.Add<CamFollowPlayer>();
+            s.audio = s.camObj.Add<GlobalAudio>();
+            foreach (var f in typeof(GlobalAudio).GetFields())
+                if (f.FieldType == typeof(AudioSource)) f.SetValue(s.audio, World.Channel(s.camObj, f.Name));
+                else if (f.FieldType == typeof(AudioClip)) f.SetValue(s.audio, new AudioClip(f.Name));
+            s.vars = s.camObj.Add<GlobalVars>();
+            s.mixer = s.camObj.Add<SoundMixer>();
+            s.mixer.globalAudio = s.audio;
+            s.mixer.masterMixer = new AudioMixer();
+            more?.Invoke(s);
+        });
+        return s;
+    }
+}
