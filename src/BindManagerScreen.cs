@@ -58,8 +58,7 @@ public class BindManagerScreen : MonoBehaviour
 
 
     /// <summary>
-    /// Static, so it outlives this component; Start adds fixed keys, and Dictionary.Add throws on a
-    /// key that is already present, so a second Start in the same session fails here.
+    /// Static, so it outlives this component; Start empties it and adds the fixed keys again.
     /// </summary>
     public static Dictionary<string, string> bind_menu_01 = new Dictionary<string, string>();
 
@@ -106,6 +105,7 @@ public class BindManagerScreen : MonoBehaviour
         menuTrans = GetComponent<Transform>();
 
         //GAMEPLAY CONTROLS
+        bind_menu_01.Clear();
         bind_menu_01.Add("mindBond", "I");
         // The labels below read these keys by name; renaming a key here without changing its
         // lookup throws KeyNotFoundException.

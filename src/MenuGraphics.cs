@@ -41,8 +41,8 @@ public class MenuGraphics : MonoBehaviour
             {
                 QualitySettings.SetQualityLevel(i, false);
             }
-            // Adds each index, not one per level; with four levels the total becomes 0+1+2+3 = 6.
-            MENU_LIST_TOTAL += i;
+            // The total is the last level's index, where the cursor stops.
+            MENU_LIST_TOTAL = i;
             Debug.Log("GRAPHIC MENU_LIST_TOTAL: " + MENU_LIST_TOTAL + "G_LEVELS" + graphic_levels);
         }
     }

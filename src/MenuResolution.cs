@@ -39,11 +39,12 @@ public class MenuResolution : MonoBehaviour
         Resolution[] resolutions = Screen.resolutions;
         resolutionsGlobal = resolutions;
 
-        MENU_LIST_TOTAL = resolutions.Length;
+        // The total is the last index, where the cursor stops.
+        MENU_LIST_TOTAL = resolutions.Length - 1;
 
-        resolution_values_width = new float[MENU_LIST_TOTAL];
-        resolution_values_height = new float[MENU_LIST_TOTAL];
-        resolution_values_refresh_rate = new float[MENU_LIST_TOTAL];
+        resolution_values_width = new float[resolutions.Length];
+        resolution_values_height = new float[resolutions.Length];
+        resolution_values_refresh_rate = new float[resolutions.Length];
 
 
 
@@ -93,8 +94,7 @@ public class MenuResolution : MonoBehaviour
 
 
 
-                // The right arrow hides only once MENU_LIST reaches the total, which is one past
-                // the last valid index.
+                // The right arrow hides on the last entry.
                 if (MENU_LIST >= MENU_LIST_TOTAL)
                 {
                     arrowRight.SetActive(false);
