@@ -17,9 +17,8 @@ public class StealthArea : MonoBehaviour
         {
             player = other.gameObject.GetComponent<Player>();
 
-            // Passes when the enemy is neutral and is either not dead or not knocked out, so a
-            // neutral enemy that is only one of the two still allows stealth.
-            if(!enemy.ENEMY_DEAD && enemy.MIND_STATE_NEUTRAL || !enemy.ENEMY_KO && enemy.MIND_STATE_NEUTRAL)
+            // Passes when the enemy is neutral, not dead and not knocked out.
+            if(!enemy.ENEMY_DEAD && !enemy.ENEMY_KO && enemy.MIND_STATE_NEUTRAL)
             {
                 if(Player.PLAYER_ALIVE)
                 {
