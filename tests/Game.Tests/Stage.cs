@@ -8,7 +8,7 @@ using UnityEngine.Audio;
 
 public class Stage
 {
-    public GameObject camObj, playerObj;
+    public GameObject camObj, playerObj, feet;
     public Player player;
     public Animator anim;
     public Rigidbody2D body;
@@ -18,11 +18,14 @@ public class Stage
     public PlayerAudio playerAudio;
 
     /// <summary>States Player plays by name alone that its controller holds on other layers than the base one
-    /// (4 stance, 5 brain, 7 dynasty, 8 pick-up, 9 cape), so that they don't replace the base state.</summary>
+    /// (4 stance, 5 brain, 7 dynasty, 8 carrying, 9 cape), so that they don't replace the base state; a pick-up
+    /// moves on to holding and a put-down to empty hands, as the controller's transitions do.</summary>
     public static readonly string[] SideLayerStates =
     {
         "tendril_default@4", "brain_state_default@5", "brain_confirmed@5", "brain_exit@5", "brain_fatigued@5",
-        "dynasty_upper_cut@7", "dynasty_attack_right@7", "dynasty_attack_left@7", "pick_up_idle@8",
+        "dynasty_upper_cut@7", "dynasty_attack_right@7", "dynasty_attack_left@7",
+        "pick_up@8:carrying:0.6:pick_up_idle", "pick_up_crawl@8:carrying:0.6:pick_up_crawl_idle", "pick_up_idle@8:carrying", "pick_up_crawl_idle@8:carrying",
+        "put_down@8::0.6:hands_free", "put_down_crawl@8::0.6:hands_free", "hands_free@8",
         "cape_idle@9", "cape_run@9", "cape_fall@9", "cape_hang@9", "cape_crawl@9", "cape_hidden@9",
     };
 
@@ -37,6 +40,7 @@ public class Stage
             s.playerObj = World.Obj("Player", "player");
             s.body = s.playerObj.Add<Rigidbody2D>();
             s.playerObj.Add<BoxCollider2D>().size = new Vector2(1, 2);
+            s.feet = World.Obj("Feet", "player_feet_area", s.playerObj);
             s.anim = s.playerObj.Anim(playerStates.Concat(SideLayerStates).ToArray());
             s.playerObj.Add<Spine.Unity.SkeletonAnimator>();
             s.playerObj.Add<MeshRenderer>();
@@ -63,5 +67,13 @@ public class Stage
             more?.Invoke(s);
         });
         return s;
+    }
+
+    /// <summary>A ground the player's feet stay on, every fixed step, until the contact is destroyed.</summary>
+    public Contact Stand(string groundTag = "platform_ground")
+    {
+        var ground = World.Obj("Ground", groundTag);
+        ground.Add<Ground>();
+        return Contact.Keep(ground, feet);
     }
 }
