@@ -25,6 +25,7 @@ public class CheckPoint : MonoBehaviour {
 			// Only x and y are stored; the Player component must be on the same collider object
 			// that carries the "player" tag.
 			player.playerPosX = new Vector2(transform.position.x, transform.position.y);	
+			CHECK_POINT_REACHED = true;
 
 		}
 	}
