@@ -35,7 +35,7 @@ public class DeathTests
             e.Add<Rigidbody2D>().gravityScale = 0;
             e.Add<BoxCollider2D>();
             e.Add<MeshRenderer>();
-            e.Anim("idle:can_attack", "idle_hostile", "fall");
+            e.Anim("idle:can_attack", "idle_hostile", "open_door", "fall");
             enemy = e.Add<SentientEnemy>();
             enemy.Set("soulProbedDadta", World.Obj("SoulData", parent: e));
             enemy.enemy_run = World.Obj("Run", parent: e).Add<EnemyRun>();
@@ -84,7 +84,10 @@ public class DeathTests
         Assert.Equal("death_hit_air", s.anim.State());
         Assert.False(Player.PLAYER_ALIVE);
 
+        // GlobalVars waits the death's 3 s, then FadeToBlack blacks out.
+        float died = Time.time;
         Assert.True(Host.RunUntil(() => screen.activeSelf, 4f));
+        Assert.InRange(Time.time - died, 2.9f, 3.1f);
         Assert.Equal("black_screen_fade_in", screen.GetComponent<Animator>().State());
         Respawn();
         Assert.Equal(new Vector2(10, 5), (Vector2)s.playerObj.transform.position);
@@ -229,6 +232,98 @@ public class DeathTests
         Assert.Equal("platform_respawn", platform.GetComponent<Animator>().State());
         Assert.True(laserTrap.UP);
         Assert.True(laser.transform.position.y < 0.5f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ABlinkingLaserSwitchesItsKillAreaAndHumInTurn()
+    {
+        BuildTraps(blink: true);
+        var laserAnim = laser.GetComponent<Animator>();
+        Assert.True(Host.RunUntil(() => !killArea.activeSelf, 0.5f));
+        Assert.False(laserTrap.Sound_channel.isPlaying);
+        Assert.Equal("laser_inactive", laserAnim.State());
+        float off = Time.time;
+        Assert.True(Host.RunUntil(() => killArea.activeSelf, 0.5f));
+        Assert.InRange(Time.time - off, 0.09f, 0.12f);
+        Assert.True(laserTrap.Sound_channel.isPlaying);
+        Assert.Equal("laser_active", laserAnim.State());
+        Assert.Equal(0f, laser.transform.position.y);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AnEvadingPlayerOnlyDodgesTheLaser()
+    {
+        BuildTraps(blink: false);
+        var evadeArea = World.Obj("EvadeArea", "player_evade_area", s.playerAudio.gameObject);
+        killArea.Touch(evadeArea, "OnTriggerStay2D");
+        Assert.Equal("evade_2", s.anim.State());
+        Host.Seconds(1f);
+        Assert.True(Player.PLAYER_ALIVE);
+        Assert.Equal(3, Player.player_health);
+        Assert.True(s.playerObj.GetComponent<MeshRenderer>().enabled);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheFireWallWarnsThenAssaultsCoolsOffAndAnAllySwitchesItOffUntilRespawn()
+    {
+        FireWall wall = null;
+        GameObject inner = null, pit = null;
+        Build(st =>
+        {
+            var w = World.Obj("FireWall");
+            w.Anim("fire_wall_neutral_idle:neutral", "fire_wall_FX_idle:neutral", "fire_wall_FX_warning:warning", "fire_wall_FX_pass");
+            wall = w.Add<FireWall>();
+            wall.FIRE_WALL_ACTIVE = true;
+            wall.TIMER_COOL_OFF = 10;
+            wall.barrier = World.Obj("Barrier", parent: w);
+            wall.fatalArea = World.Obj("FatalArea", parent: w);
+            wall.channel_01 = World.Channel(w, "fire_01");
+            wall.channel_02 = World.Channel(w, "fire_02");
+            wall.warning_sound = new AudioClip("warning");
+            wall.pass_sound = new AudioClip("pass");
+            inner = World.Obj("ColliderA", parent: w);
+            inner.Add<FireWall_collider_A>().Set("Parent", wall);
+            pit = World.Obj("Pit");
+            pit.Add<Pit>();
+        });
+        wall.anim.Play("fire_wall_neutral_idle");
+        // Inside before any warning: no assault.
+        inner.Touch(playerArea, "OnTriggerStay2D");
+        Assert.False(wall.anim.GetTrigger("do_assault"));
+
+        wall.gameObject.Touch(playerArea, "OnTriggerStay2D");
+        Assert.True(wall.anim.GetTrigger("do_warning"));
+        Assert.Equal("fire_wall_FX_warning", wall.anim.State());
+        Assert.Equal("warning", wall.channel_01.clip.name);
+        Assert.True(wall.channel_01.isPlaying && wall.channel_01.loop);
+        inner.Touch(playerArea, "OnTriggerStay2D");
+        Assert.True(wall.anim.GetTrigger("do_assault"));
+        // The player gone, the warning cools off after TIMER_COOL_OFF steps.
+        Assert.True(Host.RunUntil(() => wall.anim.GetTrigger("do_neutral"), 0.3f));
+        Assert.Equal("fire_wall_FX_idle", wall.anim.State());
+        Assert.False(wall.channel_01.isPlaying);
+
+        // A team A ally standing hostile at it uses the device and the wall lets pass.
+        var body = World.Obj("Body", "enemy_body", enemy.gameObject);
+        enemy.TEAM = "A";
+        enemy.FRIENDLY_ATTACK = true;
+        enemy.enemyAnim.Play("idle_hostile");
+        inner.Touch(body, "OnTriggerStay2D");
+        Assert.Equal("open_door", enemy.enemyAnim.State());
+        Assert.True(wall.DEACTIVATED);
+        Assert.Equal("pass", wall.channel_01.clip.name);
+        Host.Frames(2);
+        Assert.False(wall.barrier.activeSelf || wall.fatalArea.activeSelf);
+        Assert.Equal("fire_wall_FX_pass", wall.anim.State());
+
+        pit.Touch(s.playerObj, "OnCollisionStay2D");
+        Respawn();
+        Assert.False(wall.DEACTIVATED);
+        Assert.True(wall.barrier.activeSelf && wall.fatalArea.activeSelf);
+        Assert.Equal("fire_wall_neutral_idle", wall.anim.State());
         Assert.Empty(Host.Errors);
     }
 }
