@@ -46,9 +46,8 @@ public class Stage
             s.playerObj.Add<MeshRenderer>();
             s.player = s.playerObj.Add<Player>();
             var channels = new AudioSource[6];
-            var voice = World.Obj("PlayerAudio", parent: s.playerObj);
-            for (int i = 0; i < 6; i++) channels[i] = World.Channel(voice, "p_channel_0" + i);
-            s.playerAudio = voice.Add<PlayerAudio>();
+            for (int i = 0; i < 6; i++) channels[i] = World.Channel(s.playerObj, "p_channel_0" + i);
+            s.playerAudio = s.playerObj.Add<PlayerAudio>();
             s.playerAudio.SoundChannels = channels;
             s.player.playerAudio = s.playerAudio;
 
