@@ -50,9 +50,9 @@ public class SoundTests
 
         s.audio.MenuSelect();
         Assert.Equal("ac_menu_select", s.audio.sn_channel_04.clip.name);
-        s.playerAudio.FleshImpactSound();
-        Assert.StartsWith("ac_hitFlesh_0", s.playerAudio.SoundChannels[2].clip.name);
-        Assert.True(s.playerAudio.SoundChannels[2].isPlaying);
+        s.playerAudio.DeathByLaserSound();
+        Assert.Equal("ac_death_by_laser", s.playerAudio.SoundChannels[0].clip.name);
+        Assert.True(s.playerAudio.SoundChannels[0].isPlaying);
         enemy.FleshImpactSound();
         Assert.StartsWith("ac_hitFlesh_0", enemy.SoundChannels[2].clip.name);
         Assert.True(enemy.SoundChannels[2].isPlaying);
