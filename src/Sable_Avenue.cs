@@ -178,8 +178,8 @@ public class Sable_Avenue : MonoBehaviour
             {
                 // A knockout and a death both count as defeat; the flag then stops further checks
                 // until a respawn resets it.
-                if (enemyObj_01.GetComponentInChildren<SentientEnemy>().ENEMY_KO == true ||
-                    enemyObj_01.GetComponentInChildren<SentientEnemy>().ENEMY_DEAD == true)
+                if (enemyObj_01.GetComponentInChildren<SentientEnemy>(true).ENEMY_KO == true ||
+                    enemyObj_01.GetComponentInChildren<SentientEnemy>(true).ENEMY_DEAD == true)
                 {
                     Sable_Avenue.ENEMY_DEFEATED_01 = true;
                 }
