@@ -377,4 +377,470 @@ public class StageEventTests
         Respawn(0.1f);
         Assert.Equal(40f, s.playerObj.transform.position.x, 3);
     }
+
+    // ---------------- Sable_Underground_labs_A ----------------
+    Conduit conduit; GameObject conduitArea, key, assassin, audioPlay, cutscene01, cutsceneDoor; LockedDoor undDoor; FireWall undWall; CheckPoint undCheck;
+
+    void BuildUnderground(bool saved = false)
+    {
+        Build(st =>
+        {
+            GameManager.SAVE_LOCATION_CYBER_LAB_UNDERGROUND_A_01 = saved;
+            World.Obj("tendril_hold_area", "tendril_hold_area", st.playerObj);
+            var conduitObj = World.Obj("Conduit_A");
+            conduitObj.Anim("Conduit_idle_loop", "Conduit_idle_engaged");
+            conduit = conduitObj.Add<Conduit>();
+            conduit.CONDUIT_TYPE = "A";
+            conduit.channel_01 = World.Channel(conduitObj, "c_01");
+            conduit.channel_02 = World.Channel(conduitObj, "c_02");
+            conduitArea = World.Obj("ConduitArea", parent: conduitObj);
+            conduitArea.Add<ConduitArea>().Set("conduitParent", conduit);
+            key = World.Obj("DNA_key_A", "KEY");
+            key.Anim("key_idle:off", "key_active");
+            key.Add<Rigidbody2D>().isKinematic = true;
+            key.Add<MeshRenderer>();
+            key.Add<KeyObject>().KEY_TYPE = "A";
+            undDoor = Door("Door_A", type: "A");
+            undWall = Wall();
+            undCheck = Check("check_point_00", 20);
+            assassin = World.Obj("d_assasin_enemy_02");
+            audioPlay = World.Obj("audio_play_01", active: false);
+            cutscene01 = World.Obj("cutscene_01");
+            cutsceneDoor = World.Obj("cutscene_door", active: false);
+            World.Obj("Sable_Underground_labs_A").Add<Sable_Underground_labs_A>().Set("player", st.player).Set("conduit_A", conduit)
+                .Set("DNA_key_OBJ_A", key).Set("Door_A", undDoor).Set("d_assasin_enemy_02", assassin).Set("FireWall_OBJ_01", undWall)
+                .Set("cutscene_01", cutscene01).Set("audio_play_01", audioPlay).Set("cutscene_door", cutsceneDoor)
+                .Set("check_point_00", undCheck).Set("check_point_lasers", Check("check_point_lasers", 60));
+        });
+        Host.Frame();
+    }
+
+    [Fact]
+    public void UndergroundLab_KeyInTheConduit_UnlocksTheDoor_DropsTheFireWall_SetsTheSaveFlag()
+    {
+        BuildUnderground();
+        key.GetComponent<KeyObject>().keyAnim.Play("key_idle");
+        conduitArea.Touch(key, "OnTriggerStay2D");
+        Assert.True(conduit.KEY_INSERTED);
+        Host.Seconds(0.1f);
+        Assert.True(GameManager.SAVE_LOCATION_CYBER_LAB_UNDERGROUND_A_01);
+        Assert.False(undDoor.LOCKED);
+        Assert.False(key.activeSelf);
+        Assert.True(undWall.DEACTIVATED);
+        Assert.False(undWall.barrier.activeSelf);
+        Assert.True(undCheck.ACTIVE);
+        Assert.True(audioPlay.activeSelf && cutsceneDoor.activeSelf);
+        Assert.False(s.player.facingRight);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void UndergroundLab_ReturnWithTheSaveFlag_RestoresTheUnlockedRoomFacingRight()
+    {
+        BuildUnderground(saved: true);
+        Assert.True(undCheck.ACTIVE && conduit.KEY_INSERTED && undWall.DEACTIVATED);
+        Assert.False(undDoor.LOCKED);
+        Assert.False(key.activeSelf || cutscene01.activeSelf || cutsceneDoor.activeSelf);
+        Assert.True(s.player.facingRight);
+        Host.Frame();
+        Assert.False(audioPlay.activeSelf);
+    }
+
+    [Fact]
+    public void UndergroundLab_RespawnAfterTheKey_ReShowsTheAssassin_KeepsTheRoomUnlocked()
+    {
+        BuildUnderground();
+        conduit.KEY_INSERTED = true;
+        Host.Frame();
+        assassin.SetActive(false);
+        Respawn(0.5f);
+        Assert.True(assassin.activeSelf);
+        Assert.False(audioPlay.activeSelf);
+        Assert.True(conduit.KEY_INSERTED);
+        Assert.True(undWall.DEACTIVATED);
+    }
+
+    // ---------------- winterStreet ----------------
+    WinterStreet street; SentientEnemy[] wave1; SentientEnemy enemy06; GameObject wave1Obj, wave2Obj, capsule, capsulePos, camPoint1;
+
+    void BuildStreet()
+    {
+        Build(st =>
+        {
+            wave1Obj = World.Obj("enemy_wave_01");
+            wave1 = Enumerable.Range(1, 5).Select(i => Enemy("enemy_0" + i, wave1Obj)).ToArray();
+            wave2Obj = World.Obj("enemy_wave_02");
+            enemy06 = Enemy("enemy_06", wave2Obj);
+            capsule = World.Obj("Capsule", active: false);
+            capsulePos = World.Obj("CapsulePos");
+            capsulePos.transform.position = new Vector3(12, 3, 0);
+            camPoint1 = World.Obj("cam_point_01", "cam_point_01");
+            World.Obj("cam_point_02", "cam_point_02");
+            street = World.Obj("winterStreet").Add<WinterStreet>();
+            street.Set("CapsuleOBJ", capsule).Set("CapsuleOBJPOS", capsulePos).Set("wScreen", World.Obj("wScreen"))
+                .Set("enemy_wave_01", wave1Obj).Set("enemy_wave_02", wave2Obj).Set("enemy_06", enemy06).Set("globalAudio", st.audio);
+            for (int i = 0; i < 5; i++) street.Set("enemy_0" + (i + 1), wave1[i]);
+        });
+        Host.Frame();
+    }
+
+    [Fact]
+    public void WinterStreet_WaveOneDownBringsWaveTwo_EnemySixDownShowsTheCapsule()
+    {
+        BuildStreet();
+        Assert.False(wave2Obj.activeSelf);
+        foreach (var e in wave1) e.EnemyKO();
+        Host.Seconds(2.1f);
+        Assert.NotNull(Clone("wScreen"));
+        Assert.False(wave2Obj.activeSelf);
+        Host.Seconds(0.15f);
+        Assert.True(wave2Obj.activeSelf);
+        Assert.True(enemy06.ALERTED_ENEMY);
+        Host.Seconds(0.1f);
+        Assert.Same(camPoint1.transform, CamTarget());
+        Host.Seconds(4f);
+        Assert.Same(s.playerObj.transform, CamTarget());
+
+        enemy06.EnemyKO();
+        Host.Frame();
+        Assert.True(capsule.activeSelf);
+        Assert.Equal(12f, capsule.transform.position.x, 3);
+        Assert.Equal(2, GameManager.CASE_PROGRESS_02);
+        Assert.Equal("cam_point_02", CamTarget().name);
+        Assert.Equal(s.audio.ac_good_move, s.audio.sn_channel_01.clip);
+        Host.Frame();
+        Assert.False(wave1Obj.activeSelf || wave2Obj.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void WinterStreet_FriendsCountAsDefeats_BringWaveTwo()
+    {
+        BuildStreet();
+        for (int i = 0; i < 3; i++) wave1[i].EnemyKO();
+        wave1[3].MIND_STATE_FRIENDLY = wave1[4].MIND_STATE_FRIENDLY = true;
+        Host.Seconds(2.5f);
+        Assert.True(wave2Obj.activeSelf);
+    }
+
+    [Fact]
+    public void WinterStreet_RespawnBeforeWaveTwo_CancelsIt()
+    {
+        BuildStreet();
+        foreach (var e in wave1) e.EnemyKO();
+        Host.Seconds(1f);
+        foreach (var e in wave1) e.respawn();
+        Respawn(3f);
+        Assert.False(wave2Obj.activeSelf);
+        Assert.Null(Clone("wScreen"));
+    }
+
+    // ---------------- NLC_Plaza ----------------
+    SentientEnemy leader; GameObject setup, good, posA, caseO1, caseO2Inv, savePoint, safeLoot, item; LockedDoor plazaDoor;
+
+    void BuildPlaza()
+    {
+        Build(st =>
+        {
+            leader = Enemy("gang_leader");
+            setup = World.Obj("CutsceneSetup", active: false);
+            good = World.Obj("CutsceneGood", active: false);
+            posA = World.Obj("position_A");
+            posA.transform.position = new Vector3(-7, 0, 0);
+            var posB = World.Obj("position_B");
+            posB.transform.position = new Vector3(-3, 0, 0);
+            plazaDoor = Door("door");
+            caseO1 = World.Obj("case_O1");
+            caseO2Inv = World.Obj("case_O2_inv", active: false);
+            savePoint = World.Obj("case_O2_save_point", active: false);
+            safeLoot = World.Obj("loot_in_safe", active: false);
+            item = World.Obj("item_obj", active: false);
+            var plaza = World.Obj("NLC_Plaza").Add<NLC_Plaza>();
+            plaza.Set("CutsceneSetup", setup).Set("CutsceneGood", good).Set("CutsceneBad", World.Obj("CutsceneBad", active: false))
+                .Set("gangLeader", leader).Set("wScreen", World.Obj("wScreen")).Set("position_A", posA).Set("position_B", posB);
+            plaza.door = plazaDoor; plaza.case_O1 = caseO1; plaza.case_O2_inv = caseO2Inv; plaza.case_O2_save_point = savePoint;
+            plaza.loot_in_safe = safeLoot; plaza.item_obj = item;
+        });
+        Host.Frame();
+    }
+
+    [Fact]
+    public void NLCPlaza_CaseProgressOpensTheSafe_GangLeaderDownStartsTheSetupCutscene()
+    {
+        BuildPlaza();
+        Assert.True(caseO2Inv.activeSelf);
+        GameManager.CASE_PROGRESS_01 = 1;
+        GameManager.CASE_PROGRESS_02 = 1;
+        Host.Frame();
+        Assert.False(plazaDoor.LOCKED);
+        Assert.False(caseO1.activeSelf);
+        Assert.True(safeLoot.activeSelf && item.activeSelf);
+
+        leader.EnemyKO();
+        Host.Frame();
+        Assert.True(setup.activeSelf);
+        Assert.NotNull(Clone("wScreen"));
+        Assert.Equal(-7f, s.playerObj.transform.position.x, 1);
+        Assert.Equal(-3f, leader.transform.position.x, 3);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void NLCPlaza_BefriendedLeaderStartsTheSetup_RespawnReArmsItOnlyBeforeCaseOne()
+    {
+        BuildPlaza();
+        leader.MIND_STATE_FRIENDLY = true;
+        Host.Frame();
+        Assert.True(setup.activeSelf);
+        Respawn(0.1f);
+        GlobalVars.RESPAWN_ENEMIES = false;
+        Host.Frame();
+        Assert.True(setup.activeSelf);
+
+        GameManager.CASE_PROGRESS_01 = 1;
+        Respawn(0.1f);
+        GlobalVars.RESPAWN_ENEMIES = false;
+        Host.Frame();
+        Assert.False(setup.activeSelf);
+    }
+
+    [Fact]
+    public void NLCPlaza_DeadLeaderStartsTheGoodCutscene_CaseTwoDoneShowsTheSavePoint()
+    {
+        BuildPlaza();
+        leader.EnemyDead();
+        GameManager.CASE_PROGRESS_02 = 3;
+        item.SetActive(true);
+        Host.Frame();
+        Assert.True(good.activeSelf);
+        Assert.False(setup.activeSelf);
+        Assert.True(savePoint.activeSelf);
+        Assert.False(item.activeSelf);
+    }
+}
+
+public class TriggerTests
+{
+    static Stage s;
+    GameObject area;
+
+    /// <summary>One trigger of the given kind in a stage, with the player's area child ("player_area").</summary>
+    T Build<T>(Action<T> setup) where T : MonoBehaviour, new()
+    {
+        T trigger = null;
+        s = StageEventTests.Build(st =>
+        {
+            area = World.Obj("player_area", "player_area", st.playerObj);
+            trigger = World.Obj(typeof(T).Name).Add<T>();
+            setup(trigger);
+        });
+        StageEventTests.s = null;
+        Host.Frame();
+        return trigger;
+    }
+
+    static void Respawn()
+    {
+        GlobalVars.RESPAWN_ENEMIES = true;
+        Host.Seconds(0.5f);
+    }
+
+    [Fact]
+    public void TriggerAnims_ShowsAndAnimatesItsObject_PlaysItsSound_MovesAnObject_OnceUntilRespawn()
+    {
+        GameObject target = null, mover = null, here = null; Animator anim = null; AudioSource ch = null;
+        var trigger = Build<TriggerAnims>(t =>
+        {
+            target = World.Obj("prop", active: false);
+            anim = target.Anim("prop_idle", "prop_fall", "prop_reset");
+            mover = World.Obj("npc");
+            here = World.Obj("move_here");
+            here.transform.position = new Vector3(9, 0, 0);
+            ch = World.Channel(t.gameObject, "ch_00");
+            t.ACTIVE = true;
+            t.Channel_00 = ch;
+            t.Set("triggerObj", target).Set("PLAY_ANIM", "prop_fall").Set("MOVE_GAME_OBJECT_HERE", true).Set("move_here", here)
+                .Set("objectToMove", mover).Set("PLAY_SOUND_ONE", true).Set("PLAY_SOUND_01", new AudioClip("creak"))
+                .Set("RESPAWN_GAME_OBJECT_ANIMATION", true).Set("RESPAWN_ANIMATION_STATE", "prop_reset");
+        });
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(target.activeSelf);
+        Assert.Equal("prop_fall", anim.State());
+        Assert.True(ch.isPlaying);
+        Assert.Equal("creak", ch.clip.name);
+        Host.Seconds(1.1f);
+        Assert.Equal(9f, mover.transform.position.x, 3);
+
+        anim.Play("prop_idle");
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.Equal("prop_idle", anim.State());
+
+        Respawn();
+        Assert.False(target.activeSelf);
+        Assert.Equal("prop_reset", anim.State());
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(target.activeSelf);
+        Assert.Equal("prop_fall", anim.State());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TriggerAnimNoRespawn_KeepsItsObjectThroughRespawn_AndReArms()
+    {
+        GameObject target = null; Animator anim = null;
+        var trigger = Build<TriggerAnimNoRespawn>(t =>
+        {
+            target = World.Obj("prop", active: false);
+            anim = World.Obj("prop_body", parent: target).Anim("prop_idle", "prop_fall");
+            t.Set("ACTIVE", true).Set("triggerObj", target).Set("PLAY_ANIM", "prop_fall");
+        });
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(target.activeSelf);
+        Assert.Equal("prop_fall", anim.State());
+        anim.Play("prop_idle");
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.Equal("prop_idle", anim.State());
+
+        Respawn();
+        Assert.True(target.activeSelf);
+        Assert.Equal("prop_idle", anim.State());
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.Equal("prop_fall", anim.State());
+    }
+
+    [Fact]
+    public void TriggerNPC_TheChaserPlaysTheNPCsAnimationAndMovesItHere_RespawnResetsIt()
+    {
+        GameObject npc = null;
+        var trigger = Build<Trigger_NPC>(t =>
+        {
+            t.transform.position = new Vector3(4, 1, 0);
+            npc = World.Obj("npc");
+            npc.Anim("npc_idle", "npc_scream");
+            t.ACTIVE = true;
+            t.Set("triggerObj", npc).Set("PLAY_ANIM", "npc_scream").Set("MOVE_GAME_OBJECT_HERE", true)
+                .Set("RESPAWN_GAME_OBJECT_ANIMATION", true).Set("RESPAWN_ANIMATION_STATE", "npc_idle");
+        });
+        var chaser = World.Obj("NeonHeart", "enemy_chaser");
+        trigger.gameObject.Touch(chaser, "OnTriggerStay2D");
+        var anim = npc.GetComponent<Animator>();
+        Assert.Equal("npc_scream", anim.State());
+        Assert.Equal(4f, npc.transform.position.x, 3);
+
+        Respawn();
+        Assert.Equal("npc_idle", anim.State());
+        trigger.gameObject.Touch(chaser, "OnTriggerStay2D");
+        Assert.Equal("npc_scream", anim.State());
+    }
+
+    [Fact]
+    public void TriggerHide_HidesOrWithInvertShowsItsObjects_RespawnRestoresThem()
+    {
+        GameObject wall = null, ghost = null; TriggerHide invert = null;
+        var hide = Build<TriggerHide>(t =>
+        {
+            wall = World.Obj("wall_front");
+            ghost = World.Obj("ghost", active: false);
+            t.Object_01 = wall;
+            invert = World.Obj("TriggerHideInvert").Add<TriggerHide>();
+            invert.INVERT = true;
+            invert.Object_02 = ghost;
+        });
+        hide.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        invert.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.False(wall.activeSelf);
+        Assert.True(ghost.activeSelf);
+
+        Respawn();
+        Assert.True(wall.activeSelf);
+        Assert.False(ghost.activeSelf);
+    }
+
+    [Fact]
+    public void TriggerEnemy_AlertsItsEnemiesOnce_RespawnReArms()
+    {
+        SentientEnemy a = null, b = null;
+        var trigger = Build<TriggerEnemy>(t =>
+        {
+            a = StageEventTests.Enemy("enemy_a");
+            b = StageEventTests.Enemy("enemy_b");
+            a.MIND_STATE_NEUTRAL = b.MIND_STATE_NEUTRAL = true;
+            t.Set("enemy_01", a).Set("enemy_03", b).Set("MIND_STATE_HOSTILE", true);
+        });
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(a.MIND_STATE_HOSTILE && b.MIND_STATE_HOSTILE);
+        Assert.Equal("B", a.TEAM);
+
+        a.MIND_STATE_HOSTILE = false;
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.False(a.MIND_STATE_HOSTILE);
+
+        Respawn();
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(a.MIND_STATE_HOSTILE);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TriggerEnemy_FriendlyZone_BefriendsItsEnemies()
+    {
+        SentientEnemy a = null;
+        var trigger = Build<TriggerEnemy>(t =>
+        {
+            a = StageEventTests.Enemy("enemy_a");
+            t.Set("enemy_02", a).Set("MIND_STATE_FRIENDLY", true);
+        });
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(a.MIND_STATE_FRIENDLY);
+        Assert.False(a.MIND_STATE_HOSTILE);
+    }
+
+    [Fact]
+    public void Trigger_MarksTheLoadOnThePlayersArea_RespawnClearsIt()
+    {
+        var trigger = Build<Trigger>(t => { });
+        trigger.gameObject.Touch(area);
+        Assert.True((bool)trigger.Get("DO_LOAD"));
+        Respawn();
+        Assert.False((bool)trigger.Get("DO_LOAD"));
+    }
+
+    [Fact]
+    public void Ranger_TurnsTowardThePlayersFacingOnceThePlayerIsNear()
+    {
+        var ranger = Build<Ranger>(t =>
+        {
+            t.target = World.Obj("ranger_target").transform;
+            t.target.position = new Vector3(3, 0, 0);
+        });
+        Host.Frame();
+        Assert.Equal(0f, ranger.transform.rotation.eulerAngles.y, 3);
+        ranger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
+        Assert.Equal(90f, ranger.transform.rotation.eulerAngles.y, 3);
+        s.player.FlipPlayer();
+        Host.Frame();
+        Assert.Equal(270f, ranger.transform.rotation.eulerAngles.y, 3);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Triggers_EnteredByAnObjectWithoutTheirTag_DoNothing()
+    {
+        GameObject prop = null, wall = null;
+        var anims = Build<TriggerAnims>(t =>
+        {
+            prop = World.Obj("prop", active: false);
+            t.ACTIVE = true;
+            t.Set("triggerObj", prop);
+            wall = World.Obj("wall_front");
+            World.Obj("TriggerHide").Add<TriggerHide>().Object_01 = wall;
+        });
+        var stranger = World.Obj("crate");
+        anims.gameObject.Touch(stranger, "OnTriggerStay2D");
+        GameObject.Find("TriggerHide").Touch(stranger, "OnTriggerStay2D");
+        Assert.False(prop.activeSelf);
+        Assert.True(wall.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
 }
