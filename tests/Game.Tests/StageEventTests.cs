@@ -634,7 +634,6 @@ public class TriggerTests
             trigger = World.Obj(typeof(T).Name).Add<T>();
             setup(trigger);
         });
-        StageEventTests.s = null;
         Host.Frame();
         return trigger;
     }
