@@ -233,7 +233,7 @@ public class Main_Inventory : MonoBehaviour
             entry.GetComponent<Main_Slot>().HEALTH = 0;
             entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = 0;
             entry.GetComponent<Main_Slot>().PLAYER_DEAL_MEDIUM_DAMAGE = 0;
-            entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = 0;
+            entry.GetComponent<Main_Slot>().PLAYER_DEAL_HEAVY_DAMAGE = 0;
             entry.GetComponent<Main_Slot>().ENEMIES_SEDUCED_TALLEY_MAX = 0;
             SaveInventory();
         }
@@ -274,7 +274,7 @@ public class Main_Inventory : MonoBehaviour
             entry.GetComponent<Main_Slot>().HEALTH = health;
             entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = p_dmg_minor;
             entry.GetComponent<Main_Slot>().PLAYER_DEAL_MEDIUM_DAMAGE = p_dmg_medium;
-            entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = p_dmg_heavy;
+            entry.GetComponent<Main_Slot>().PLAYER_DEAL_HEAVY_DAMAGE = p_dmg_heavy;
             entry.GetComponent<Main_Slot>().ENEMIES_SEDUCED_TALLEY_MAX = seduction_max;
             SaveInventory();
             }
@@ -304,8 +304,8 @@ public class Main_Inventory : MonoBehaviour
                 entry.GetComponent<Main_Slot>().SHOULD_STACK = false;
                 // Cleared slots load the placeholder text asset, unlike DeleteSaveInventory and
                 // UseSlot, which set null.
-                entry.GetComponent<Main_Slot>().text_asset = Resources.Load<TextAsset>("TextAssets/Loot_Empty.txt");
-                entry.GetComponent<Main_Slot>().text_asset_name = Resources.Load<TextAsset>("TextAssets/Loot_Empty.txt");
+                entry.GetComponent<Main_Slot>().text_asset = Resources.Load<TextAsset>("TextAssets/Loot_Empty");
+                entry.GetComponent<Main_Slot>().text_asset_name = Resources.Load<TextAsset>("TextAssets/Loot_Empty");
                 if (entry.GetComponent<Main_Slot>().SAVE_POINT_ACCESS)
                 {
                     entry.GetComponent<Main_Slot>().SAVE_POINT_ACCESS = false;
@@ -319,7 +319,7 @@ public class Main_Inventory : MonoBehaviour
                 entry.GetComponent<Main_Slot>().HEALTH = 0;
                 entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = 0;
                 entry.GetComponent<Main_Slot>().PLAYER_DEAL_MEDIUM_DAMAGE = 0;
-                entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = 0;
+                entry.GetComponent<Main_Slot>().PLAYER_DEAL_HEAVY_DAMAGE = 0;
                 entry.GetComponent<Main_Slot>().ENEMIES_SEDUCED_TALLEY_MAX = 0;
                 NEXT_IN_LINE = entry.GetComponent<Main_Slot>().SLOT_ID;
                 SaveInventory();
@@ -359,7 +359,7 @@ public class Main_Inventory : MonoBehaviour
                 entry.GetComponent<Main_Slot>().HEALTH = 0;
                 entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = 0;
                 entry.GetComponent<Main_Slot>().PLAYER_DEAL_MEDIUM_DAMAGE = 0;
-                entry.GetComponent<Main_Slot>().PLAYER_DEAL_MINOR_DAMAGE = 0;
+                entry.GetComponent<Main_Slot>().PLAYER_DEAL_HEAVY_DAMAGE = 0;
                 entry.GetComponent<Main_Slot>().ENEMIES_SEDUCED_TALLEY_MAX = 0;
                 SaveInventory();
             }

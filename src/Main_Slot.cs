@@ -83,5 +83,11 @@ public class Main_Slot : MonoBehaviour
             ENEMIES_SEDUCED_TALLEY_MAX = data.ENEMIES_SEDUCED_TALLEY_MAX;
             Debug.Log("SLOT_LOADED: " + SLOT_ID + " " + item_unique_ID);
         }
+        else
+        {
+            // No save for this slot: NEXT_IN_LINE stays on it once Main_Inventory.Start steps it on,
+            // so loading stops here and the next loot fills this slot.
+            main_inv.NEXT_IN_LINE -= 1;
+        }
     }
 }

@@ -1,0 +1,259 @@
+// J20 loot saved to disk, J21 journal and case list, J22 loot locker, J24 paused inventory grid: one
+// scene (stage, HUD, journal with its inventory and case list, loot spot and locker, pause grid).
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using MoreMountains.InventoryEngine;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class InventoryScene
+{
+    public Stage s;
+    public GameObject ground, journalLayer, inventoryLayer, caseLayer, questWindow, lootObj, lootMenu, useSpot, door, feet, area, managerMenu;
+    public Journal journal;
+    public Main_Inventory inventory;
+    public List<Main_Slot> slots = new List<Main_Slot>();
+    public LootPickup loot;
+    public Item_Loot lootSpot;
+    public Loot_Locker locker;
+    public DynamicMenu journalMenu;
+    public QuestGiver quests;
+    public TextMeshProUGUI boxTitle, boxDescription;
+    public Text caseName01, tutName;
+    public TextMeshProUGUI tutText;
+    public InventoryInputManager manager;
+    public Dictionary<string, GameObject> cells = new Dictionary<string, GameObject>();
+    public Text coins;
+
+    static readonly string[] buttonStates = { "dynamic_btn_static", "dynamic_btn_highlighted:over", "dynamic_btn_static_confirm:confirm:0.2:dynamic_btn_highlighted" };
+
+    static Dynamic_btns Button(string name, GameObject parent, bool active = true)
+    {
+        var go = World.Obj(name, parent: parent, active: active);
+        go.Anim(buttonStates);
+        var btn = go.Add<Dynamic_btns>();
+        btn.check_box_OBJ = World.Obj("check", parent: go);
+        return btn;
+    }
+
+    static TextAsset Txt(string t) => new TextAsset(t);
+
+    public static InventoryScene Build()
+    {
+        var x = new InventoryScene();
+        x.s = Stage.Build(new[] { "idle:can_attack", "investigate:investigating:1:idle", "loot_open:investigating:1:idle" }, s =>
+        {
+            s.body.isKinematic = true;
+            x.feet = World.Obj("feet", "player_feet_area", s.playerObj);
+            x.area = World.Obj("area", "player_area", s.playerObj);
+            x.ground = World.Obj("Ground", "platform_ground");
+            x.ground.Add<Ground>();
+            World.Obj("HUD", "SecondaryCamera", s.camObj);
+
+            // Tutorial box, under the camera as Main_Inventory and QuestGiver look for it.
+            var tutObj = World.Obj("TutorialBox", "tutorial", s.camObj);
+            tutObj.Anim("idle");
+            var tut = tutObj.Add<TutorialBox>();
+            tut.ParentObj = World.Obj("TutPanel", parent: tutObj);
+            tut.name_data = x.tutName = World.Obj("TutName", parent: tut.ParentObj).Add<Text>();
+            tut.Set("dialogue_data", x.tutText = World.Obj("TutText", parent: tut.ParentObj).Add<TextMeshProUGUI>());
+            tut.Set("globalAudio", s.audio);
+            foreach (var f in typeof(TutorialBox).GetFields().Where(f => f.FieldType == typeof(TextAsset)))
+                f.SetValue(tut, Txt(f.Name + " line"));
+
+            // Pause screen with the inventory grid on its backdrop.
+            var pauseObj = World.Obj("PauseScreen", "pause_screen", s.camObj);
+            var pause = pauseObj.Add<PauseScreen>();
+            pause.globalAudio = s.audio;
+            foreach (var n in new[] { "imgBackdrop", "imgMenu_Exit_to_title", "main_menu", "settingsScreen", "controlsScreen", "exitScreen", "menu_01", "menu_02", "menu_03", "menu_04" })
+                pause.Set(n, World.Obj(n, parent: pauseObj));
+            pause.Set("dialogueBox", World.Obj("DialogueBox", parent: pauseObj, active: false).Add<DialogueBox>());
+            pause.Set("tutBox", tut);
+            foreach (var t in new[] { "", "_02", "_03", "_04", "_05", "_06", "_07", "_08", "_09", "_10" })
+            {
+                var cell = World.Obj("InventoryItem" + t, parent: pause.imgBackdrop);
+                cell.Anim("Inventory_item_static", "Inventory_item_active");
+                var c = (MonoBehaviour)cell.AddComponent(typeof(PauseScreen).Assembly.GetType("InventoryItem" + t));
+                c.Set("globalAudio", s.audio).Set("tutBoxObj", tut);
+                if (t == "_10") c.Set("itemData", x.coins = World.Obj("Coins", parent: cell).Add<Text>());
+                else if (t != "") pause.Set("Inventory_Item" + t, cell);
+                x.cells["InventoryItem" + t] = cell;
+            }
+
+            // The journal: its menu layer (inventory, cases, manager buttons), the inventory page, the case list.
+            var journalObj = World.Obj("Journal", "Journal");
+            x.journalLayer = World.Obj("JournalLayer", parent: journalObj, active: false);
+            x.inventoryLayer = World.Obj("InventoryLayer", parent: journalObj, active: false);
+            x.caseLayer = World.Obj("CaseLayer", parent: journalObj, active: false);
+            x.journal = journalObj.Add<Journal>();
+            x.journal.journal_layer = x.journalLayer;
+            x.journal.inventory_layer = x.inventoryLayer;
+            x.journal.case_layer = x.caseLayer;
+
+            var invObj = World.Obj("Inventory", "inventory", journalObj);
+            x.inventory = invObj.Add<Main_Inventory>();
+            x.inventory.TOTAL = 3; x.inventory.ROW = 2; x.inventory.COLUMN = 1; x.inventory.menu_timer_delay_total = 5;
+            for (int i = 0; i < 3; i++)
+            {
+                var slot = World.Obj("Slot" + i, parent: x.inventoryLayer).Add<Main_Slot>();
+                slot.SLOT_ID = i; slot.EMPTY = true;
+                x.inventory.slot_list.Add(slot.gameObject);
+                x.slots.Add(slot);
+            }
+
+            var bInv = Button("BtnInventory", x.journalLayer);
+            bInv.gameObject.Add<Journal_btn_iventory_open>().Set("menu_parent", x.journal).Set("btn", bInv);
+            var bCase = Button("BtnCases", x.journalLayer);
+            bCase.gameObject.Add<Case_btn_Open>().Set("menu_parent", x.journal).Set("btn", bCase).Set("menuOBJ_Open", x.caseLayer);
+            var bMan = Button("BtnManager", x.journalLayer);
+            x.manager = World.Obj("InventoryManager").Add<InventoryInputManager>();
+            x.managerMenu = World.Obj("ManagerMenu", active: false);
+            bMan.gameObject.Add<Dynamic_btn_open_menu>().Set("btn", bMan).Set("menu_invetory", x.manager).Set("invent", x.manager)
+                .Set("menuOBJ", x.managerMenu).Set("audioChannel", World.Channel(bMan.gameObject, "ch"));
+            x.journalMenu = x.journalLayer.Add<DynamicMenu>();
+            x.journalMenu.menu_list = new List<GameObject> { bInv.gameObject, bCase.gameObject, bMan.gameObject };
+            x.journalMenu.SELECT_SPEED_TOTAL = 2;
+
+            x.quests = x.caseLayer.Add<QuestGiver>();
+            x.quests.parent = x.journal;
+            x.quests.scrollMenu = World.Obj("Scroll", parent: x.caseLayer);
+            x.quests.caseSlotsOBJ = World.Obj("CaseSlots", parent: x.caseLayer);
+            x.quests.caseSlotsOBJ.Anim("idle");
+            x.quests.Set("case_iventoryOBJ", x.caseLayer);
+            x.quests.SELECT_SPEED_TOTAL = 2;
+            x.questWindow = World.Obj("QuestWindow", active: false);
+            x.boxTitle = World.Obj("BoxTitle").Add<TextMeshProUGUI>();
+            x.boxDescription = World.Obj("BoxDescription").Add<TextMeshProUGUI>();
+            foreach (var n in new[] { "01", "02" })
+            {
+                var b = Button("Case" + n, x.quests.caseSlotsOBJ);
+                var c = (MonoBehaviour)b.gameObject.AddComponent(typeof(QuestGiver).Assembly.GetType("Dynamic_btn_do_Case_" + n));
+                var name = World.Obj("Name", parent: b.gameObject).Add<Text>();
+                if (n == "01") x.caseName01 = name;
+                c.Set("btn", b).Set("parent", x.quests).Set("Quest_Window", x.questWindow).Set("btn_dynamic_name", name)
+                    .Set("Title", Txt("Case " + n)).Set("Description", Txt("case " + n + " opened")).Set("Description_02", Txt("case " + n + " advanced"))
+                    .Set("reward", Txt("reward")).Set("NO_DATA", Txt("NO DATA"))
+                    .Set("box_title", x.boxTitle).Set("box_description", x.boxDescription)
+                    .Set("box_reward", World.Obj("BoxReward").Add<TextMeshProUGUI>()).Set("box_level", World.Obj("BoxLevel").Add<TextMeshProUGUI>());
+                x.quests.menu_list.Add(b.gameObject);
+            }
+
+            // Loot: a pickup with its data asset and checker, a spot that uses the item, a locker spot.
+            var data = ScriptableObject.CreateInstance<LootObject>();
+            data.NAME = Txt("Key Card"); data.DESCRIPTION = Txt("Opens the lab door");
+            data.ITEM = true; data.QUANTITY = 1; data.SLOT_ITEM_NAME = "key card"; data.SLOT_ITEM_DETAILS = "lab";
+            data.L_CARD = 2; data.MONEY = 5;
+            x.lootObj = World.Obj("Loot");
+            x.lootObj.Add<BoxCollider2D>();
+            x.loot = x.lootObj.Add<LootPickup>();
+            x.loot.lootObject = data; x.loot.SLOT_UNIQUE_ID = "lab_card"; x.loot.PLAYER_ANIM = "investigate";
+            World.Obj("LootChecker").Add<LootChecker>().Set("loot_pickup", x.loot).Set("loot_pkp_OBJ", x.lootObj);
+
+            x.useSpot = World.Obj("UseSpot");
+            x.door = World.Obj("Door", active: false);
+            x.useSpot.Add<Trigger_Item_use>().Set("OBJECT_01", x.door).Set("REQUEST_ITEM_STRING", "lab_card")
+                .Set("PLAYER_STATE", "investigate").Set("PLAYER_STATE_EXIT", "idle").Set("wScreen", World.Obj("WhiteScreen"));
+
+            x.lootMenu = World.Obj("LootMenu", active: false);
+            x.locker = x.lootMenu.Add<Loot_Locker>();
+            x.locker.parentObj = x.lootMenu;
+            x.locker.childObject = x.lootMenu;
+            x.locker.CHECK_BOX_MODE = true;
+            x.locker.SELECT_SPEED_TOTAL = 2;
+            x.locker.Set("Channel_00", World.Channel(x.lootMenu, "ch")).Set("Sound_00", new AudioClip("locker_close"));
+            for (int i = 0; i < 3; i++) x.locker.menu_list.Add(Button("Locker" + i, x.lootMenu).gameObject);
+            var spotObj = World.Obj("LootSpot");
+            spotObj.transform.position = new Vector3(3, 0, 0);
+            x.lootSpot = spotObj.Add<Item_Loot>();
+            x.lootSpot.Set("transform", spotObj.transform).Set("ACTIVE", true).Set("PLAYER_ANIMATED_STATE", "loot_open")
+                .Set("Loot_Menu", x.lootMenu).Set("Channel_00", World.Channel(spotObj, "ch"))
+                .Set("Sound_00", new AudioClip("locker_open")).Set("Sound_01", new AudioClip("locker_reset"));
+        });
+        x.s.anim.Play("idle");
+        return x;
+    }
+
+    /// <summary>Runs frames with the player standing on the ground and, if given, at a spot: the stay messages come each frame, as the physics sends them.</summary>
+    public void Frames(int n, GameObject spot = null, GameObject from = null)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            Host.Frame();
+            ground.Touch(feet, "OnTriggerStay2D");
+            if (spot != null && spot.activeInHierarchy) spot.Touch(from, "OnTriggerStay2D");
+        }
+    }
+
+    /// <summary>Holds an axis for one frame, then lets the menu's delay run out.</summary>
+    public void Step(string axis, float v, int wait = 14)
+    {
+        Input.SetAxis(axis, v);
+        Frames(1);
+        Input.SetAxis(axis, 0);
+        Frames(wait);
+    }
+
+    public void Press(string button, int frames = 3) { Input.Tap(button); Frames(frames); }
+
+    /// <summary>Reject while standing at a spot.</summary>
+    public void RejectAt(GameObject spot, GameObject from, int frames = 45) { Input.Tap("Reject"); Frames(frames, spot, from); }
+}
+
+public class InventoryTests
+{
+    [Fact]
+    public void LootIsSavedLoadedBackAtTheNextStartAndSpentAtItsSpot()
+    {
+        var x = InventoryScene.Build();
+        x.Frames(10);
+        x.RejectAt(x.lootObj, x.s.playerObj);
+        var slot = x.slots[0];
+        Assert.False(x.lootObj.activeSelf);
+        Assert.Equal(("lab_card", "Key Card", 2, 5, 1, 3), (slot.item_unique_ID, slot.text_asset_name.text, slot.L_CARD, slot.MONEY, slot.PLAYER_DEAL_MINOR_DAMAGE, slot.PLAYER_DEAL_HEAVY_DAMAGE));
+        string dir = Application.persistentDataPath;
+        Assert.True(File.Exists(Path.Combine(dir, "slot_0.sns")));
+
+        x = InventoryScene.Build(); // the next start, on the same save folder
+        Application.persistentDataPath = dir;
+        x.Frames(30);
+        slot = x.slots[0];
+        Assert.Equal(("lab_card", "Key Card", "Opens the lab door", 2, 5, 1, 3), (slot.item_unique_ID, slot.text_asset_name.text, slot.text_asset.text, slot.L_CARD, slot.MONEY, slot.PLAYER_DEAL_MINOR_DAMAGE, slot.PLAYER_DEAL_HEAVY_DAMAGE));
+        Assert.False(x.lootObj.activeSelf); // LootChecker: already held
+        Assert.Equal(1, x.inventory.NEXT_IN_LINE);
+
+        x.RejectAt(x.useSpot, x.feet);
+        Assert.True(x.door.activeSelf);
+        Assert.Equal(("", true, "Empty"), (slot.item_unique_ID, slot.EMPTY, slot.text_asset.text));
+        var saved = SaveProjectSystem.LoadInventory(x.inventory);
+        Assert.Equal(("", true, 0), (saved.item_unique_ID, saved.EMPTY, saved.PLAYER_DEAL_HEAVY_DAMAGE));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ASlotWithNoSaveFileStaysAsItWasAndTheNextLootFillsIt()
+    {
+        var x = InventoryScene.Build();
+        x.slots[0].item_name = "kept";
+        x.Frames(5);
+        Assert.Equal(("kept", true, 0), (x.slots[0].item_name, x.slots[0].EMPTY, x.inventory.NEXT_IN_LINE));
+        x.RejectAt(x.lootObj, x.s.playerObj);
+        Assert.Equal("lab_card", x.slots[0].item_unique_ID);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ASaveFileHoldingAnotherTypeIsRefused()
+    {
+        var x = InventoryScene.Build();
+#pragma warning disable SYSLIB0011
+        using (var f = File.Create(Path.Combine(Application.persistentDataPath, "slot_0.sns")))
+            new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(f, new List<string> { "lab_card" });
+#pragma warning restore SYSLIB0011
+        x.Frames(2);
+        Assert.IsType<System.Runtime.Serialization.SerializationException>(Assert.Single(Host.Errors));
+        Assert.Null(x.slots[0].item_unique_ID);
+    }
+}
