@@ -257,3 +257,101 @@ public class InventoryTests
         Assert.Null(x.slots[0].item_unique_ID);
     }
 }
+
+public class JournalTests
+{
+    [Fact]
+    public void JournalOpensItsInventoryAndCaseListGoesBackAndCloses()
+    {
+        var x = InventoryScene.Build();
+        GameManager.OBJECTIVE_MEET_THE_BOSS = true;
+        GameManager.CASE_PROGRESS_01 = 1;
+        x.Frames(5);
+        x.Press("JournalKey");
+        Assert.True(x.journalLayer.activeSelf);
+        Assert.False(GlobalVars.PLAYER_CONTROLLER);
+
+        x.Press("AttackOne"); // first entry: the inventory
+        Assert.True(x.inventoryLayer.activeSelf);
+        Assert.False(x.journalLayer.activeSelf);
+        x.Step("Horizontal", 1);
+        Assert.Equal(1, x.inventory.selector_point);
+        x.Press("Evade", 40);
+        Assert.True(x.journalLayer.activeSelf);
+        Assert.False(x.inventoryLayer.activeSelf);
+
+        x.Step("Vertical", -1);
+        x.Press("AttackOne"); // second entry: the case list, its first case under the cursor
+        Assert.True(x.caseLayer.activeSelf);
+        Assert.Equal(("Case 01", "case 01 advanced"), (x.boxTitle.text, x.boxDescription.text));
+        x.Press("Evade", 40);
+        Assert.True(x.journalLayer.activeSelf);
+        Assert.False(x.caseLayer.activeSelf);
+
+        x.Press("JournalKey");
+        Assert.False(x.journalLayer.activeSelf);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+
+        x.Press("JournalKey");
+        x.Step("Vertical", -1);
+        x.Press("AttackOne"); // third entry: the inventory manager
+        Assert.True(x.managerMenu.activeSelf);
+        Assert.True(x.manager.InventoryOpen);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CaseTextFollowsCaseProgressAndAnOpenCaseShowsItsWindow()
+    {
+        var x = InventoryScene.Build();
+        GameManager.OBJECTIVE_MEET_THE_BOSS = true;
+        x.Frames(5);
+        x.Press("JournalKey");
+        x.Step("Vertical", -1);
+        x.Press("AttackOne");
+        Assert.Equal("case 01 opened", x.boxDescription.text);
+        GameManager.CASE_PROGRESS_01 = 1;
+        x.Frames(2);
+        Assert.Equal("case 01 advanced", x.boxDescription.text);
+
+        GameManager.OBJECTIVE_MEET_THE_BOSS = false; // case 01 closed: no data, and confirming it opens nothing
+        x.Press("AttackOne");
+        Assert.Equal("NO DATA", x.caseName01.text);
+        Assert.False(x.questWindow.activeSelf);
+        x.Step("Vertical", -1);
+        GameManager.CASE_PROGRESS_02 = 2;
+        x.Frames(2);
+        Assert.Equal(("Case 02", "case 02 opened"), (x.boxTitle.text, x.boxDescription.text));
+        GameManager.CASE_PROGRESS_02 = 3;
+        x.Frames(2);
+        Assert.Equal("case 02 advanced", x.boxDescription.text);
+        x.Press("AttackOne");
+        Assert.True(x.questWindow.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void JournalKeyInAScreenClosesTheWholeJournalAndEvadeClosesItsFirstLayer()
+    {
+        var x = InventoryScene.Build();
+        x.Frames(5);
+        x.Press("JournalKey");
+        x.Press("AttackOne");
+        x.Press("JournalKey", 40);
+        Assert.False(x.inventoryLayer.activeSelf || x.journalLayer.activeSelf || GlobalVars.MAIN_INVENTORY_ACTIVE || GlobalVars.JOURNEL_ACTIVE);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+
+        x.Press("JournalKey");
+        x.Step("Vertical", -1);
+        x.Press("AttackOne");
+        x.Press("JournalKey", 40);
+        Assert.False(x.caseLayer.activeSelf || x.journalLayer.activeSelf || GlobalVars.MAIN_CASE_ACTIVE);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+
+        x.Press("JournalKey");
+        x.Press("Evade");
+        Assert.False(x.journalLayer.activeSelf);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Empty(Host.Errors);
+    }
+}
