@@ -355,3 +355,69 @@ public class JournalTests
         Assert.Empty(Host.Errors);
     }
 }
+
+public class LockerTests
+{
+    [Fact]
+    public void RejectAtALockerOpensItsMenuWhoseEntriesToggleAndEvadeClosesIt()
+    {
+        var x = InventoryScene.Build();
+        x.Frames(5);
+        x.RejectAt(x.lootSpot.gameObject, x.area, 3);
+        Assert.True(x.lootMenu.activeSelf);
+        Assert.True(GlobalVars.LOOT_SCREEN);
+        Assert.False(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Equal(3f, x.s.playerObj.transform.position.x);
+
+        x.Step("DpadY", -1);
+        x.Step("Vertical", -1);
+        x.Step("Vertical", 1);
+        Assert.Equal(1, x.locker.CURRENT_SEGMENT);
+        x.Press("AttackOne");
+        Assert.Equal(new[] { false, true, false }, x.locker.menu_list.Select(b => b.GetComponent<Dynamic_btns>().BTN_ACTIVATED));
+        x.Press("AttackOne");
+        Assert.False(x.locker.menu_list[1].GetComponent<Dynamic_btns>().BTN_ACTIVATED);
+
+        x.Press("Evade", 70);
+        Assert.False(x.lootMenu.activeSelf);
+        Assert.False(GlobalVars.LOOT_SCREEN);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AnOnlyThisEntryLocksTheOthersUntilTurnedOffAndTheCursorStopsAtTheEnds()
+    {
+        var x = InventoryScene.Build();
+        var btns = x.locker.menu_list.Select(b => b.GetComponent<Dynamic_btns>()).ToArray();
+        btns[0].ONLY_THIS_BUTTON = true;
+        x.Frames(5);
+        x.RejectAt(x.lootSpot.gameObject, x.area, 3);
+        x.Step("Vertical", 1);
+        Assert.Equal(0, x.locker.CURRENT_SEGMENT);
+        x.Press("AttackOne");
+        x.Step("Vertical", -1);
+        x.Press("AttackOne");
+        Assert.Equal((true, false), (btns[0].BTN_ACTIVATED, btns[1].BTN_ACTIVATED));
+        x.Step("Vertical", 1);
+        x.Press("AttackOne");
+        x.Step("Vertical", -1);
+        x.Press("AttackOne");
+        Assert.Equal((false, true), (btns[0].BTN_ACTIVATED, btns[1].BTN_ACTIVATED));
+        x.Step("Vertical", -1);
+        x.Step("Vertical", -1);
+        Assert.Equal(2, x.locker.CURRENT_SEGMENT);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ALockerDoesNotOpenWhileHostile()
+    {
+        var x = InventoryScene.Build();
+        GlobalVars.HOSTILITY = true;
+        x.Frames(5);
+        x.RejectAt(x.lootSpot.gameObject, x.area, 3);
+        Assert.False(x.lootMenu.activeSelf || GlobalVars.LOOT_SCREEN);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+    }
+}
