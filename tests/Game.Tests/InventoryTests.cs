@@ -421,3 +421,56 @@ public class LockerTests
         Assert.True(GlobalVars.PLAYER_CONTROLLER);
     }
 }
+
+public class PauseGridTests
+{
+    string Lit(InventoryScene x) => string.Join(",", x.cells.Where(c => c.Value.activeInHierarchy && c.Value.GetComponent<Animator>().State() == "Inventory_item_active").Select(c => c.Key));
+
+    [Fact]
+    public void EachOwnedUpgradeLightsWithItsDescriptionUnderTheCursorAndTheCoinsShow()
+    {
+        var x = InventoryScene.Build();
+        GlobalVars.PLAYER_MIND_BOND_SEDUCE = GlobalVars.PLAYER_MIND_BOND_NIGHTMARE = GlobalVars.PLAYER_MIND_BOND_CAGE = 1;
+        GlobalVars.PLAYER_FATTY_CUT = GlobalVars.PLAYER_DOUBLE_DUTCH = GlobalVars.PLAYER_SKIPPING_ROPE = GlobalVars.PLAYER_TRIPLE_MANTIS = 1;
+        GlobalVars.MIND_BOND_INTRUDE = 50;
+        GlobalVars.MONEY = 42;
+        x.Frames(5);
+        x.Press("Start");
+        Assert.True(GlobalVars.PAUSE_HARD);
+        var walk = new (string axis, float v, string cell, string title, string text)[]
+        {
+            ("Horizontal", 1, "InventoryItem", "Mind Probe", "text_inv_probe line"),
+            ("Horizontal", 1, "InventoryItem_02", "Mind Seduce", "text_inv_seduce line"),
+            ("Horizontal", 1, "InventoryItem_03", "Mind Time", "text_inv_mind_time line"),
+            ("Vertical", -1, "InventoryItem_06", "Fatty Cut", "text_inv_fatty line"),
+            ("Horizontal", -1, "InventoryItem_05", "Mind Cage", "text_inv_cage line"),
+            ("Horizontal", -1, "InventoryItem_04", "Nightmare", "text_inv_nightmare line"),
+            ("Vertical", -1, "InventoryItem_07", "Double Dutch", "text_inv_dutch line"),
+            ("Horizontal", 1, "InventoryItem_08", "Skipping Rope", "text_inv_skipping line"),
+            ("Horizontal", 1, "InventoryItem_09", "Triple Mantis", "text_inv_mantis line"),
+            ("Vertical", -1, "", "Triple Mantis", "text_inv_mantis line"),
+            ("Horizontal", -1, "", "Triple Mantis", "text_inv_mantis line"),
+            ("Horizontal", -1, "InventoryItem_10", "Data Coins", "text_inv_coins line"),
+        };
+        foreach (var w in walk)
+        {
+            x.Step(w.axis, w.v);
+            Assert.Equal((w.cell, w.title, w.text), (Lit(x), x.tutName.text, x.tutText.text));
+        }
+        Assert.Equal("42", x.coins.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AnUpgradeNotOwnedStaysDarkAndCoinsAbove99ShowAsCapped()
+    {
+        var x = InventoryScene.Build();
+        GlobalVars.MONEY = 150;
+        x.Frames(5);
+        x.Press("Start");
+        x.Step("Horizontal", 1);
+        x.Step("Horizontal", 1);
+        Assert.Equal(("", "Mind Probe"), (Lit(x), x.tutName.text));
+        Assert.Equal("99+", x.coins.text);
+    }
+}
