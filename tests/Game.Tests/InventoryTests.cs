@@ -19,7 +19,6 @@ public class InventoryScene
     public LootPickup loot;
     public Item_Loot lootSpot;
     public Loot_Locker locker;
-    public DynamicMenu journalMenu;
     public QuestGiver quests;
     public TextMeshProUGUI boxTitle, boxDescription;
     public Text caseName01, tutName;
@@ -30,9 +29,9 @@ public class InventoryScene
 
     static readonly string[] buttonStates = { "dynamic_btn_static", "dynamic_btn_highlighted:over", "dynamic_btn_static_confirm:confirm:0.2:dynamic_btn_highlighted" };
 
-    static Dynamic_btns Button(string name, GameObject parent, bool active = true)
+    static Dynamic_btns Button(string name, GameObject parent)
     {
-        var go = World.Obj(name, parent: parent, active: active);
+        var go = World.Obj(name, parent: parent);
         go.Anim(buttonStates);
         var btn = go.Add<Dynamic_btns>();
         btn.check_box_OBJ = World.Obj("check", parent: go);
@@ -113,9 +112,9 @@ public class InventoryScene
             x.managerMenu = World.Obj("ManagerMenu", active: false);
             bMan.gameObject.Add<Dynamic_btn_open_menu>().Set("btn", bMan).Set("menu_invetory", x.manager).Set("invent", x.manager)
                 .Set("menuOBJ", x.managerMenu).Set("audioChannel", World.Channel(bMan.gameObject, "ch"));
-            x.journalMenu = x.journalLayer.Add<DynamicMenu>();
-            x.journalMenu.menu_list = new List<GameObject> { bInv.gameObject, bCase.gameObject, bMan.gameObject };
-            x.journalMenu.SELECT_SPEED_TOTAL = 2;
+            var journalMenu = x.journalLayer.Add<DynamicMenu>();
+            journalMenu.menu_list = new List<GameObject> { bInv.gameObject, bCase.gameObject, bMan.gameObject };
+            journalMenu.SELECT_SPEED_TOTAL = 2;
 
             x.quests = x.caseLayer.Add<QuestGiver>();
             x.quests.parent = x.journal;
