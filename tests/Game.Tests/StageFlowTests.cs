@@ -132,8 +132,9 @@ public class StageFlowTests
         Host.Frames(2);
         Assert.False(loadImage.activeSelf);
 
+        GlobalVars.ALERT_ENEMIES = true;
         Input.SetAxis("Horizontal", -1f);
-        Host.Frame();
+        Host.Frames(2);
         exit.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
         Assert.Equal("STOCK_huru_exit_room", s.anim.State());
         Host.Frame();
@@ -146,6 +147,7 @@ public class StageFlowTests
         Assert.Equal(new[] { "NLCO_HQ" }, SceneManager.Loaded);
         Assert.Equal("NLCO_HQ", GlobalVars.CURRENT_STAGE);
         Assert.Equal("LEFT", GlobalVars.ROOM_START_AT);
+        Assert.False(GlobalVars.ALERT_ENEMIES); // SceneRefresh
         Assert.Null(Object.FindObjectOfType<ExitRoom>());
         Assert.Equal("black_screen_fade_out", blackScreen.GetComponent<Animator>().State());
         Assert.True(((GameObject)hq.Get("room_name_obj")).activeSelf);
@@ -300,5 +302,191 @@ public class StageFlowTests
         Assert.True(next.activeSelf);
         Assert.False(last.activeSelf);
         Assert.False(trigger.activeSelf);
+    }
+}
+
+public class PauseMenuTests
+{
+    PauseScreen pause;
+    GameObject exitScreen, fadeScreen;
+    Animator resume, restart, exitToTitle, yes;
+    TutorialBox tutBox;
+
+    /// <summary>A stage with its pause menu (four entries under the menu panel), the exit prompt, the death black screen, a GameManager and a checkpoint.</summary>
+    Stage Build(string state = "idle")
+    {
+        var s = Stage.Build(Flow.PlayerStates, s =>
+        {
+            tutBox = Flow.Boxes(s);
+            Flow.BlackScreen();
+            var pauseObj = World.Obj("PauseScreen", "pause_screen", s.camObj);
+            pause = pauseObj.Add<PauseScreen>();
+            pause.globalAudio = s.audio;
+            pause.imgBackdrop = World.Obj("backdrop", parent: pauseObj);
+            pause.imgMenu_Exit_to_title = World.Obj("exit_to_title_img", parent: pauseObj);
+            pause.main_menu = World.Obj("main_menu", parent: pauseObj);
+            pause.settingsScreen = World.Obj("settings", parent: pauseObj);
+            pause.controlsScreen = World.Obj("controls", parent: pauseObj);
+            pause.Set("dialogueBox", Object.FindObjectOfType<DialogueBox>()).Set("tutBox", tutBox);
+            for (int i = 2; i <= 9; i++) pause.Set("Inventory_Item_0" + i, World.Obj("item_0" + i, parent: pauseObj));
+            Animator Entry<T>(string name) where T : MonoBehaviour, new()
+            {
+                var entry = World.Obj(name, parent: pause.main_menu);
+                var anim = entry.Anim("menu_idle", "menu_static", "menu_restart_idle", "menu_restart_static", "menu_settings_idle",
+                    "menu_settings_static", "menu_exit_to_title_idle", "menu_exit_to_title_static");
+                entry.Add<T>().Set("globalAudio", s.audio).Set("pauseScreen", pause);
+                return anim;
+            }
+            resume = Entry<MenuResume>("menu_resume");
+            restart = Entry<MenuRestart>("menu_restart");
+            var settings = Entry<MenuSettings>("menu_settings");
+            exitToTitle = Entry<MenuExitToTitle>("menu_exit_to_title");
+            (pause.menu_01, pause.menu_02, pause.menu_03, pause.menu_04) = (resume.gameObject, restart.gameObject, settings.gameObject, exitToTitle.gameObject);
+
+            exitScreen = World.Obj("ExitScreen", parent: s.camObj);
+            exitScreen.Add<ExitScreen>().Set("globalAudio", s.audio).Set("exitScreen", exitScreen);
+            pause.exitScreen = exitScreen;
+            exitToTitle.GetComponent<MenuExitToTitle>().Set("player", s.playerObj).Set("exitScreen", exitScreen);
+            var no = World.Obj("No", parent: exitScreen);
+            no.Anim("exit_menu_NO_idle", "exit_menu_NO_static");
+            no.Add<MenuExitNo>().Set("pauseScreen", pause).Set("exitScreen", exitScreen.GetComponent<ExitScreen>());
+            yes = World.Obj("Yes", parent: exitScreen).Anim("exit_menu_YES_idle", "exit_menu_YES_static");
+            yes.gameObject.Add<MenuExitYes>().Set("pauseScreen", pause).Set("tutBoxObj", tutBox);
+
+            var fade = World.Obj("FadeToBlack", parent: s.camObj).Add<FadeToBlack>();
+            fadeScreen = fade.screen = World.Obj("death_black_screen", parent: fade.gameObject);
+            fade.screenAnim = fadeScreen.Anim("black_screen_fade_in::1", "black_screen_fade_out::1");
+
+            var checkPoint = World.Obj("CheckPoint").Add<CheckPoint>();
+            checkPoint.ACTIVE = true;
+            checkPoint.transform.position = new Vector3(25, 3, 0);
+            s.player.HuruController = s.anim.runtimeAnimatorController;
+        });
+        s.anim.Play(state);
+        Host.Frames(2);
+        return s;
+    }
+
+    static void Cursor(float direction, int frames) { Input.SetAxis("Vertical", direction); Host.Frames(frames); Input.SetAxis("Vertical", 0f); Host.Frame(); }
+    static void Press(string button) { Input.Tap(button); Host.Frame(); }
+
+    [Fact]
+    public void StartPausesTheCursorReachesExitToTitleAndYesReturnsToTheTitleOnceTheScreenIsBlack()
+    {
+        var s = Build();
+        Press("Start");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(pause.main_menu.activeSelf);
+        Assert.True(GlobalVars.PAUSE_HARD);
+
+        Cursor(-1f, 60);
+        Assert.Equal(3, PauseScreen.MENU_COUNT);
+        Assert.Equal("menu_exit_to_title_idle", exitToTitle.State());
+        Assert.Equal("menu_restart_static", restart.State());
+        Press("AttackOne");
+        Assert.True(exitScreen.activeSelf);
+        Assert.False(pause.main_menu.activeSelf);
+
+        Cursor(-1f, 2);
+        Assert.Equal(1, ExitScreen.MENU_COUNT);
+        Assert.Equal("exit_menu_YES_idle", yes.State());
+        Assert.Equal("Return to Title", tutBox.name_data.text);
+        Press("AttackOne");
+        Host.Frame();
+        Assert.False(exitScreen.activeSelf);
+        Assert.True(GameManager.RETURN_TO_TITLE);
+        Assert.Empty(SceneManager.Loaded);
+
+        Assert.True(Host.RunUntil(() => fadeScreen.activeSelf, 3f));
+        Assert.Equal("black_screen_fade_in", fadeScreen.GetComponent<Animator>().State());
+        Host.Seconds(0.9f); // still fading in
+        Assert.Empty(SceneManager.Loaded);
+        Assert.True(Host.RunUntil(() => SceneManager.Loaded.Count > 0, 0.3f));
+        Assert.Equal(new[] { "TitleScreen" }, SceneManager.Loaded);
+        Assert.False(GameManager.RETURN_TO_TITLE);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void StartWhileThePlayerIsNotIdleDoesNotPause()
+    {
+        Build("attack_01");
+        Press("Start");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(pause.main_menu.activeSelf);
+        Assert.False(GlobalVars.PAUSE_HARD);
+    }
+
+    [Fact]
+    public void StartAgainOrResumeResumesAndADeadPlayerCannotPause()
+    {
+        Build();
+        Press("Start");
+        Press("Start");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(pause.main_menu.activeSelf);
+        Assert.False(GlobalVars.PAUSE_HARD);
+
+        Press("Start");
+        Cursor(-1f, 3);
+        Assert.Equal(1, PauseScreen.MENU_COUNT);
+        Cursor(1f, 15); // after the move's cool-down
+        Assert.Equal(0, PauseScreen.MENU_COUNT);
+        Assert.Equal("menu_idle", resume.State());
+        Press("AttackOne");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(GlobalVars.PAUSE_HARD);
+
+        Player.PLAYER_ALIVE = false;
+        Press("Start");
+        Assert.False(GlobalVars.PAUSE_HARD);
+    }
+
+    [Fact]
+    public void RestartBlacksOutAndRespawnsThePlayerAtTheLastCheckpoint()
+    {
+        var s = Build();
+        Object.FindObjectOfType<CheckPoint>().gameObject.Touch(s.playerObj);
+        s.playerObj.transform.position = new Vector3(50, 0, 0);
+        Press("Start");
+        Cursor(-1f, 3);
+        Assert.Equal("menu_restart_idle", restart.State());
+        Press("AttackOne");
+        Host.Frame();
+        Assert.False(pause.main_menu.activeSelf);
+        Assert.False(Player.PLAYER_ALIVE);
+
+        Assert.True(Host.RunUntil(() => fadeScreen.activeSelf, 3f));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("black_screen_fade_in", fadeScreen.GetComponent<Animator>().State());
+        Assert.True(Host.RunUntil(() => Player.PLAYER_ALIVE, 5f));
+        Flow.Near(new Vector3(25, 3, 0), s.playerObj.transform.position);
+        Assert.False(GlobalVars.PAUSE_HARD);
+        Host.Frames(3);
+        Assert.Equal("black_screen_fade_out", fadeScreen.GetComponent<Animator>().State());
+        Assert.Empty(SceneManager.Loaded);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void NoOrEvadeOnTheExitPromptGoesBackToThePauseMenu()
+    {
+        Build();
+        Press("Start");
+        foreach (var back in new[] { "AttackOne", "Evade" })
+        {
+            Cursor(-1f, 60);
+            Press("AttackOne");
+            Assert.True(exitScreen.activeSelf);
+            Press(back); // "No" has the cursor
+            Assert.False(exitScreen.activeSelf);
+            Assert.True(pause.main_menu.activeSelf);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.True(GlobalVars.PAUSE_HARD);
+            Assert.Equal(0, PauseScreen.MENU_COUNT);
+        }
+        Assert.False(GameManager.RETURN_TO_TITLE);
+        Assert.Empty(Host.Errors);
     }
 }
