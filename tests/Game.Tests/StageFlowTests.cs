@@ -136,6 +136,7 @@ public class StageFlowTests
         Input.SetAxis("Horizontal", -1f);
         Host.Frames(2);
         exit.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Input.SetAxis("Horizontal", 0f);
         Assert.Equal("STOCK_huru_exit_room", s.anim.State());
         Host.Frame();
         Assert.False(exit.barrier.activeSelf);
