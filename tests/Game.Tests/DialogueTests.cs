@@ -57,8 +57,11 @@ public class Talk
         var o = World.Obj(name, "enemy", parent, active);
         o.Add<Rigidbody2D>().isKinematic = true;
         o.Add<BoxCollider2D>();
+        o.Add<MeshRenderer>();
         o.Anim("idle").Play("idle");
-        return o.Add<SentientEnemy>().Set("soulProbedDadta", World.Obj("SoulData", parent: o));
+        var enemy = o.Add<SentientEnemy>().Set("soulProbedDadta", World.Obj("SoulData", parent: o));
+        enemy.enemy_run = World.Obj("RunZone", parent: o).Add<EnemyRun>().Set("enemy", enemy);
+        return enemy;
     }
 
     /// <summary>A talking NPC at x = 10 (inactive idle, cinematic camera, places for the player, its channel).</summary>
@@ -161,6 +164,265 @@ public class DialogueTests
         Assert.NotEqual("A rather long line to type out.", t.line.text);
         t.Next("AttackOne");
         Assert.Equal(1, t.box.segment_count);
+        Assert.Empty(Host.Errors);
+    }
+}
+
+public class CutsceneTests
+{
+    static AudioClip[] Clips(object target, string format, int count)
+    {
+        var clips = Enumerable.Range(0, count).Select(i => new AudioClip(string.Format(format, i))).ToArray();
+        for (int i = 0; i < count; i++) target.Set(clips[i].name, clips[i]);
+        return clips;
+    }
+
+    /// <summary>Goes through the lines to the end, checking the clip that each line starts on the channel.</summary>
+    static void PlayLines(Talk t, AudioSource channel, AudioClip[] clips)
+    {
+        for (int i = 0; i < clips.Length; i++)
+        {
+            Assert.True(Host.RunUntil(() => t.box.segment_count == i && channel.clip == clips[i], 2f), "line " + i);
+            Assert.True(channel.isPlaying);
+            t.Next();
+        }
+        Assert.False(DialogueBox.DIALOGUE_DISPLAY);
+    }
+
+    static string Lines(int n) => string.Join("\n", Enumerable.Range(0, n).Select(i => "Line " + i + "."));
+
+    static void RejectAt(Talk t, GameObject spot)
+    {
+        Input.Press("Reject");
+        Host.Frame();
+        spot.Touch(t.playerArea, "OnTriggerStay2D");
+        Input.Release("Reject");
+        Host.Frame();
+    }
+
+    [Fact]
+    public void IntroLocksControlUntilItsAnimationEndsIt()
+    {
+        Cutscene_00_1 cut = null; GameObject intro = null;
+        var t = Talk.Build(t => cut = (intro = World.Obj("Intro")).Add<Cutscene_00_1>().Set("ParentObj", intro));
+        Host.Seconds(1f);
+        Assert.False(GlobalVars.PLAYER_CONTROLLER);
+        t.s.camObj.transform.position = new Vector3(0, 0, -4);
+        cut.EXIT_CINEMA = true;
+        Host.Frames(2);
+        Assert.False(intro.activeSelf);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Equal("idle", t.s.anim.State());
+        Assert.Equal(-8f, t.s.camObj.transform.position.z);
+        Assert.Equal(t.s.audio.ac_ambience, t.s.audio.sn_bgm_channel_04.clip);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void EnterNeonHeartPlacesThePlayerFacingLeftAndFadesTheAmbience()
+    {
+        GameObject scene = null, pos = null;
+        var t = Talk.Build(t =>
+        {
+            scene = World.Obj("EnterNeonHeart", active: false);
+            pos = World.Obj("PlayPos");
+            pos.transform.position = new Vector3(7, 3, 0);
+            scene.Add<Cutscene_Enter_Neon_Heart>().Set("PlayPos", pos).PLAYER_STATE = "stock_talk_nod";
+        });
+        Host.Frame();
+        t.s.player.FlipPlayer();
+        scene.SetActive(true);
+        Host.Frame();
+        Assert.False(GlobalVars.PLAYER_CONTROLLER);
+        Assert.False(t.s.player.facingRight);
+        Assert.Equal(7f, t.s.playerObj.transform.position.x);
+        Assert.Equal(3f, t.s.playerObj.transform.position.y, 1);
+        Assert.True(t.s.anim.GetCurrentAnimatorStateInfo(0).IsName("stock_talk_nod"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void EnterTerrikVoicesEachLineAndSetsTheObjectiveAtTheLast()
+    {
+        Cutscene_Enter_Terrik cut = null; GameObject scene = null, office = null; AudioClip[] clips = null;
+        var t = Talk.Build(t =>
+        {
+            scene = World.Obj("EnterTerrik", active: false);
+            office = World.Obj("OfficeTalking", parent: scene);
+            cut = scene.Add<Cutscene_Enter_Terrik>().Set("text_asset", new TextAsset(Lines(13))).Set("Channel_02", World.Channel(scene, "vox"))
+                .Set("OfficeTalkingSound", office).Set("CutCamObj", World.Obj("CutCam", parent: scene));
+            cut.DIALOGUE_STRING = "Enter_Terrik";
+            clips = Clips(cut, "Enter_Terrik_{0:00}", 13);
+        });
+        Host.Frame();
+        scene.SetActive(true);
+        Host.Frame();
+        Assert.Equal("Huru", t.title.text);
+        Assert.False(office.activeSelf);
+        PlayLines(t, (AudioSource)cut.Get("Channel_02"), clips);
+        Assert.True(GameManager.OBJECTIVE_MEET_THE_BOSS);
+        Assert.Equal(t.s.audio.ac_event_clue, t.s.audio.sn_channel_04.clip);
+        Assert.Contains(Host.AllObjects, o => o.name.StartsWith("Noteworthy") && o.transform.parent == t.s.camObj.transform);
+        Assert.Equal(t.s.audio.ac_good_company, t.s.audio.sn_bgm_channel_00.clip);
+        Host.Seconds(1.1f);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void MandiSceneVoicesEachLineThenSetsTheCaseProgressAndGivesControlBack()
+    {
+        Cutscene_MANDI cut = null; GameObject scene = null, mandi = null; AudioClip[] clips = null;
+        var t = Talk.Build(t =>
+        {
+            scene = World.Obj("MandiScene");
+            mandi = World.Obj("MANDI_model", parent: scene);
+            mandi.Anim("MANDI_idle");
+            var cutPos = World.Obj("CutPos", parent: scene);
+            cutPos.transform.position = new Vector3(4, 0, 0);
+            cut = scene.Add<Cutscene_MANDI>().Set("channel_00", World.Channel(scene, "mandi_vox")).Set("CAM_TARGET_00", "MANDI")
+                .Set("MANDI", mandi).Set("cutPos", cutPos.transform).Set("CamCutObj", World.Obj("CamCut")).Set("wScreen", t.flash);
+            cut.text_asset = new TextAsset(Lines(9));
+            cut.DIALOGUE_STRINGS = "mandi_intro";
+            cut.PLAYER_STATE = "idle";
+            cut.parObj = scene;
+            clips = Clips(cut, "Dialogue_{0:00}", 9);
+        });
+        Host.Frame();
+        scene.Touch(t.s.playerObj);
+        Host.Frame();
+        Assert.Equal(4f, t.s.playerObj.transform.position.x);
+        Assert.Equal(t.s.audio.ac_protogram, t.s.audio.sn_bgm_channel_00.clip);
+        PlayLines(t, (AudioSource)cut.Get("channel_00"), clips);
+        Host.Frame();
+        Assert.Equal(3, GameManager.CASE_PROGRESS_02);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.False(scene.activeSelf);
+        Assert.Contains(Host.AllObjects, o => o.name.StartsWith("WhiteScreen") && o.transform.position.x == 6f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Theory]
+    [InlineData(0, true)]
+    [InlineData(1, false)]
+    public void GangLeaderSceneEndsInAChoiceAndEachOutcomeSetsCaseAndVirtue(int choice, bool spared)
+    {
+        GameObject scene = null, menuObj = null, positive = null, negative = null, leaderObj = null;
+        var t = Talk.Build(t =>
+        {
+            var leader = Talk.Enemy("YoungGangLeader");
+            leaderObj = leader.gameObject;
+            scene = World.Obj("GangLeaderScene");
+            var cut = scene.Add<Cutscene_gang_leader>().Set("text_asset", new TextAsset(Lines(6))).Set("Channel_02", World.Channel(scene, "vox"));
+            cut.DIALOGUE_STRING = "Case_cut_01";
+            cut.gangLeader = leader; cut.gangMmeber = World.Obj("GangMember"); cut.parObj = scene;
+            cut.itemObj = World.Obj("Item"); cut.CutCamObj = World.Obj("CutCam");
+            menuObj = World.Obj("ChoiceMenu", active: false);
+            cut.menu_01 = menuObj;
+            var menu = menuObj.Add<DynamicMenu>();
+            menu.SELECT_SPEED_TOTAL = 10;
+            positive = Outcome<Cutscene_NoirBlanc_Gang_Leader_Positive>(t, leader, "Case_cut_02");
+            negative = Outcome<Cutscene_NoirBlanc_Gang_Leader_Negative>(t, leader, "Case_cut_03");
+            foreach (var outcome in new[] { positive, negative })
+            {
+                var btn = Talk.Button(menu, outcome.name + "Btn");
+                btn.gameObject.Add<Dynamic_btn_do_cutscene>().Set("btn", btn).Set("whiteScreenAnimOBJ", t.flash)
+                    .Set("obj_00", menuObj).Set("obj_display_cut", outcome);
+            }
+        });
+        GlobalVars.VIRTUE = 5;
+        Host.Frame();
+        for (int i = 0; i < 6; i++) t.Next();
+        Host.Frame();
+        Assert.False(scene.activeSelf);
+        Assert.True(menuObj.activeSelf);
+        if (choice == 1) { Input.SetAxis("Vertical", -1f); Host.Frame(); Input.SetAxis("Vertical", 0f); }
+        Talk.Press("AttackOne");
+        Host.Frame();
+        Assert.False(menuObj.activeSelf);
+        Assert.True(DialogueBox.DIALOGUE_DISPLAY);
+        Assert.Equal(choice == 0 ? "Case_cut_02" : "Case_cut_03", t.box.dialogue_context);
+        for (int i = 0; i < (spared ? 6 : 5); i++) t.Next();
+        Host.Frame();
+        Assert.False((spared ? positive : negative).activeSelf);
+        Assert.Equal(1, GameManager.CASE_PROGRESS_01);
+        Assert.Equal(spared, GameManager.VIRTUE_YOUNG_GANG_LEADER_ALIVE);
+        Assert.Equal(spared ? 6 : 4, GlobalVars.VIRTUE);
+        Assert.Equal(!spared, leaderObj.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    static GameObject Outcome<T>(Talk t, SentientEnemy leader, string key) where T : MonoBehaviour, new()
+    {
+        var o = World.Obj(typeof(T).Name, active: false);
+        o.Add<T>().Set("text_asset", new TextAsset(Lines(key == "Case_cut_02" ? 6 : 5))).Set("Channel_02", World.Channel(o, "vox"))
+            .Set("wScreen", t.flash).Set("gangLeader", leader).Set("gangLeaderOBJ", leader.gameObject).Set("parObj", o)
+            .Set("itemObj", World.Obj("Item", active: false)).Set("CutCamObj", World.Obj("CutCam")).Set("DIALOGUE_STRING", key);
+        return o;
+    }
+
+    [Fact]
+    public void GangstersSceneShowsTheGangForItsLinesAndHidesThemAtTheEnd()
+    {
+        Cutscene_NoirBlanc_Gangsters cut = null; GameObject scene = null, a = null, b = null; AudioClip[] clips = null;
+        var t = Talk.Build(t =>
+        {
+            scene = World.Obj("GangstersScene");
+            scene.transform.position = new Vector3(3, 0, 0);
+            a = World.Obj("Gangster_A", active: false); Talk.Enemy("Body", a);
+            b = World.Obj("Gangster_B", active: false); Talk.Enemy("Body", b);
+            cut = scene.Add<Cutscene_NoirBlanc_Gangsters>().Set("channel_00", World.Channel(scene, "vox")).Set("CAM_TARGET_00", "baddy_01")
+                .Set("enemy_00", a).Set("enemy_01", b).Set("CamCutObj", World.Obj("CamCut"));
+            cut.text_asset = new TextAsset(Lines(3));
+            cut.DIALOGUE_STRINGS = "cutscene _noirblanc_gangster";
+            cut.PLAYER_STATE = "idle";
+            cut.parObj = scene;
+            clips = Clips(cut, "Dialogue_{0:00}", 3);
+        });
+        Host.Frame();
+        scene.Touch(t.s.playerObj);
+        Host.Frame();
+        Assert.True(a.activeSelf && b.activeSelf);
+        Assert.Equal("Huru", t.title.text);
+        PlayLines(t, (AudioSource)cut.Get("channel_00"), clips);
+        Host.Frame();
+        Assert.False(a.activeSelf || b.activeSelf);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Equal(t.s.audio.ac_dreaming_city, t.s.audio.sn_bgm_channel_00.clip);
+        Assert.False(scene.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void LonelyAssassinGruntsEachLineOverItsLoopAndStopsAtTheEnd()
+    {
+        Cutscene_lonely_assasin cut = null; GameObject scene = null, ambience = null; AudioClip[] clips = null;
+        var t = Talk.Build(t =>
+        {
+            scene = World.Obj("LonelyAssassin");
+            ambience = World.Obj("Ambience");
+            cut = scene.Add<Cutscene_lonely_assasin>().Set("channel_00", World.Channel(scene, "grunts")).Set("channel_01", World.Channel(scene, "bgm"))
+                .Set("CAM_TARGET_00", "baddy_01").Set("enemy", Talk.Enemy("Momuuthaa")).Set("BGM", new AudioClip("lonely_bgm"));
+            cut.AMBIENCE_OBJ = ambience;
+            cut.text_asset = new TextAsset(Lines(8));
+            cut.DIALOGUE_STRINGS = "Enter_Huru";
+            cut.PLAYER_STATE = "idle";
+            clips = Enumerable.Range(1, 8).Select(i => new AudioClip("Momuuthaa_grunt_0" + i)).ToArray();
+            foreach (var c in clips) cut.Set(c.name, c);
+        });
+        Host.Frame();
+        scene.Touch(t.s.playerObj);
+        Host.Frame();
+        var bgm = (AudioSource)cut.Get("channel_01");
+        Assert.Equal("Momuuthaa", t.title.text);
+        Assert.True(bgm.isPlaying && bgm.loop);
+        Assert.False(ambience.activeSelf);
+        PlayLines(t, (AudioSource)cut.Get("channel_00"), clips);
+        Host.Frame();
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.True(ambience.activeSelf);
+        Assert.False(bgm.isPlaying);
+        Assert.Equal(t.s.audio.ac_bad_move, t.s.audio.sn_channel_01.clip);
         Assert.Empty(Host.Errors);
     }
 }
