@@ -26,16 +26,17 @@ public class Talk
         Stage.Build(new[] { "idle:can_attack", "emote_respect:emoting", "emote_disrespect_2:emoting" }, s =>
         {
             t.s = s;
+            s.anim.Play("idle");
             t.box = Box<DialogueBox>("DialogueBox", "dialogue", s, out t.panel, out t.title, out t.line);
             t.tut = Box<TutorialBox>("TutorialBox", "tutorial", s, out t.tutPanel, out t.tutTitle, out t.tutLine);
             foreach (var tag in new[] { "cam_point_01", "cam_point_02", "baddy_01", "baddy_04", "MANDI", "SecondaryCamera", "pause_screen" })
                 World.Obj(tag, tag);
             World.Obj("CamPit", "CAM_PIT").Add<BoxCollider2D>();
             s.camObj.GetComponent<CamFollowPlayer>().zoomItem = World.Obj("ZoomItem").transform;
-            t.flash = World.Obj("WhiteScreen", active: false);
+            t.flash = Host.Prefab(World.Obj("WhiteScreen"));
             t.emoteArea = World.Obj("EmoteArea", "emote_area", s.playerObj);
             t.playerArea = World.Obj("PlayerArea", "player_area", s.playerObj);
-            s.vars.NoteworthyOBJ = World.Obj("Noteworthy", active: false);
+            s.vars.NoteworthyOBJ = Host.Prefab(World.Obj("Noteworthy"));
             more?.Invoke(t);
         });
         return t;
@@ -423,6 +424,112 @@ public class CutsceneTests
         Assert.True(ambience.activeSelf);
         Assert.False(bgm.isPlaying);
         Assert.Equal(t.s.audio.ac_bad_move, t.s.audio.sn_channel_01.clip);
+        Assert.Empty(Host.Errors);
+    }
+}
+
+public class CutsceneSpotTests
+{
+    static void RejectAt(Talk t, GameObject spot)
+    {
+        Input.Press("Reject");
+        Host.Frame();
+        spot.Touch(t.playerArea, "OnTriggerStay2D");
+        Input.Release("Reject");
+        Host.Frame();
+    }
+
+    [Fact]
+    public void InvestigatedSpotSpawnsAHostileGangsterAndEndsInBattle()
+    {
+        GameObject spot = null, audioCut = null;
+        var t = Talk.Build(t =>
+        {
+            spot = World.Obj("InvestigateSpot", "INVESTIGATE");
+            spot.transform.position = new Vector3(2, 0, 0);
+            audioCut = World.Obj("AudioCut", active: false);
+            var prefab = World.Obj("GangsterPrefab");
+            Talk.Enemy("Gangster", prefab);
+            Host.Prefab(prefab);
+            Transform Point(string tag) => Host.AllObjects.First(o => o.tag == tag).transform;
+            spot.Add<Ivestigate_cutscene>().Set("transform", spot.transform).Set("text_asset", new TextAsset(string.Join("\n", Enumerable.Range(0, 6).Select(i => "Clue " + i + "."))))
+                .Set("ACTIVE", true).Set("PLAYER_ANIMATED_STATE", "investigate_01").Set("DIALOGUE_STRINGS", "Enter_Huru")
+                .Set("CAM_POINT_01", Point("cam_point_01")).Set("CAM_POINT_02", Point("cam_point_02")).Set("CAM_POINT_03", Point("baddy_01"))
+                .Set("enemySpawn", prefab).Set("audio_cut", audioCut);
+        });
+        Host.Frame();
+        RejectAt(t, spot);
+        Assert.True(DialogueBox.DIALOGUE_DISPLAY);
+        Assert.False(GlobalVars.PLAYER_CONTROLLER);
+        Assert.Equal(2f, t.s.playerObj.transform.position.x);
+        for (int i = 0; i < 5; i++) t.Next();
+        Assert.True(Host.RunUntil(() => Sable_Avenue.NBGangsterCutscene != null, 1f));
+        var gangster = Sable_Avenue.NBGangsterCutscene;
+        Assert.True(gangster.MIND_STATE_HOSTILE);
+        Assert.Equal("B", gangster.TEAM);
+        Assert.True(GlobalVars.PLAYER_IN_CUTSCENE);
+        Assert.True(Host.RunUntil(() => !GlobalVars.PLAYER_IN_CUTSCENE, 15f));
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.True(GlobalVars.HOSTILITY);
+        Assert.False(DialogueBox.DIALOGUE_DISPLAY);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ClueDialogueVoicesItsLinesThenFlashesAndHidesTheClue()
+    {
+        GameObject spot = null, clue = null; AudioSource vox = null;
+        var t = Talk.Build(t =>
+        {
+            spot = World.Obj("FenceSpot", "INVESTIGATE");
+            clue = World.Obj("FenceClue", active: false);
+            vox = World.Channel(clue, "vox");
+            clue.Add<Loot_audio_dialogue>().Set("wScreen", t.flash).Set("Channel_02", vox).Set("DO_CLUE_SOUND", true)
+                .Set("Audio_00", new AudioClip("fence_00")).Set("Audio_01", new AudioClip("fence_01")).parObj = clue;
+            spot.Add<Item_ivestigate>().Set("transform", spot.transform).Set("text_asset", Talk.Text("A warning on the fence.", "Keep out."))
+                .Set("ACTIVE", true).Set("PLAYER_ANIMATED_STATE", "investigate_01").Set("DIALOGUE_STRINGS", "fence_warning")
+                .Set("SHOULD_CUTSCENE", true).Set("cutsceneObj", clue);
+        });
+        Host.Frame();
+        RejectAt(t, spot);
+        Assert.True(clue.activeSelf);
+        Assert.True(Host.RunUntil(() => vox.isPlaying && vox.clip.name == "fence_00", 1f));
+        t.Next();
+        Assert.True(Host.RunUntil(() => vox.isPlaying && vox.clip.name == "fence_01", 1f));
+        t.Next();
+        Host.Frame();
+        Assert.False(clue.activeSelf);
+        Assert.False(vox.isPlaying);
+        Assert.Equal(t.s.audio.ac_event_clue, t.s.audio.sn_channel_04.clip);
+        Assert.Contains(Host.AllObjects, o => o.name.StartsWith("WhiteScreen"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SubtitlesAndTheEnemyTextFieldShowTheirText()
+    {
+        Text trust = null, resistance = null, soul = null; TextMeshProUGUI sub = null; SentientEnemy enemy = null;
+        var t = Talk.Build(t =>
+        {
+            var subObj = World.Obj("Subtitles");
+            sub = subObj.Add<TextMeshProUGUI>();
+            subObj.Add<Subtitles>().text_asset = new TextAsset("Huru: Who are you?\nAI: A friend.");
+            enemy = Talk.Enemy("Gangster");
+            enemy.IS_EVIL = 3;
+            var field = World.Obj("EnemyText");
+            trust = World.Obj("Trust", parent: field).Add<Text>();
+            resistance = World.Obj("Resistance", parent: field).Add<Text>();
+            soul = World.Obj("Soul", parent: field).Add<Text>();
+            field.Add<TextField>().Set("trust", trust).Set("mind_resistance", resistance).Set("soul", soul).Set("enemy", enemy);
+        });
+        Assert.Equal("Huru: Who are you?\nAI: A friend.", sub.text);
+        sub.text = "";
+        Host.Frame();
+        Assert.Equal("Huru: Who are you?\nAI: A friend.", sub.text);
+        Assert.Equal("Trust: " + enemy.TRUST_RATE, trust.text);
+        Assert.Equal("Resistance: " + enemy.MIND_RESISTANCE, resistance.text);
+        Assert.Equal("Soul: EVIL SOUL", soul.text);
         Assert.Empty(Host.Errors);
     }
 }
