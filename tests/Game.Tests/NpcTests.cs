@@ -131,3 +131,170 @@ public class TutorialTests
         Assert.Empty(Host.Errors);
     }
 }
+
+public class NpcRuleTests
+{
+    [Theory]
+    [InlineData("emote_disrespect_2", false, "hostile_2", "MrBotBot_hostile")]
+    [InlineData("emote_respect", true, "forgive", "MrBotBot_forgive")]
+    public void TheEmoteSetsTheMoodThatPicksTheText(string emote, bool wasHostile, string text, string key)
+    {
+        NPC npc = null;
+        var t = Talk.Build(t =>
+        {
+            npc = Talk.Npc("Botbot");
+            npc.MOOD_STATE_NEUTRAL = !wasHostile; npc.MOOD_STATE_HOSTILE = wasHostile;
+            foreach (var mood in new[] { "neutral", "hostile", "hostile_2", "forgive" })
+                npc.Set("text_asset_" + mood, Talk.Text(mood));
+            npc.Set("DIALOGUE_STRINGS_HOSTILE", "MrBotBot_hostile").Set("DIALOGUE_STRINGS_FORGIVE", "MrBotBot_forgive");
+        });
+        Host.Frame();
+        t.Emote(npc.gameObject, emote);
+        Host.Seconds(0.3f);
+        Assert.Equal(key, t.box.dialogue_context);
+        Assert.True(Host.RunUntil(() => t.line.text == text, 1f));
+        Assert.Equal(emote != "emote_respect", npc.MOOD_STATE_HOSTILE);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ShellShowsItsPromptNearThePlayerAndHidesItWhenControlIsTaken()
+    {
+        GameObject prompt = null, shell = null;
+        var t = Talk.Build(t =>
+        {
+            shell = World.Obj("NPCShell");
+            prompt = World.Obj("Prompt", parent: shell, active: false);
+            shell.Add<NPC_shell>().Set("childObj_01", prompt).Set("menu_obj", World.Obj("Menu", active: false));
+        });
+        Host.Frame();
+        shell.Touch(t.playerArea, "OnTriggerStay2D");
+        Assert.True(prompt.activeSelf);
+        GlobalVars.PLAYER_CONTROLLER = false;
+        Host.Frame();
+        Assert.False(prompt.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SalsFourthAnswerSetsVirtueAndPostsTheClueOnce()
+    {
+        NPC_sal sal = null; GameObject questionsC = null, hud = null; DynamicMenu menu = null;
+        var t = Talk.Build(t =>
+        {
+            var npc = Talk.Npc("Sal");
+            sal = npc.gameObject.Add<NPC_sal>().Set("dialogueBox", t.box).Set("whiteScreenAnimOBJ", t.flash).Set("DELAYED_QUESTIONS", 1f)
+                .Set("questions_03", questionsC = World.Obj("QuestionsC", active: false));
+            sal.npc = npc;
+            sal.noteWorthyIcon = Host.Prefab(World.Obj("NoteIcon"));
+            sal.channel_00 = World.Channel(npc.gameObject, "sal_voice");
+            sal.npc_answr_q_A_03 = new AudioClip("a_03"); sal.npc_answr_q_A_04 = new AudioClip("a_04");
+            var menuObj = World.Obj("SalQuestions");
+            menu = menuObj.Add<DynamicMenu>();
+            var btn = Talk.Button(menu, "Answer4");
+            btn.gameObject.Add<Dynamic_btn_do_dialogue>().Set("btn", btn).Set("npc", npc).Set("whiteScreenAnimOBJ", t.flash).Set("obj_00", menuObj)
+                .Set("text_dynamic_tree", Talk.Text("You hid it?", "Take this clue.", "Bye.")).Set("DYNAMIC_DIALOGUE_STRINGS", "Sal_answer_q_a_four");
+        });
+        hud = Host.AllObjects.First(o => o.tag == "SecondaryCamera");
+        Host.Frame();
+        Talk.Press("AttackOne");
+        Host.Seconds(0.8f);
+        Assert.False(menu.gameObject.activeSelf);
+        Assert.True(DialogueBox.DIALOGUE_DISPLAY);
+        Assert.Equal(-10, GlobalVars.VIRTUE);
+        Assert.Equal("a_03", sal.channel_00.clip.name);
+        t.Next();
+        Assert.True(Host.RunUntil(() => GameManager.CLUE_NLCO_HQ_02, 1f));
+        Assert.Single(Host.AllObjects, o => o.name.StartsWith("NoteIcon") && o.transform.parent == hud.transform);
+        t.Next();
+        Assert.False(DialogueBox.DIALOGUE_DISPLAY);
+        Host.Seconds(1.1f);
+        Assert.True(questionsC.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ExitButtonClosesTheTalkAndGivesControlBackAndTheDoorButtonUnlocksItsDoor()
+    {
+        DynamicMenu menu = null; LockedDoor door = null; NPC npc = null;
+        var t = Talk.Build(t =>
+        {
+            npc = Talk.Npc("Doorman");
+            var menuObj = World.Obj("DoorMenu");
+            menu = menuObj.Add<DynamicMenu>();
+            menu.SELECT_SPEED_TOTAL = 10;
+            var exit = Talk.Button(menu, "Exit");
+            exit.gameObject.Add<Dynamic_btn_Exit>().Set("btn", exit).Set("npc", npc).Set("whiteScreenAnimOBJ", t.flash).Set("obj_00", menuObj);
+            var open = Talk.Button(menu, "Door");
+            door = World.Obj("Door").Add<LockedDoor>();
+            open.gameObject.Add<Dynamic_btn_door>().Set("btn", open).Set("door", door);
+        });
+        Host.Frame();
+        Assert.True(door.LOCKED);
+        Input.SetAxis("Vertical", -1f); Host.Frame(); Input.SetAxis("Vertical", 0f);
+        Talk.Press("AttackOne");
+        Host.Frame();
+        Assert.False(door.LOCKED);
+        Host.Seconds(0.5f);
+        Input.SetAxis("DpadY", 1f); Host.Frame(); Input.SetAxis("DpadY", 0f);
+        Assert.Equal(0, menu.CURRENT_SEGMENT);
+        Talk.Press("AttackOne");
+        Host.Frame();
+        Assert.False(menu.gameObject.activeSelf);
+        Assert.False(GlobalVars.PLAYER_CONTROLLER);
+        Host.Seconds(1.1f);
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.False(GlobalVars.SHOP_CONTROLLER);
+        Assert.Empty(Host.Errors);
+    }
+}
+
+public class SavePointRuleTests
+{
+    [Fact]
+    public void TurnZoneFlipsTheHiddenSavePointAndTurnsTheShownOne()
+    {
+        NPC_Save_Point point = null; GameObject zone = null;
+        var t = Talk.Build(t =>
+        {
+            var o = World.Obj("SavePoint");
+            o.Anim("MANDI_idle:inactive", "MANDI_appear_layer:active", "MANDI_turn:active").Play("MANDI_idle");
+            point = o.Add<NPC_Save_Point>().Set("camCutObj", World.Obj("CamCut"));
+            zone = World.Obj("TurnZone", parent: o);
+            zone.Add<NPC_save_turn>().parent = point;
+        });
+        Host.Frame();
+        zone.Touch(t.s.playerObj, "OnTriggerStay2D");
+        Assert.True(point.facingRight);
+        Assert.Equal(-1f, point.transform.localScale.x);
+        point.anim.Play("MANDI_appear_layer");
+        zone.Touch(t.s.playerObj, "OnTriggerStay2D");
+        Assert.Equal("MANDI_turn", point.anim.State());
+        Assert.True(point.facingRight);
+        Assert.Empty(Host.Errors);
+    }
+}
+
+public class TutorialRuleTests
+{
+    [Fact]
+    public void ATimedTutorialClosesAfterTwelveSecondsAndStaysClosed()
+    {
+        TriggerTutorial zone = null;
+        var t = Talk.Build(t =>
+        {
+            zone = World.Obj("TutorialZone").Add<TriggerTutorial>();
+            zone.text_asset = Talk.Text("Hold Evade to take cover.", "Release to leave it.");
+            zone.ACTIVE = true;
+            zone.Set("DIALOGUE_STRINGS", "cover_tutorial");
+        });
+        Host.Frame();
+        zone.gameObject.Touch(t.playerArea, "OnTriggerStay2D");
+        Assert.Equal("Take Cover", t.tutTitle.text);
+        Host.Seconds(12.1f);
+        Assert.False(TutorialBox.DIALOGUE_DISPLAY);
+        zone.gameObject.Touch(t.playerArea, "OnTriggerStay2D");
+        Assert.False(TutorialBox.DIALOGUE_DISPLAY);
+        Assert.Empty(Host.Errors);
+    }
+}
