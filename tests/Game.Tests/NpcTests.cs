@@ -298,3 +298,44 @@ public class TutorialRuleTests
         Assert.Empty(Host.Errors);
     }
 }
+
+public class MandiRuleTests
+{
+    [Fact]
+    public void ARudeEmoteLeadsToTheRudeQuestionsAndItsAnswerLowersVirtueOnce()
+    {
+        NPC_Mandi mandi = null; GameObject questionsB2 = null; NPC npc = null;
+        var t = Talk.Build(t =>
+        {
+            npc = Talk.Npc("MANDI_save_point", "MANDI_idle:inactive");
+            npc.Set("text_asset_hostile_2", Talk.Text("Oooh my my.", "...")).Set("DIALOGUE_STRINGS_HOSTILE", "hostile");
+            npc.KILL_CINEMA_CAM = npc.MOOD_STATE_NEUTRAL = true;
+            npc.gameObject.Add<NPC_Save_Point>().Set("camCutObj", World.Obj("CamCut"));
+            mandi = World.Obj("MandiTalk").Add<NPC_Mandi>().Set("dialogueBox", t.box).Set("questions_B", questionsB2 = World.Obj("QuestionsB", active: false))
+                .Set("whiteScreenAnimOBJ", t.flash).Set("DELAYED_QUESTIONS", 1f);
+            mandi.parent = npc.gameObject; mandi.npc = npc;
+            mandi.channel_00 = World.Channel(mandi.gameObject, "mandi_voice");
+            mandi.oh_my_that_was_rude = new AudioClip("that_was_rude");
+            mandi.my_my_you_are_terrible = new AudioClip("terrible");
+        });
+        GlobalVars.VIRTUE = 5;
+        Host.Frame();
+        t.Emote(npc.gameObject, "emote_disrespect_2");
+        Host.Seconds(0.3f);
+        Assert.Equal("that_was_rude", mandi.channel_00.clip?.name);
+        GlobalVars.EMOTE_DISRESPECT = false;
+        t.Next();
+        Host.Seconds(1.1f);
+        Assert.True(questionsB2.activeSelf);
+        t.box.textLines = new[] { "My my, you are terrible." };
+        t.box.segment_count_total = 0;
+        t.box.DisplayDialogue("answer_q_b_1");
+        Host.Frame();
+        Assert.Equal("terrible", mandi.channel_00.clip.name);
+        Assert.Equal(4, GlobalVars.VIRTUE);
+        Assert.False(npc.VENDOR_TYPE);
+        Host.Frames(30);
+        Assert.Equal(4, GlobalVars.VIRTUE);
+        Assert.Empty(Host.Errors);
+    }
+}
