@@ -192,15 +192,6 @@ public class CutsceneTests
 
     static string Lines(int n) => string.Join("\n", Enumerable.Range(0, n).Select(i => "Line " + i + "."));
 
-    static void RejectAt(Talk t, GameObject spot)
-    {
-        Input.Press("Reject");
-        Host.Frame();
-        spot.Touch(t.playerArea, "OnTriggerStay2D");
-        Input.Release("Reject");
-        Host.Frame();
-    }
-
     [Fact]
     public void IntroLocksControlUntilItsAnimationEndsIt()
     {
