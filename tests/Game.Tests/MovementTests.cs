@@ -1,0 +1,141 @@
+// J3 run, jump, fall and the ground; J4 ledges, vaults, crawl and swim; J5 the camera.
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The physics' part: while `when` holds, `target` gets Enter/Stay (then Exit) messages from `other`'s collider each fixed step.</summary>
+public class Contact : MonoBehaviour
+{
+    public GameObject target, other;
+    public Func<bool> when;
+    public string kind = "OnTrigger";
+    bool inside;
+
+    void FixedUpdate()
+    {
+        bool now = when();
+        if (now && !inside) target.Touch(other, kind + "Enter2D");
+        if (now) target.Touch(other, kind + "Stay2D");
+        if (!now && inside) target.Touch(other, kind + "Exit2D");
+        inside = now;
+    }
+}
+
+/// <summary>A solid floor: the body does not sink below `top`.</summary>
+public class Floor : MonoBehaviour
+{
+    public Rigidbody2D body;
+    public float top;
+
+    void FixedUpdate()
+    {
+        Vector3 p = body.transform.position;
+        if (p.y > top) return;
+        body.transform.position = new Vector3(p.x, top, p.z);
+        if (body.velocity.y < 0) body.velocity = new Vector2(body.velocity.x, 0);
+    }
+}
+
+public class MovementTests
+{
+    // The player's states, tagged as the code reads them.
+    static readonly string[] States = {
+        "idle:can_attack", "run:can_attack", "run_turn:can_attack", "turn:can_attack", "push_wall:pushing",
+        "jump_neutral:can_air_attack:0.4:fall", "jump_forward:can_air_attack:0.4:fall", "fall:falling",
+        "land:just_landed", "land_fall:just_landed", "idle_hunter_ease:just_landed:0.3:idle", "slope:sliding",
+        "wall_jump_on", "wall_jump_off_left::0.6:fall", "wall_jump_off_right::0.6:fall",
+        "hang:hanging", "hang_2:hanging", "hang_climb_up::1:idle", "hang_climb_up_2::1:idle", "vault_up::0.6:fall",
+        "evade:evaded:0.5:idle", "crawl_ease_in:crawling:0.2:crawl_idle", "crawl_idle:crawling", "crawl_walk:crawling",
+        "crawl_roll:crawling:0.6:crawl_idle", "crawl_ease_out::0.3:idle",
+        "swim_land::0.2:swim_idle", "swim_idle:swimming", "swim_forward:swimming", "swim_turn:swimming",
+        "swim_jump:swimming_air:0.5:fall" };
+
+    Stage s;
+    GameObject feet, hand, grab, vault, wallArea;
+    Vector3 Pos => s.playerObj.transform.position;
+
+    /// <summary>A stage with the player standing on a Ground at y 0, its trigger areas as children; `more` adds the test's objects.</summary>
+    Stage Scene(bool facingRight = true, Action<Stage> more = null, float y = 0)
+    {
+        s = Stage.Build(States, st =>
+        {
+            feet = Area(st, "player_feet_area");
+            hand = Area(st, "Player_hand_area");
+            grab = Area(st, "PLAYER_GRAB_A_HOLD");
+            vault = Area(st, "player_vault_area");
+            wallArea = Area(st, "wall_jmp_area");
+            st.player.PLAYER_START_RIGHT = facingRight;
+            st.body.mass = 3; // an inspector value: the jump's mid force about holds the player against gravity
+            st.playerObj.transform.position = new Vector3(0, y, 0);
+            var ground = World.Obj("Ground", "platform_ground");
+            ground.Add<Ground>();
+            var floor = ground.Add<Floor>();
+            floor.body = st.body;
+            On(ground, feet, () => Pos.y <= 0.05f);
+            more?.Invoke(st);
+        });
+        // The brain layer's state, which Player plays every step.
+        s.anim.runtimeAnimatorController.Add("brain_state_default", layer: 5);
+        s.anim.Play(y > 0 ? "fall" : "idle");
+        return s;
+    }
+
+    static GameObject Area(Stage st, string tag)
+    {
+        var area = World.Obj(tag, tag, st.playerObj);
+        area.Add<BoxCollider2D>().isTrigger = true;
+        return area;
+    }
+
+    static Contact On(GameObject target, GameObject other, Func<bool> when, string kind = "OnTrigger")
+    {
+        var c = World.Obj("Contact").Add<Contact>();
+        c.target = target; c.other = other; c.when = when; c.kind = kind;
+        return c;
+    }
+
+    static T Zone<T>(string name, float x, float y, string tag = "Untagged") where T : Component, new()
+    {
+        var obj = World.Obj(name, tag);
+        obj.transform.position = new Vector3(x, y, 0);
+        return obj.Add<T>();
+    }
+
+    string State => s.anim.State();
+
+    [Fact]
+    public void RunTurnJumpAndLand()
+    {
+        Scene();
+        Input.SetAxis("Horizontal", 1);
+        Host.Frames(3);
+        Assert.True(s.anim.GetBool("do_jog_l"));
+        s.anim.Play("run"); // the controller's move on do_jog_l
+        Host.Seconds(0.5f);
+        Assert.Equal(10, s.body.velocity.x);
+        Assert.True(Pos.x > 4);
+
+        Input.SetAxis("Horizontal", 0);
+        Input.SetAxis("DpadX", -1);
+        Host.Frames(3);
+        Assert.Equal("run_turn", State);
+        Assert.Equal(-10, s.body.velocity.x);
+
+        Input.Tap("Jump");
+        Host.Frames(2);
+        Assert.Equal("jump_neutral", State);
+        Host.Seconds(0.3f);
+        Assert.False(s.player.facingRight);
+        Assert.True(Pos.y > 0.8f);
+
+        Assert.True(Host.RunUntil(() => State == "fall", 1));
+        Input.SetAxis("DpadX", 0);
+        Assert.True(Host.RunUntil(() => State == "land", 2));
+        Assert.Equal(0, s.player.playerFallTimer);
+        Assert.Equal(1, s.player.PLAYER_FEET_BARE_FOOT);
+        Host.Seconds(0.5f);
+        Assert.Equal("idle", State);
+        Assert.True(Player.PLAYER_ALIVE);
+        Assert.Empty(Host.Errors);
+    }
+}
