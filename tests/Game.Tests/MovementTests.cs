@@ -48,10 +48,11 @@ public class MovementTests
         "evade:evaded:0.5:idle", "crawl_ease_in:crawling:0.2:crawl_idle", "crawl_idle:crawling", "crawl_walk:crawling",
         "crawl_roll:crawling:0.6:crawl_idle", "crawl_ease_out::0.3:idle",
         "swim_land::0.2:swim_idle", "swim_idle:swimming", "swim_forward:swimming", "swim_turn:swimming",
-        "swim_jump:swimming_air:0.5:fall" };
+        "swim_jump:swimming_air:0.5:fall", "death_fall" };
 
     Stage s;
     GameObject feet, hand, grab, vault, wallArea;
+    Contact onGround;
     Vector3 Pos => s.playerObj.transform.position;
 
     /// <summary>A stage with the player standing on a Ground at y 0, its trigger areas as children; `more` adds the test's objects.</summary>
@@ -71,12 +72,12 @@ public class MovementTests
             ground.Add<Ground>();
             var floor = ground.Add<Floor>();
             floor.body = st.body;
-            On(ground, feet, () => Pos.y <= 0.05f);
+            onGround = On(ground, feet, () => Pos.y <= 0.05f);
             more?.Invoke(st);
         });
         // The brain layer's state, which Player plays every step.
         s.anim.runtimeAnimatorController.Add("brain_state_default", layer: 5);
-        s.anim.Play(y > 0 ? "fall" : "idle");
+        s.anim.Play("idle");
         return s;
     }
 
@@ -137,5 +138,116 @@ public class MovementTests
         Assert.Equal("idle", State);
         Assert.True(Player.PLAYER_ALIVE);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void LandingDependsOnTheStepsFallen()
+    {
+        foreach (var (height, landing) in new[] { (1f, "land"), (2.5f, "land_fall"), (5f, "death_fall") })
+        {
+            Scene(y: height);
+            Host.Frames(6); // off the ground, the fall timer starts the fall
+            Assert.Equal("fall", State);
+            Assert.True(Host.RunUntil(() => State == landing || State == "idle", 3), height + ": " + State);
+            Assert.Equal(landing, State);
+            Assert.Equal(landing != "death_fall", Player.PLAYER_ALIVE);
+        }
+        // the death by fall shakes the camera, which then comes back
+        var rest = new Vector3(0, 0, -8);
+        Assert.NotEqual(rest, s.camObj.transform.position);
+        Host.Seconds(1);
+        Assert.Equal(rest, s.camObj.transform.position);
+    }
+
+    [Fact]
+    public void SlopesTurnThePlayerAndSlideIt()
+    {
+        foreach (bool left in new[] { true, false })
+        {
+            Scene(facingRight: !left, more: st =>
+            {
+                var slope = left ? Zone<SlopeL>("SlopeL", 0, 0).gameObject : Zone<SlopeR>("SlopeR", 0, 0).gameObject;
+                On(slope, feet, () => true);
+            });
+            Host.Seconds(0.5f);
+            Assert.Equal("slope", State);
+            Assert.Equal(left, s.player.facingRight);
+            Assert.True(left ? Pos.x > 0.3f : Pos.x < -0.3f, "x " + Pos.x);
+        }
+    }
+
+    [Fact]
+    public void StairsLiftARunningOrEvadingPlayer()
+    {
+        Scene(more: st => On(Zone<Stairs_L>("Stairs_L", 0, 0).gameObject, feet, () => true));
+        onGround.when = () => true;
+        Input.SetAxis("Horizontal", 1);
+        s.anim.Play("run");
+        Host.Seconds(0.3f);
+        Assert.True(Pos.x > 3 && Pos.y > 0.2f, Pos.ToString());
+
+        Scene(facingRight: false, more: st => On(Zone<Stairs_R>("Stairs_R", 0, 0).gameObject, feet, () => true));
+        onGround.when = () => true;
+        s.anim.Play("evade");
+        Host.Seconds(0.3f);
+        Assert.True(Pos.x < -2 && Pos.y > 0.2f, Pos.ToString());
+    }
+
+    [Fact]
+    public void PushingAWallHoldsThePlayerUntilReleased()
+    {
+        Scene(more: st => On(World.Obj("Wall").Add<PushObj>().gameObject, hand, () => Pos.x >= 2));
+        Input.SetAxis("Horizontal", 1);
+        s.anim.Play("run");
+        Host.Seconds(0.8f);
+        Assert.Equal("push_wall", State);
+        Assert.InRange(Pos.x, 2, 2.3f);
+        Input.SetAxis("Horizontal", 0);
+        Host.Seconds(0.15f);
+        Assert.Equal("run", State);
+    }
+
+    [Fact]
+    public void AJumpAtAWallClingsThenJumpsOffAway()
+    {
+        Scene(more: st => On(World.Obj("Wall").Add<Wall>().gameObject, wallArea, () => Pos.x >= 0.5f));
+        Input.SetAxis("Horizontal", 1);
+        Input.Tap("Jump");
+        Assert.True(Host.RunUntil(() => State == "wall_jump_on", 0.5f), State);
+        Host.Seconds(0.15f);
+        Assert.Equal(0, s.body.velocity.x); // held on the wall at an upward 7 against gravity
+        Assert.True(s.body.velocity.y > 0);
+        Input.Tap("Jump");
+        Assert.True(Host.RunUntil(() => State == "wall_jump_off_right", 0.2f), State);
+        Host.Frames(3);
+        Assert.Equal(-10, s.body.velocity.x);
+        Assert.True(Pos.x < 0.5f);
+    }
+
+    [Fact]
+    public void IgnorePlayerKeepsItsBodyAsleepAndOffThePlayer()
+    {
+        Scene(more: st => Zone<Rigidbody2D>("Particle", 3, 3).gameObject.Add<IgnorePlayer>());
+        var particle = GameObject.Find("Particle");
+        var body = particle.GetComponent<Rigidbody2D>();
+        body.velocity = new Vector2(5, 5);
+        Host.Seconds(0.2f);
+        Assert.True(body.IsSleeping());
+        Assert.Equal(new Vector3(3, 3, 0), particle.transform.position);
+        Assert.True(Physics2D.GetIgnoreCollision(particle.GetComponent<Collider2D>(), s.player.pCollider2D));
+    }
+
+    [Fact]
+    public void InputWithTheControllerOffMovesNothing()
+    {
+        Scene();
+        GlobalVars.PLAYER_CONTROLLER = false;
+        Input.SetAxis("Horizontal", 1);
+        Input.Tap("Jump");
+        Host.Seconds(0.5f);
+        Assert.Equal("idle", State);
+        Assert.False(s.anim.GetBool("do_jog_l"));
+        Assert.Equal(0, Pos.x);
+        Assert.True(Pos.y < 0.05f);
     }
 }
