@@ -250,4 +250,124 @@ public class MovementTests
         Assert.Equal(0, Pos.x);
         Assert.True(Pos.y < 0.05f);
     }
+
+    [Fact]
+    public void AJumpAtALedgeHangsThenUpClimbs()
+    {
+        Scene(more: st => On(Zone<LedgeLeft>("Ledge", 0.5f, 2.8f).gameObject, grab, () => Pos.y > 0.3f && Pos.y < 1.5f && Pos.x < 1));
+        Input.Tap("Jump");
+        Assert.True(Host.RunUntil(() => State == "hang", 1), State);
+        Host.Seconds(0.5f);
+        Assert.Equal("hang", State);
+        Assert.Equal(0, s.body.gravityScale);
+        Assert.Equal(new Vector3(0.5f, 0.8f, 0), Pos);
+
+        Input.SetAxis("Vertical", 1);
+        Assert.True(Host.RunUntil(() => State == "hang_climb_up", 0.2f), State);
+        Assert.True(GlobalVars.CLIMB_UP);
+        Host.Seconds(0.8f);
+        Assert.True(Pos.x > 1.5f && Pos.y > 2, Pos.ToString());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void FromAHangDownDropsWithoutRegrabAndJumpClimbs()
+    {
+        Scene(y: 1, more: st => On(Zone<LedgeLeft>("Ledge", 0, 3).gameObject, grab, () => true));
+        s.anim.Play("fall");
+        Host.Seconds(0.5f);
+        Assert.Equal("hang", State);
+        Input.SetAxis("DpadY", -1);
+        Host.Frames(2);
+        Assert.Equal("fall", State);
+        Assert.True(GlobalVars.LET_GO);
+        Assert.NotEqual(0, s.body.gravityScale);
+        Input.SetAxis("DpadY", 0);
+        Host.Frames(4);
+        Assert.Equal("fall", State); // no regrab while LET_GO holds
+        Assert.True(Host.RunUntil(() => State == "hang", 0.3f)); // GlobalVars clears it after 10 steps
+        Input.Tap("Jump");
+        Host.Frames(3);
+        Assert.Equal("hang_climb_up", State);
+    }
+
+    [Fact]
+    public void EachLedgeGrabsAPlayerFacingIt()
+    {
+        foreach (var (ledge, right, hang, x) in new[] { ("LedgeRight", false, "hang", 1f), ("LedgeLeftThin", true, "hang_2", 0f), ("LedgeRightThin", false, "hang_2", 1f), ("LedgeLeft", false, "fall", 0f) })
+        {
+            Scene(facingRight: right, y: 1, more: st =>
+            {
+                var obj = World.Obj(ledge);
+                obj.transform.position = new Vector3(0, 3, 0);
+                obj.AddComponent(Type.GetType(ledge + ", Game"));
+                On(obj, grab, () => true);
+            });
+            s.anim.Play("fall");
+            Host.Seconds(0.3f);
+            Assert.True(State == hang, ledge + ": " + State);
+            if (hang != "fall") Assert.Equal(new Vector3(x, 1, 0), Pos);
+        }
+    }
+
+    [Fact]
+    public void VaultsLiftAPlayerJumpingTowardThem()
+    {
+        Scene(more: st => On(Zone<VaultUpLeft>("Vault", 1, 1).gameObject, vault, () => true));
+        Input.SetAxis("Horizontal", 1);
+        s.anim.Play("push_wall");
+        Input.Tap("Jump");
+        Assert.True(Host.RunUntil(() => State == "vault_up", 0.2f), State);
+        Host.Seconds(0.2f);
+        Assert.True(s.body.velocity.x == 8 && Pos.y > 1, Pos.ToString());
+
+        Scene(facingRight: false, more: st => On(Zone<VaultUpRight>("Vault", -1, 1).gameObject, vault, () => true));
+        Input.SetAxis("DpadX", -1);
+        Input.Tap("Jump");
+        Assert.True(Host.RunUntil(() => State == "vault_up", 0.2f), State);
+        Host.Seconds(0.2f);
+        Assert.True(s.body.velocity.x == -8 && Pos.y > 1, Pos.ToString());
+    }
+
+    [Fact]
+    public void ATunnelForcesTheCrawlAndEvadeRolls()
+    {
+        Scene(more: st => On(World.Obj("Tunnel").Add<TunnelArea>().gameObject, hand, () => Pos.x >= 1));
+        Input.SetAxis("Horizontal", 1);
+        s.anim.Play("run");
+        Assert.True(Host.RunUntil(() => State == "crawl_ease_in", 0.5f), State);
+        Assert.True(Host.RunUntil(() => State == "crawl_idle", 0.5f), State);
+        Host.Seconds(0.2f);
+        Assert.True(s.player.PLAYER_CROUCH && s.anim.GetBool("do_crawl_walk"));
+        Assert.Equal(3, s.body.velocity.x);
+        Assert.Equal(1.009262f, s.player.playerCollider.size.y);
+        Input.Tap("Evade");
+        Assert.True(Host.RunUntil(() => State == "crawl_roll", 0.2f), State);
+        Host.Seconds(0.2f);
+        Assert.Equal(10, s.body.velocity.x);
+    }
+
+    [Fact]
+    public void WaterPutsTheFallingPlayerIntoTheSwimStates()
+    {
+        SwimArea water = null;
+        Scene(y: 1, more: st =>
+        {
+            water = Zone<SwimArea>("Water", 0, 0);
+            water.Set("waterSplash", World.Obj("Splash"));
+            On(water.gameObject, st.playerObj, () => Pos.y <= 0.05f, "OnCollision");
+        });
+        onGround.when = () => false;
+        Assert.True(Host.RunUntil(() => State == "swim_land", 1), State);
+        Assert.NotNull(GameObject.Find("Splash(Clone)"));
+        Assert.True(Host.RunUntil(() => State == "swim_idle", 0.5f), State);
+        Input.SetAxis("Horizontal", 1);
+        Host.Frames(3);
+        Assert.True(s.anim.GetBool("do_swim_forward"));
+        Input.Tap("Jump");
+        Assert.True(Host.RunUntil(() => State == "swim_jump", 0.2f), State);
+        Host.Seconds(0.3f);
+        Assert.False(s.player.PLAYER_SWIM);
+        Assert.True(Pos.y > 0.2f, Pos.ToString());
+    }
 }
