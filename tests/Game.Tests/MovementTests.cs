@@ -141,7 +141,7 @@ public class MovementTests
     }
 
     [Fact]
-    public void LandingDependsOnTheStepsFallen()
+    public void LandingDependsOnTheStepsFallenAndAFallDeathShakesTheCamera()
     {
         foreach (var (height, landing) in new[] { (1f, "land"), (2.5f, "land_fall"), (5f, "death_fall") })
         {
@@ -369,5 +369,61 @@ public class MovementTests
         Host.Seconds(0.3f);
         Assert.False(s.player.PLAYER_SWIM);
         Assert.True(Pos.y > 0.2f, Pos.ToString());
+    }
+
+    [Fact]
+    public void TheCameraFollowsWithinItsBoundsAndAZoneCutsIt()
+    {
+        bool inZone = false;
+        CamCut cut = null;
+        Scene(more: st =>
+        {
+            var follow = st.camObj.GetComponent<CamFollowPlayer>();
+            follow.minXAndY = new Vector2(-5, -5);
+            follow.maxXAndY = new Vector2(20, 5);
+            World.Obj("Shot", "cam_point_01").transform.position = new Vector3(30, 2, 0);
+            cut = Zone<CamCut>("CamCut", 30, 0);
+            cut.cam = st.camObj; cut.ACTIVE = true; cut.CAM_Y_VALUE = -12; cut.cam_target = "cam_point_01";
+            cut.SHOULD_CAM_ADJUST = true; cut.X_MARGIN = 1; cut.Y_MARGIN = 1; cut.X_SMOOTH = 8; cut.Y_SMOOTH = 8;
+            cut.MAX_X_AND_Y = new Vector2(40, 5); cut.MIN_X_AND_Y = new Vector2(-5, -5);
+            cut.Set("CAM_SHOULD_TARGET", true).Set("TRK_BATTLE_ONE", true);
+            On(cut.gameObject, st.playerObj, () => inZone);
+        });
+        var cam = s.camObj.transform;
+        s.playerObj.transform.position = new Vector3(10, 0, 0);
+        Host.Seconds(2);
+        Assert.InRange(cam.position.x, 9, 10);
+        s.playerObj.transform.position = new Vector3(60, 0, 0);
+        Host.Seconds(2);
+        Assert.Equal(new Vector3(20, 0, -8), cam.position);
+
+        inZone = true;
+        Host.Seconds(2);
+        Assert.InRange(cam.position.x, 29, 31);
+        Assert.InRange(cam.position.y, 1, 2);
+        Assert.Equal(-12, cam.position.z);
+        Assert.True(s.audio.sn_bgm_channel_00.isPlaying);
+        Assert.Equal(s.audio.ac_battle_one_lead, s.audio.sn_bgm_channel_00.clip);
+
+        inZone = false;
+        Host.Seconds(2);
+        Assert.Equal(new Vector3(20, cam.position.y, -8), cam.position);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SlowMotionHoldsWhileTheUnpausedPlayerIsInTheZone()
+    {
+        bool inZone = true;
+        Scene(more: st => On(World.Obj("SlowMo").Add<CamSlowMo>().gameObject, st.playerObj, () => inZone));
+        Host.Frames(3);
+        Assert.Equal(0.4f, Time.timeScale);
+        inZone = false;
+        Host.Frames(4);
+        Assert.Equal(1f, Time.timeScale);
+        GlobalVars.PAUSE_HARD = true;
+        inZone = true;
+        Host.Frames(4);
+        Assert.Equal(1f, Time.timeScale);
     }
 }
