@@ -95,9 +95,9 @@ public class MovementTests
         return c;
     }
 
-    static T Zone<T>(string name, float x, float y, string tag = "Untagged") where T : Component, new()
+    static T Zone<T>(string name, float x, float y) where T : Component, new()
     {
-        var obj = World.Obj(name, tag);
+        var obj = World.Obj(name);
         obj.transform.position = new Vector3(x, y, 0);
         return obj.Add<T>();
     }
