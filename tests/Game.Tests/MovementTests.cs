@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The physics' part: while `when` holds, `target` gets Enter/Stay (then Exit) messages from `other`'s collider each fixed step.</summary>
-public class Contact : MonoBehaviour
+public class Touching : MonoBehaviour
 {
     public GameObject target, other;
     public Func<bool> when;
@@ -52,7 +52,7 @@ public class MovementTests
 
     Stage s;
     GameObject feet, hand, grab, vault, wallArea;
-    Contact onGround;
+    Touching onGround;
     Vector3 Pos => s.playerObj.transform.position;
 
     /// <summary>A stage with the player standing on a Ground at y 0, its trigger areas as children; `more` adds the test's objects.</summary>
@@ -60,7 +60,7 @@ public class MovementTests
     {
         s = Stage.Build(States, st =>
         {
-            feet = Area(st, "player_feet_area");
+            feet = st.feet;
             hand = Area(st, "Player_hand_area");
             grab = Area(st, "PLAYER_GRAB_A_HOLD");
             vault = Area(st, "player_vault_area");
@@ -75,8 +75,6 @@ public class MovementTests
             onGround = On(ground, feet, () => Pos.y <= 0.05f);
             more?.Invoke(st);
         });
-        // The brain layer's state, which Player plays every step.
-        s.anim.runtimeAnimatorController.Add("brain_state_default", layer: 5);
         s.anim.Play("idle");
         return s;
     }
@@ -88,9 +86,9 @@ public class MovementTests
         return area;
     }
 
-    static Contact On(GameObject target, GameObject other, Func<bool> when, string kind = "OnTrigger")
+    static Touching On(GameObject target, GameObject other, Func<bool> when, string kind = "OnTrigger")
     {
-        var c = World.Obj("Contact").Add<Contact>();
+        var c = World.Obj("Touching").Add<Touching>();
         c.target = target; c.other = other; c.when = when; c.kind = kind;
         return c;
     }
