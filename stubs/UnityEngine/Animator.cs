@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's Animator: the host gives it a RuntimeAnimatorController listing its
-// states (name, tag, length, and the state it moves to when it ends). Each layer plays one state whose
-// normalized time grows with scaled time; parameters and layer weights are stored.
+// states (name, tag, length, layer, and the state it moves to when it ends). Each layer plays one state
+// whose normalized time grows with scaled time; as in Unity, Play takes effect at the animator's next
+// update (once a frame, after Update), so the state read in between is the one before. Parameters and
+// layer weights are stored.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -47,7 +49,12 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        class Layer { public AnimationState state; public float time, weight; }
+        class Layer
+        {
+            public AnimationState state, pending;
+            public float time, pendingTime, weight;
+            public object MemberwiseCopy() => MemberwiseClone();
+        }
         Dictionary<int, Layer> layers = new Dictionary<int, Layer>();
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         public RuntimeAnimatorController runtimeAnimatorController;
@@ -56,14 +63,16 @@ namespace UnityEngine
         internal override Component Copy()
         {
             var a = (Animator)base.Copy();
-            a.layers = layers.ToDictionary(p => p.Key, p => new Layer { state = p.Value.state, time = p.Value.time, weight = p.Value.weight });
+            a.layers = layers.ToDictionary(p => p.Key, p => (Layer)p.Value.MemberwiseCopy());
             a.parameters = new Dictionary<string, object>(parameters);
             return a;
         }
 
+        /// <summary>A layer starts in its default state: the first one the controller lists on it.</summary>
         Layer Get(int layer)
         {
             if (!layers.TryGetValue(layer, out var l)) layers[layer] = l = new Layer { weight = layer == 0 ? 1 : 0 };
+            l.state ??= runtimeAnimatorController?.states.Values.FirstOrDefault(s => s.layer == layer);
             return l;
         }
 
@@ -71,15 +80,14 @@ namespace UnityEngine
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
         public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
-        /// <summary>Sets the layer's state (layer -1: the layer that holds it, else 0); a normalized time, where given, places it within the state.</summary>
+        /// <summary>Asks for the layer's state (layer -1: the layer that holds it, else 0) from the next update on; a normalized
+        /// time, where given, places it within the state. The last request before the update wins.</summary>
         public void Play(string stateName, int layer, float normalizedTime)
         {
             AnimationState s = Resolve(stateName);
             Layer l = Get(layer < 0 ? s.layer : layer);
-            bool same = l.state != null && l.state.name == s.name;
-            l.state = s;
-            if (!float.IsNegativeInfinity(normalizedTime)) l.time = normalizedTime * s.length;
-            else if (!same) l.time = 0;
+            l.pending = s;
+            l.pendingTime = normalizedTime;
         }
         public void CrossFade(string stateName, float duration) => Play(stateName);
 
@@ -102,11 +110,21 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
 
-        /// <summary>Moves every layer's time on; a state that ends moves to its next state, if it names one.</summary>
+        /// <summary>The update: a requested state starts (the same state, asked for with no time, goes on); the others move their
+        /// time on, and a state that ends moves to its next state, if it names one.</summary>
         internal void Advance(float dt)
         {
             foreach (var l in layers.Values.ToList())
             {
+                if (l.pending != null)
+                {
+                    bool same = l.state != null && l.state.name == l.pending.name;
+                    if (!float.IsNegativeInfinity(l.pendingTime)) l.time = l.pendingTime * l.pending.length;
+                    else if (!same) l.time = 0;
+                    l.state = l.pending;
+                    l.pending = null;
+                    continue;
+                }
                 if (l.state == null) continue;
                 l.time += dt * speed;
                 if (l.state.next != null && l.time >= l.state.length)

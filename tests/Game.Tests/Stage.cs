@@ -17,15 +17,15 @@ public class Stage
     public SoundMixer mixer;
     public PlayerAudio playerAudio;
 
-    /// <summary>States Player plays by name alone that its controller holds on other layers than the base one
+    /// <summary>States Player plays by name alone that its controller holds on other layers than the base one, the first of each layer its default
     /// (4 stance, 5 brain, 7 dynasty, 8 carrying, 9 cape), so that they don't replace the base state; a pick-up
     /// moves on to holding and a put-down to empty hands, as the controller's transitions do.</summary>
     public static readonly string[] SideLayerStates =
     {
         "tendril_default@4", "brain_state_default@5", "brain_confirmed@5", "brain_exit@5", "brain_fatigued@5",
         "dynasty_upper_cut@7", "dynasty_attack_right@7", "dynasty_attack_left@7",
-        "pick_up@8:carrying:0.6:pick_up_idle", "pick_up_crawl@8:carrying:0.6:pick_up_crawl_idle", "pick_up_idle@8:carrying", "pick_up_crawl_idle@8:carrying",
-        "put_down@8::0.6:hands_free", "put_down_crawl@8::0.6:hands_free", "hands_free@8",
+        "hands_free@8", "pick_up@8:carrying:0.6:pick_up_idle", "pick_up_crawl@8:carrying:0.6:pick_up_crawl_idle", "pick_up_idle@8:carrying",
+        "pick_up_crawl_idle@8:carrying", "put_down@8::0.6:hands_free", "put_down_crawl@8::0.6:hands_free",
         "cape_idle@9", "cape_run@9", "cape_fall@9", "cape_hang@9", "cape_crawl@9", "cape_hidden@9",
     };
 
