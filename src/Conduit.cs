@@ -25,10 +25,10 @@ public class Conduit : MonoBehaviour
     public void PowerUpSound()
     {
         channel_02.clip = power_active;
-        // Skipping Play while channel_01 is sounding keeps repeated calls from restarting it.
-        if (!channel_01.isPlaying)
+        // Skipping Play while the channel is sounding keeps repeated calls from restarting it.
+        if (!channel_02.isPlaying)
         {
-            channel_01.Play();
+            channel_02.Play();
         }
     }
 }
