@@ -418,7 +418,7 @@ public class EmoteTests
     {
         Populous pop = null;
         PopulousState zone = null;
-        var e = EmoteScene.Build(sc =>
+        EmoteScene.Build(sc =>
         {
             pop = Denizen(sc, 2);
             zone = World.Obj("WalkZone").Add<PopulousState>();
@@ -539,6 +539,119 @@ public class MindBondTests
 
         Assert.True(Host.RunUntil(() => e.s.anim.State() == "mind_bond_exit", 8));
         Assert.Equal(0, GlobalVars.MIND_BOND_ACTIVE);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void SeduceMakesAFriendOnlyWhenTheLevelMeetsTheResistance()
+    {
+        foreach (var (resistance, friend) in new[] { (2, false), (1, true) })
+        {
+            var e = EmoteScene.Build();
+            GlobalVars.PLAYER_MIND_BOND_SEDUCE = 1;
+            e.enemy.MIND_RESISTANCE = resistance;
+            e.EnterBond();
+            Host.Frames(2);
+            Assert.True(e.bondBtns[1].gameObject.activeSelf);
+            e.Choose(-1, -1, 1);
+            Host.Frames(2);
+            Assert.Equal((friend, !friend, friend ? 1 : 0), (e.enemy.MIND_STATE_FRIENDLY, e.enemy.MIND_STATE_INTERFACE, GlobalVars.ENEMIES_SEDUCED_TALLEY));
+            if (!friend) Assert.False(GlobalVars.MIND_BOND_SEDUCE_CONFIRM);
+        }
+        Assert.Equal("A", Object.FindObjectOfType<SentientEnemy>().TEAM);
+        Assert.Equal("brain_fatigued", Host.AllObjects.First(o => o.tag == "player").GetComponent<Animator>().State(5));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AChoiceWithoutItsUpgradeIsHiddenAndCannotBeConfirmed()
+    {
+        var e = EmoteScene.Build();
+        e.EnterBond();
+        Host.Frames(2);
+        Assert.False(e.bondBtns[1].gameObject.activeSelf);
+        e.Choose(-1, -1, 1);
+        Host.Frames(2);
+        Assert.False(GlobalVars.MIND_BOND_SEDUCE_CONFIRM);
+        Assert.True(e.enemy.MIND_STATE_INTERFACE);
+        Assert.False(e.enemy.MIND_STATE_FRIENDLY);
+    }
+
+    [Fact]
+    public void BondParticlesStopEmittingThenGo()
+    {
+        var e = EmoteScene.Build();
+        e.s.anim.Play("mind_bond_enter");
+        e.s.player.Call("MindBondParticles");
+        var fx = Host.AllObjects.Single(o => o.name == "MindParticles(Clone)");
+        Assert.Equal((-2f, 2f), (fx.transform.position.x, fx.transform.position.y));
+        Assert.True(fx.GetComponent<ParticleSystem>().isPlaying);
+        Host.Seconds(0.7f);
+        Assert.False(fx.GetComponent<ParticleSystem>().isPlaying);
+        Host.Seconds(1f);
+        Assert.DoesNotContain(Host.AllObjects, o => o.name == "MindParticles(Clone)");
+    }
+
+    [Fact]
+    public void NightmareBreaksTheEnemyAndItsMistSpreadsToTheWeakerMinded()
+    {
+        SentientEnemy other = null;
+        var e = EmoteScene.Build(sc => other = EmoteScene.Enemy("Other", 9, sc.ground));
+        other.enemyAnim.Play("idle");
+        GlobalVars.PLAYER_MIND_BOND_NIGHTMARE = 1;
+        e.EnterBond();
+        e.Choose(1, 1, 2);
+        Host.Frames(2);
+        Assert.Equal(("hurt_nightmare", 0, 1), (e.enemyAnim.State(), e.enemy.TRUST_RATE, GlobalVars.ENEMIES_SEDUCED_TALLEY));
+        var mist = Host.AllObjects.Single(o => o.name == "Mist(Clone)");
+        Assert.Equal(8f, mist.transform.position.x);
+
+        other.IS_EVIL = 3;
+        mist.Touch(other.gameObject, "OnTriggerStay2D");
+        Assert.Equal("idle", other.enemyAnim.State());
+        other.IS_EVIL = 2;
+        mist.Touch(other.gameObject, "OnTriggerStay2D");
+        Assert.Equal("hurt_nightmare", other.enemyAnim.State());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CageTakesTheSoulWhichSkinsThePlayerUntilRejected()
+    {
+        var e = EmoteScene.Build();
+        GlobalVars.PLAYER_MIND_BOND_CAGE = 1;
+        e.EnterBond();
+        e.Choose(1, -1, 3);
+        Input.Release("MindBond");
+        Input.SetAxis("Horizontal", 0); Input.SetAxis("Vertical", 0);
+        Assert.True(Host.RunUntil(() => e.enemy.ENEMY_DEAD, 4.1f));
+        Assert.Equal("KO_mind_cage", e.enemyAnim.State());
+        var soul = Host.AllObjects.Single(o => o.name == "Soul(Clone)");
+        Assert.Equal((3f, 3f), (soul.transform.position.x, soul.transform.position.y));
+
+        Host.Seconds(5.5f);
+        Assert.Equal(3f, soul.transform.position.x);
+        Assert.True(Host.RunUntil(() => soul.transform.position.magnitude < 0.5f, 3));
+        soul.Touch(e.s.playerObj);
+        Assert.Equal(("DynastySkin", 4, 1, "soul_absorb_cage"), (e.s.player.pSkeleton.skeleton.Skin, Player.player_health, e.s.player.SKIN_HUNTER, soul.GetComponent<Animator>().State()));
+        Assert.NotSame(e.s.player.HuruController, e.s.anim.runtimeAnimatorController);
+        Host.Seconds(6.1f);
+        Assert.Null(soul.transform.Find("SoulMist"));
+
+        Input.Tap("Reject");
+        Host.Frame();
+        Assert.True(e.s.anim.GetBool("do_reject"));
+        e.s.anim.Play("reject");
+        e.s.player.Call("RejectSoulComplete");
+        Assert.Equal(("Huru_hunter", 3, 0), (e.s.player.pSkeleton.skeleton.Skin, Player.player_health, e.s.player.SKIN_HUNTER));
+        Assert.Same(e.s.player.HuruController, e.s.anim.runtimeAnimatorController);
+        var spew = Host.AllObjects.Single(o => o.name == "RejectedSoul(Clone)");
+        Assert.Equal(-3f, spew.transform.position.x);
+        Host.Seconds(0.15f);
+        Assert.Equal("reject_complete", e.s.anim.State());
+        spew.GetComponent<SoulSpew>().Call("Unload");
+        Host.Frame();
+        Assert.Null(spew.transform.Find("Spew"));
         Assert.Empty(Host.Errors);
     }
 }
