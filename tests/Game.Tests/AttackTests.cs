@@ -18,6 +18,7 @@ public class AttackTests
         "idle:can_attack", "fall:falling:1", "evade:evaded:0.5:idle",
         "attack_close_one:linker:0.5:idle", "attack_close_three:linker:0.5:idle", "attack_close_two:linker:0.5:idle",
         "attack_close_four:linker:0.5:idle", "stance_attack_one:linker:0.5:idle", "fatter_cut:linker:0.5:idle",
+        "fat_skipping_rope:linker:0.5:idle", "fat_triple_mantis:linker:0.5:idle", "fat_double_dutch:linker:0.5:idle",
         "take_down_1:take_down:9", "take_down_2:take_down:9", "take_down_air:take_down:9",
         "cover_type_wall_idle:cover", "cover_type_wall_out::0.3:idle" };
 
@@ -105,6 +106,7 @@ public class AttackTests
         }
 
         Hit("player_damage_01");
+        Host.Frame();
         Assert.Equal("hurt_minor", enemyAnim.State());
         Assert.Equal(4, enemy.enemy_health);
         Assert.True(enemy.MIND_STATE_HOSTILE);
@@ -112,6 +114,7 @@ public class AttackTests
 
         Host.Frames(3);
         Hit("player_damage_heavy");
+        Host.Frame();
         Assert.Equal("hurt_heavy", enemyAnim.State());
         Assert.Equal(1, enemy.enemy_health);
         Host.RunUntil(() => enemyAnim.State() == "hurt_heavy_fall_land", 2);
@@ -125,24 +128,31 @@ public class AttackTests
         Assert.Empty(Host.Errors);
     }
 
+    /// <summary>Each learned move, by the taps that lead to it ("S": the stance held, "U": up pushed; each tap 40% into the state
+    /// before), and the state the last tap gives without and with the move's upgrade.</summary>
     [Fact]
     public void LearnedFatterCutNeedsItsUpgrade()
     {
-        foreach (var (upgrades, expected) in new[] { (0, "stance_attack_one"), (1, "fatter_cut") })
-        {
-            Build();
-            GlobalVars.PLAYER_FATTY_CUT = upgrades;
-            Input.Press("Tendril");
-            Input.SetAxis("Vertical", 1);
-            Host.Frames(2);
-            Input.Tap("AttackOne");
-            Host.Frame();
-            Assert.Equal("stance_attack_one", s.anim.State());
-            TapLate("AttackOne");
-            Assert.Equal(expected, s.anim.State());
-            Input.Release("Tendril");
-            Input.SetAxis("Vertical", 0);
-        }
+        foreach (var (learn, taps, without, learned) in new (System.Action<int>, string[], string, string)[] {
+            (n => GlobalVars.PLAYER_FATTY_CUT = n, new[] { "SU" }, "stance_attack_one", "fatter_cut"),
+            (n => GlobalVars.PLAYER_FATTY_CUT = n, new[] { "S", "SU" }, "stance_attack_one", "fatter_cut"),
+            (n => GlobalVars.PLAYER_SKIPPING_ROPE = n, new[] { "", "S" }, "attack_close_three", "fat_skipping_rope"),
+            (n => { GlobalVars.PLAYER_SKIPPING_ROPE = 1; GlobalVars.PLAYER_TRIPLE_MANTIS = n; }, new[] { "", "S", "" }, "fat_skipping_rope", "fat_triple_mantis"),
+            (n => GlobalVars.PLAYER_DOUBLE_DUTCH = n, new[] { "", "", "S" }, "attack_close_two", "fat_double_dutch") })
+            for (int n = 0; n < 2; n++)
+            {
+                Build();
+                learn(n);
+                foreach (var tap in taps)
+                {
+                    if (tap.Contains('S')) Input.Press("Tendril"); else Input.Release("Tendril");
+                    Input.SetAxis("Vertical", tap.Contains('U') ? 1 : 0);
+                    TapLate("AttackOne");
+                }
+                Assert.Equal(n == 0 ? without : learned, s.anim.State());
+                Input.Release("Tendril");
+                Input.SetAxis("Vertical", 0);
+            }
     }
 
     [Fact]
@@ -154,7 +164,9 @@ public class AttackTests
         {
             enemy.enemy_health = 5;
             enemyAnim.Play("idle_hostile", -1, 0);
+            Host.Frame();
             Hit(tag);
+            Host.Frame();
             Assert.True(enemyAnim.GetCurrentAnimatorStateInfo(0).IsName(state), tag);
             Assert.Equal(5 - damage, enemy.enemy_health);
             Assert.True(enemy.MIND_STATE_HOSTILE);
@@ -231,6 +243,7 @@ public class AttackTests
     {
         Build(st => StealthZone(st, typeof(StealthHurtArea), typeof(StealthKillGround)));
         body.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
         Assert.True(enemy.MIND_STATE_HOSTILE);
         Assert.Equal("emote_disrespect", enemyAnim.State());
 
