@@ -133,8 +133,7 @@ public class StageEventTests
 
         w1.EnemyKO();
         w2.EnemyKO();
-        Host.Frame();
-        Assert.True(jack.ACTIVE);
+        Assert.True(Host.RunUntil(() => jack.ACTIVE, 0.1f));
         Assert.True(tutorial.activeSelf);
         Assert.False(GlobalVars.HOSTILITY);
         Assert.True(SoundMixer.FADE_OUT_CHANNEL_00 && SoundMixer.FADE_OUT_CHANNEL_01 && SoundMixer.FADE_OUT_CHANNEL_02);
@@ -147,8 +146,7 @@ public class StageEventTests
         BuildAvenue();
         w1.EnemyKO();
         w2.EnemyKO();
-        Host.Frame();
-        Assert.True(jack.ACTIVE);
+        Assert.True(Host.RunUntil(() => jack.ACTIVE, 0.1f));
         Assert.Empty(Host.Errors);
     }
 
@@ -233,10 +231,10 @@ public class StageEventTests
         Assert.True(s.body.velocity.x < 0);
 
         takeDown.Touch(s.playerObj, "OnTriggerStay2D");
-        Assert.Equal("take_down_player", boss.anim.State());
-        Assert.Equal("Huru_death_by_Neon", s.anim.State());
         Assert.False(Player.PLAYER_ALIVE);
         Host.Frame();
+        Assert.Equal("take_down_player", boss.anim.State());
+        Assert.Equal("Huru_death_by_Neon", s.anim.State());
         // pinned 2 below the bone in the physics step, then moved by its own velocity in that step
         Vector3 bone = boss.attachBone.transform.position, p = s.playerObj.transform.position;
         Assert.True(Mathf.Abs(p.x - bone.x) < 0.5f && Mathf.Abs(p.y - (bone.y - 2)) < 0.5f);
@@ -502,14 +500,12 @@ public class StageEventTests
         Assert.Same(s.playerObj.transform, CamTarget());
 
         enemy06.EnemyKO();
-        Host.Frame();
-        Assert.True(capsule.activeSelf);
+        Assert.True(Host.RunUntil(() => capsule.activeSelf, 0.1f));
         Assert.Equal(12f, capsule.transform.position.x, 3);
         Assert.Equal(2, GameManager.CASE_PROGRESS_02);
         Assert.Equal("cam_point_02", CamTarget().name);
         Assert.Equal(s.audio.ac_good_move, s.audio.sn_channel_01.clip);
-        Host.Frame();
-        Assert.False(wave1Obj.activeSelf || wave2Obj.activeSelf);
+        Assert.True(Host.RunUntil(() => !wave1Obj.activeSelf && !wave2Obj.activeSelf, 0.05f)); // at the next physics step
         Assert.Empty(Host.Errors);
     }
 
@@ -664,6 +660,7 @@ public class TriggerTests
         });
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
         Assert.True(target.activeSelf);
+        Host.Frame();
         Assert.Equal("prop_fall", anim.State());
         Assert.True(ch.isPlaying);
         Assert.Equal("creak", ch.clip.name);
@@ -672,6 +669,7 @@ public class TriggerTests
 
         anim.Play("prop_idle");
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("prop_idle", anim.State());
 
         Respawn();
@@ -679,6 +677,7 @@ public class TriggerTests
         Assert.Equal("prop_reset", anim.State());
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
         Assert.True(target.activeSelf);
+        Host.Frame();
         Assert.Equal("prop_fall", anim.State());
         Assert.Empty(Host.Errors);
     }
@@ -695,15 +694,18 @@ public class TriggerTests
         });
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
         Assert.True(target.activeSelf);
+        Host.Frame();
         Assert.Equal("prop_fall", anim.State());
         anim.Play("prop_idle");
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("prop_idle", anim.State());
 
         Respawn();
         Assert.True(target.activeSelf);
         Assert.Equal("prop_idle", anim.State());
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("prop_fall", anim.State());
     }
 
@@ -722,6 +724,7 @@ public class TriggerTests
         });
         var chaser = World.Obj("NeonHeart", "enemy_chaser");
         trigger.gameObject.Touch(chaser, "OnTriggerStay2D");
+        Host.Frame();
         var anim = npc.GetComponent<Animator>();
         Assert.Equal("npc_scream", anim.State());
         Assert.Equal(4f, npc.transform.position.x, 3);
@@ -729,6 +732,7 @@ public class TriggerTests
         Respawn();
         Assert.Equal("npc_idle", anim.State());
         trigger.gameObject.Touch(chaser, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("npc_scream", anim.State());
     }
 
