@@ -139,6 +139,18 @@ public class MovementTests
     }
 
     [Fact]
+    public void AJumpWhileRunningGoesForward()
+    {
+        Scene();
+        Input.SetAxis("Horizontal", 1);
+        s.anim.Play("run");
+        Host.Frame();
+        Input.Tap("Jump"); // run matches both of PlayerJump's lists: its second Play, jump_forward, wins
+        Host.Frame();
+        Assert.Equal("jump_forward", State);
+    }
+
+    [Fact]
     public void LandingDependsOnTheStepsFallenAndAFallDeathShakesTheCamera()
     {
         foreach (var (height, landing) in new[] { (1f, "land"), (2.5f, "land_fall"), (5f, "death_fall") })
@@ -314,6 +326,7 @@ public class MovementTests
         Scene(more: st => On(Zone<VaultUpLeft>("Vault", 1, 1).gameObject, vault, () => true));
         Input.SetAxis("Horizontal", 1);
         s.anim.Play("push_wall");
+        Host.Frame(); // the state starts at the animator's update
         Input.Tap("Jump");
         Assert.True(Host.RunUntil(() => State == "vault_up", 0.2f), State);
         Host.Seconds(0.2f);

@@ -268,7 +268,9 @@ public class SavePointRuleTests
         Assert.True(point.facingRight);
         Assert.Equal(-1f, point.transform.localScale.x);
         point.anim.Play("MANDI_appear_layer");
+        Host.Frame(); // a Play takes effect at the animator's update
         zone.Touch(t.s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("MANDI_turn", point.anim.State());
         Assert.True(point.facingRight);
         Assert.Empty(Host.Errors);
