@@ -119,11 +119,10 @@ namespace UnityEngine
                 if (l.pending != null)
                 {
                     bool same = l.state != null && l.state.name == l.pending.name;
-                    if (!float.IsNegativeInfinity(l.pendingTime)) l.time = l.pendingTime * l.pending.length;
-                    else if (!same) l.time = 0;
                     l.state = l.pending;
                     l.pending = null;
-                    continue;
+                    if (!float.IsNegativeInfinity(l.pendingTime)) { l.time = l.pendingTime * l.state.length; continue; }
+                    if (!same) { l.time = 0; continue; }
                 }
                 if (l.state == null) continue;
                 l.time += dt * speed;

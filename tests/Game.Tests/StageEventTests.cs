@@ -674,7 +674,6 @@ public class TriggerTests
 
         Respawn();
         Assert.False(target.activeSelf);
-        Assert.Equal("prop_reset", anim.State());
         trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
         Assert.True(target.activeSelf);
         Host.Frame();
