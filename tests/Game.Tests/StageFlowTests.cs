@@ -128,6 +128,7 @@ public class StageFlowTests
             blackScreen = Flow.BlackScreen();
             hq = Flow.Hq(arrived);
         };
+        s.Stand(); // on the floor, so the player walks rather than falls into the exit
         s.anim.Play("idle");
         Host.Frames(2);
         Assert.False(loadImage.activeSelf);
@@ -137,8 +138,8 @@ public class StageFlowTests
         Host.Frames(2);
         exit.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
         Input.SetAxis("Horizontal", 0f);
-        Assert.Equal("STOCK_huru_exit_room", s.anim.State());
         Host.Frame();
+        Assert.Equal("STOCK_huru_exit_room", s.anim.State());
         Assert.False(exit.barrier.activeSelf);
         Assert.NotNull(s.camObj.transform.Find("fade_in_square(Clone)"));
         Assert.Empty(SceneManager.Loaded);
@@ -204,9 +205,9 @@ public class StageFlowTests
         Input.SetAxis("Vertical", 1f);
         Host.Frames(2);
         exit.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
-        Assert.Equal("STOCK_huru_exit_room", s.anim.State());
         Assert.True(s.player.facingRight); // turned toward the exit
         Host.Frame();
+        Assert.Equal("STOCK_huru_exit_room", s.anim.State());
         Assert.False(exit.barrier.activeSelf);
 
         Host.Seconds(1f);
@@ -246,6 +247,7 @@ public class StageFlowTests
         foreach (var (from, x, facingRight, build) in rooms)
         {
             var s = Stage.Build(Flow.PlayerStates, s => { GlobalVars.ROOM_START_AT = from; build(s); });
+            s.Stand();
             Host.Seconds(0.6f);
             Flow.Near(new Vector3(x, 1, 0), s.playerObj.transform.position);
             Assert.Equal(facingRight, s.player.facingRight);
