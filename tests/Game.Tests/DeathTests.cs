@@ -75,7 +75,8 @@ public class DeathTests
             hit.PLAYER_ANIM_STATE = "hit_medium";
             checkPoint = At("CheckPoint", 10, 5).Add<CheckPoint>();
             checkPoint.ACTIVE = true;
-        });
+        }, "fall");
+        // Hit in the air, the player dies thrown by the hit (a standing player dies in "death").
         checkPoint.gameObject.Touch(s.playerObj);
         enemy.transform.position = new Vector3(30, 0, 0);
         hit.gameObject.Touch(playerArea);
@@ -216,12 +217,16 @@ public class DeathTests
         Assert.True(Host.RunUntil(() => laser.transform.position.y > 3f, 2f));
         Assert.True(Host.RunUntil(() => !laserTrap.UP && laser.transform.position.y < 2.5f, 2f));
 
+        // The platform stays in its default idle for an enemy and breaks for the player (the state shows at the next update).
         platform.Touch(enemy.gameObject, "OnTriggerStay2D");
-        Assert.Null(platform.GetComponent<Animator>().State());
+        Host.Frame();
+        Assert.Equal("platform_idle", platform.GetComponent<Animator>().State());
         platform.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("platform_break", platform.GetComponent<Animator>().State());
 
         killArea.Touch(playerArea, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("warp", s.anim.State());
         Assert.False(s.playerObj.GetComponent<MeshRenderer>().enabled);
         Assert.Contains(Host.AllObjects, o => o.name == "Explosion(Clone)");
@@ -258,6 +263,7 @@ public class DeathTests
         BuildTraps(blink: false);
         var evadeArea = World.Obj("EvadeArea", "player_evade_area", s.playerAudio.gameObject);
         killArea.Touch(evadeArea, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("evade_2", s.anim.State());
         Host.Seconds(1f);
         Assert.True(Player.PLAYER_ALIVE);
@@ -288,6 +294,11 @@ public class DeathTests
             inner.Add<FireWall_collider_A>().Set("Parent", wall);
             pit = World.Obj("Pit");
             pit.Add<Pit>();
+            // The ally is alive (at no health an enemy goes KO every step) and stands on ground (an airborne one plays its fall every update).
+            enemy.enemy_health_total = 10;
+            var ground = World.Obj("Ground", "platform_ground");
+            ground.Add<Ground>();
+            Contact.Keep(ground, enemy.gameObject, "OnCollisionStay2D");
         });
         wall.anim.Play("fire_wall_neutral_idle");
         // Inside before any warning: no assault.
@@ -296,9 +307,10 @@ public class DeathTests
 
         wall.gameObject.Touch(playerArea, "OnTriggerStay2D");
         Assert.True(wall.anim.GetTrigger("do_warning"));
-        Assert.Equal("fire_wall_FX_warning", wall.anim.State());
         Assert.Equal("warning", wall.channel_01.clip.name);
         Assert.True(wall.channel_01.isPlaying && wall.channel_01.loop);
+        Host.Frame();
+        Assert.Equal("fire_wall_FX_warning", wall.anim.State());
         inner.Touch(playerArea, "OnTriggerStay2D");
         Assert.True(wall.anim.GetTrigger("do_assault"));
         // The player gone, the warning cools off after TIMER_COOL_OFF steps.
@@ -311,7 +323,9 @@ public class DeathTests
         enemy.TEAM = "A";
         enemy.FRIENDLY_ATTACK = true;
         enemy.enemyAnim.Play("idle_hostile");
+        Host.Frame();
         inner.Touch(body, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("open_door", enemy.enemyAnim.State());
         Assert.True(wall.DEACTIVATED);
         Assert.Equal("pass", wall.channel_01.clip.name);
