@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's Animator: the host gives it a RuntimeAnimatorController listing its
 // states (name, tag, length, layer, and the state it moves to when it ends). Each layer plays one state
 // whose normalized time grows with scaled time; as in Unity, Play takes effect at the animator's next
-// update (once a frame, after Update), so the state read in between is the one before. Parameters and
-// layer weights are stored.
+// update (once a frame, after Update), so the state read in between is the one before, and an animator
+// that is deactivated starts again in its default states. Parameters and layer weights are stored.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -84,12 +84,20 @@ namespace UnityEngine
         /// time, where given, places it within the state. The last request before the update wins.</summary>
         public void Play(string stateName, int layer, float normalizedTime)
         {
+            if (!isActiveAndEnabled) return; // Unity only warns that the animator isn't playing
             AnimationState s = Resolve(stateName);
             Layer l = Get(layer < 0 ? s.layer : layer);
             l.pending = s;
             l.pendingTime = normalizedTime;
         }
         public void CrossFade(string stateName, float duration) => Play(stateName);
+
+        /// <summary>Deactivated or disabled, an animator forgets its states and parameters: it starts again in its default states.</summary>
+        internal void Rebind()
+        {
+            layers.Clear();
+            parameters.Clear();
+        }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {

@@ -194,6 +194,7 @@ namespace UnityEngine
             foreach (var g in Tree(go).ToList())
             {
                 if (active && !g.activeInHierarchy) continue;
+                if (!active) foreach (var a in g.components.OfType<Animator>()) a.Rebind();
                 foreach (var m in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (active) { if (!m.awoken) Wake(m); else if (m.enabled) CallMethod(m, "OnEnable", null); }
@@ -204,6 +205,7 @@ namespace UnityEngine
 
         internal static void EnabledChanged(Behaviour b, bool enabled)
         {
+            if (b is Animator a && !enabled) a.Rebind();
             if (!(b is MonoBehaviour m)) return;
             if (!m.awoken) { Wake(m); return; }
             CallMethod(m, enabled ? "OnEnable" : "OnDisable", null);
