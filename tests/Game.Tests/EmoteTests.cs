@@ -38,9 +38,6 @@ public class EmoteScene
         e.s = Stage.Build(PlayerStates, st =>
         {
             World.Obj("CamPit", "CAM_PIT").Add<BoxCollider2D>();
-            // SentientEnemy and the hurt scripts find PlayerAudio on the player object itself (Stage holds it on a child).
-            st.player.playerAudio = st.playerAudio = st.playerObj.Add<PlayerAudio>();
-            st.playerAudio.SoundChannels = st.playerObj.GetComponentsInChildren<AudioSource>();
             e.emoteArea = World.Obj("EmoteArea", "emote_area", st.playerObj);
             var ground = e.ground = World.Obj("Ground", "platform_ground");
             ground.Add<Ground>();
@@ -264,6 +261,7 @@ public class EmoteTests
     {
         var e = EmoteScene.Build();
         e.s.anim.Play("fall");
+        Host.Frame();
         Input.SetAxis("Emote", 1);
         Host.Frames(3);
         Assert.False(e.wheel.activeSelf);
@@ -406,6 +404,7 @@ public class EmoteTests
             && pop.anim.State() == "NPC_Populous_walk_male", 12));
         e.Emote(0, -1, 3);
         Assert.True(Host.RunUntil(() => pop.anim.State() == "NPC_Populous_idle_male", 1));
+        Host.Frame();
         Assert.Equal(0f, pop.rigid.velocity.x);
         Assert.Equal("populous_turn", pop.anim.State(2));
         Assert.True(Host.RunUntil(() => pop.anim.State() == "NPC_Populous_walk_male", 11));
@@ -428,18 +427,22 @@ public class EmoteTests
         pop.anim.Play("NPC_Populous_walk_male");
         zone.FACING_RIGHT = true;
         zone.gameObject.Touch(pop.gameObject);
+        Host.Frame();
         Assert.Equal("NPC_Populous_walk_male", pop.anim.State());
         Assert.False(pop.animState.DISABLE);
 
         zone.FACING_RIGHT = false;
         zone.gameObject.Touch(pop.gameObject);
+        Host.Frame();
         Assert.Equal(("NPC_Populous_walk_male_2", "wander", 1f), (pop.anim.State(), pop.anim.State(1), pop.anim.GetLayerWeight(1)));
         Assert.True(pop.animState.DISABLE);
 
         Host.Seconds(0.5f);
         Assert.True(pop.transform.position.x < 2);
         pop.OnBecameInvisible();
-        Assert.Equal((2f, false, "NPC_Populous_empty", 0f), (pop.transform.position.x, pop.animState.DISABLE, pop.anim.State(), pop.anim.GetLayerWeight(1)));
+        Assert.Equal((2f, false, 0f), (pop.transform.position.x, pop.animState.DISABLE, pop.anim.GetLayerWeight(1)));
+        Host.Frame();
+        Assert.Equal("NPC_Populous_empty", pop.anim.State());
         Assert.Empty(Host.Errors);
     }
 
@@ -454,11 +457,14 @@ public class EmoteTests
         var stink = Host.AllObjects.Single(o => o.name == "Stink(Clone)");
         Assert.Equal(("B", 12), (stink.GetComponent<Stink>().TEAM, stink.GetComponent<Stink>().STINK_DURATION));
         stink.Touch(pop.gameObject, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal(("Populous_emote_smelt_bad", 1f), (pop.anim.State(3), pop.anim.GetLayerWeight(3)));
 
         pop.anim.Play("not_emoting");
+        Host.Frame();
         stink.GetComponent<Stink>().TEAM = "A";
         stink.Touch(pop.gameObject, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("not_emoting", pop.anim.State(3));
         Host.Seconds(12.1f);
         Assert.DoesNotContain(Host.AllObjects, o => o.name == "Stink(Clone)");
@@ -490,9 +496,11 @@ public class EmoteTests
         Host.Seconds(0.4f);
         var area = World.Obj("PlayerArea", "player_area", e.s.playerObj);
         advert.transform.parent.gameObject.Touch(area, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal(("popup_mr_botbot_POPUP", "open", true), (advert.anim.State(), channel.clip.name, channel.loop));
         Host.Seconds(0.4f);
         advert.transform.parent.gameObject.Touch(area, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("popup_idle_loop", advert.anim.State());
 
         foreach (var p in new[] { advert, desk }) Contact.Keep(p.gameObject, e.emoteArea);
@@ -608,9 +616,11 @@ public class MindBondTests
 
         other.IS_EVIL = 3;
         mist.Touch(other.gameObject, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("idle", other.enemyAnim.State());
         other.IS_EVIL = 2;
         mist.Touch(other.gameObject, "OnTriggerStay2D");
+        Host.Frame();
         Assert.Equal("hurt_nightmare", other.enemyAnim.State());
         Assert.Empty(Host.Errors);
     }
@@ -633,6 +643,7 @@ public class MindBondTests
         Assert.Equal(3f, soul.transform.position.x);
         Assert.True(Host.RunUntil(() => soul.transform.position.magnitude < 0.5f, 3));
         soul.Touch(e.s.playerObj);
+        Host.Frame();
         Assert.Equal(("DynastySkin", 4, 1, "soul_absorb_cage"), (e.s.player.pSkeleton.skeleton.Skin, Player.player_health, e.s.player.SKIN_HUNTER, soul.GetComponent<Animator>().State()));
         Assert.NotSame(e.s.player.HuruController, e.s.anim.runtimeAnimatorController);
         Host.Seconds(6.1f);
