@@ -653,6 +653,8 @@ public class MindBondTests
         Host.Frame();
         Assert.True(e.s.anim.GetBool("do_reject"));
         e.s.anim.Play("reject");
+        Host.Frame();
+        Assert.True(e.s.anim.GetCurrentAnimatorStateInfo(0).IsName("reject"));
         e.s.player.Call("RejectSoulComplete");
         Assert.Equal(("Huru_hunter", 3, 0), (e.s.player.pSkeleton.skeleton.Skin, Player.player_health, e.s.player.SKIN_HUNTER));
         Assert.Same(e.s.player.HuruController, e.s.anim.runtimeAnimatorController);
