@@ -10,6 +10,8 @@ namespace UnityEngine
     {
         public string name, tag = "";
         public float length = 1f;
+        /// <summary>The layer the controller holds the state on.</summary>
+        public int layer;
         /// <summary>The state played when this one ends; null keeps the state (looping or holding).</summary>
         public string next;
     }
@@ -17,9 +19,9 @@ namespace UnityEngine
     public class RuntimeAnimatorController : Object
     {
         public readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        public RuntimeAnimatorController Add(string name, string tag = "", float length = 1f, string next = null)
+        public RuntimeAnimatorController Add(string name, string tag = "", float length = 1f, string next = null, int layer = 0)
         {
-            states[name] = new AnimationState { name = name, tag = tag, length = length, next = next };
+            states[name] = new AnimationState { name = name, tag = tag, length = length, next = next, layer = layer };
             return this;
         }
         internal virtual AnimationState Find(string name) => states.TryGetValue(name, out var s) ? s : null;
@@ -69,11 +71,11 @@ namespace UnityEngine
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
         public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
-        /// <summary>Sets the layer's state; a normalized time, where given, places it within the state.</summary>
+        /// <summary>Sets the layer's state (layer -1: the layer that holds it, else 0); a normalized time, where given, places it within the state.</summary>
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            Layer l = Get(layer < 0 ? 0 : layer);
             AnimationState s = Resolve(stateName);
+            Layer l = Get(layer < 0 ? s.layer : layer);
             bool same = l.state != null && l.state.name == s.name;
             l.state = s;
             if (!float.IsNegativeInfinity(normalizedTime)) l.time = normalizedTime * s.length;

@@ -159,6 +159,13 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) => Objects.Add(go);
 
+        /// <summary>Makes an object tree a prefab, as an asset is: out of the world, so it neither runs nor is found; Instantiate copies it in.</summary>
+        public static GameObject Prefab(GameObject go)
+        {
+            foreach (var g in Tree(go)) Objects.Remove(g);
+            return go;
+        }
+
         static bool loading;
         /// <summary>Builds a scene's objects as Unity loads them: the fields are all set before any Awake runs.</summary>
         public static void Load(Action build)

@@ -2,6 +2,7 @@
 // CamFollowPlayer, GlobalAudio, GlobalVars, SoundMixer, its audio channels) and the player (tag
 // "player": Rigidbody2D, BoxCollider2D, Animator, SkeletonAnimator, MeshRenderer, Player, PlayerAudio).
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -16,6 +17,15 @@ public class Stage
     public SoundMixer mixer;
     public PlayerAudio playerAudio;
 
+    /// <summary>States Player plays by name alone that its controller holds on other layers than the base one
+    /// (4 stance, 5 brain, 7 dynasty, 8 pick-up, 9 cape), so that they don't replace the base state.</summary>
+    public static readonly string[] SideLayerStates =
+    {
+        "tendril_default@4", "brain_state_default@5", "brain_confirmed@5", "brain_exit@5", "brain_fatigued@5",
+        "dynasty_upper_cut@7", "dynasty_attack_right@7", "dynasty_attack_left@7", "pick_up_idle@8",
+        "cape_idle@9", "cape_run@9", "cape_fall@9", "cape_hang@9", "cape_crawl@9", "cape_hidden@9",
+    };
+
     /// <summary>Resets the world and builds a stage; the player's animator lists the given states (see World.Anim).
     /// `more` adds the test's own objects inside the same load, so their fields are set before any Awake.</summary>
     public static Stage Build(string[] playerStates, Action<Stage> more = null)
@@ -27,7 +37,7 @@ public class Stage
             s.playerObj = World.Obj("Player", "player");
             s.body = s.playerObj.Add<Rigidbody2D>();
             s.playerObj.Add<BoxCollider2D>().size = new Vector2(1, 2);
-            s.anim = s.playerObj.Anim(playerStates);
+            s.anim = s.playerObj.Anim(playerStates.Concat(SideLayerStates).ToArray());
             s.playerObj.Add<Spine.Unity.SkeletonAnimator>();
             s.playerObj.Add<MeshRenderer>();
             s.player = s.playerObj.Add<Player>();

@@ -1,0 +1,264 @@
+// J7 (enemy patrol, sight and chase) and J8 (enemy attacks, projectiles, allies): SentientEnemy with its
+// trigger zones, SightOfField, SparkBall, SpreadShot, HurtPlayer and AttackCollisions.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The physics' part: each fixed step, Enter/Stay/Exit messages to both objects of watched pairs whose
+/// boxes overlap, and friction for bodies in a collision contact (the stand-in has no contact response).</summary>
+public class Contacts : MonoBehaviour
+{
+    readonly List<(Func<IEnumerable<GameObject>> targets, GameObject other, string kind, HashSet<GameObject> inside)> pairs = new();
+    public void Watch(GameObject target, GameObject other, string kind = "Trigger") => Watch(() => new[] { target }, other, kind);
+    public void Watch(Func<IEnumerable<GameObject>> targets, GameObject other, string kind = "Trigger") => pairs.Add((targets, other, kind, new HashSet<GameObject>()));
+
+    static (Vector2 lo, Vector2 hi) Box(GameObject g)
+    {
+        var b = g.GetComponent<BoxCollider2D>();
+        Vector2 c = (Vector2)g.transform.position + b.offset, half = new Vector2(b.size.x * Math.Abs(g.transform.lossyScale.x), b.size.y * Math.Abs(g.transform.lossyScale.y)) / 2;
+        return (c - half, c + half);
+    }
+    static bool Overlap(GameObject a, GameObject b)
+    {
+        var (p, q) = (Box(a), Box(b));
+        return p.lo.x <= q.hi.x && q.lo.x <= p.hi.x && p.lo.y <= q.hi.y && q.lo.y <= p.hi.y;
+    }
+
+    void FixedUpdate()
+    {
+        foreach (var (targets, other, kind, inside) in pairs.ToList())
+            foreach (var t in targets().ToList())
+            {
+                if (t == null || other == null || !t.activeInHierarchy || !other.activeInHierarchy) continue;
+                bool overlap = Overlap(t, other);
+                string phase = overlap ? (inside.Add(t) ? "Enter2D" : "Stay2D") : inside.Remove(t) ? "Exit2D" : null;
+                if (phase == null) continue;
+                t.Touch(other, "On" + kind + phase); // both sides hear of it, as in Unity
+                other.Touch(t, "On" + kind + phase);
+                var rb = t.GetComponent<Rigidbody2D>();
+                if (overlap && kind == "Collision" && rb != null) // ground friction slows what nothing drives
+                    rb.velocity = new Vector2(Math.Sign(rb.velocity.x) * Math.Max(0, Math.Abs(rb.velocity.x) - 10 * Time.fixedDeltaTime), rb.velocity.y);
+            }
+    }
+}
+
+/// <summary>The enemy's Animator Controller asset: the parameter transitions the game's scripts rely on.</summary>
+public class EnemyController : MonoBehaviour
+{
+    void LateUpdate()
+    {
+        var a = GetComponent<Animator>();
+        string s = a.State();
+        if (a.GetTrigger("do_hostile")) { a.ResetTrigger("do_hostile"); a.Play("idle_hostile"); }
+        else if (s == "idle" && a.GetBool("do_walk")) a.Play("walk");
+        else if (s == "walk" && !a.GetBool("do_walk")) a.Play("idle");
+        else if (s == "idle_hostile" && a.GetBool("do_stalk")) a.Play("stalk");
+        else if (s == "stalk" && !a.GetBool("do_stalk")) a.Play("idle_hostile");
+    }
+}
+
+/// <summary>An enemy as the stages hold one: body, AI, audio, animator states, and its trigger zones as children.</summary>
+public class Foe
+{
+    public GameObject obj, hitBody;
+    public SentientEnemy ai;
+    public Animator anim;
+    public Rigidbody2D body;
+    public EnemyAudio audio;
+    public static GameObject prefabs;
+
+    public static readonly string[] States =
+    {
+        "idle:can_attack", "walk:can_attack", "turn::0.5:idle", "idle_wait_1:can_attack:1:idle", "idle_wait_2:can_attack:1:idle",
+        "fall:falling", "land::0.3:idle", "fall_hostile:falling", "land_hostile::0.3:idle_hostile",
+        "idle_hostile:can_attack", "stalk:can_attack", "turn_hostile::0.5:idle_hostile", "push_wall:can_attack:1:idle_hostile",
+        "evade:dodge:0.6:idle_hostile", "back_peddle::0.8:idle_hostile", "back_peddle_slow::1:idle_hostile",
+        "hoist:can_attack_air:1:fall_hostile", "jump:falling_hostile:1:fall_hostile", "attack_air:can_attack_air:1:fall_hostile",
+        "attack_one:linker:0.8:idle_hostile", "attack_linker_1:linker:0.8:idle_hostile", "attack_projectile:projectile:1:idle_hostile",
+        "gun_aim_and_shoot_forward:projectile:1:idle_hostile", "gun_aim_and_shoot_high:projectile:1:idle_hostile", "gun_aim_and_shoot_low:projectile:1:idle_hostile",
+        "hurt_minor:minor_hurt:0.5:idle_hostile", "hurt_heavy:heavy_hurt:0.8:idle_hostile", "hurt_medium:medium_hurt:0.6:idle_hostile",
+        "KO_one:KO", "TD_1:killed_player:1:idle_hostile", "emote_disrespect:can_attack:1:idle_hostile", "emote_respect_2::1:idle_hostile",
+        "not_aiming:not_aiming",
+    };
+
+    /// <summary>A prefab: an active object under an inactive holder, so only its clones run.</summary>
+    public static GameObject Prefab(string name, Action<GameObject> add)
+    {
+        prefabs ??= World.Obj("Prefabs", active: false);
+        var p = World.Obj(name, parent: prefabs);
+        p.Add<Rigidbody2D>().gravityScale = 0;
+        add(p);
+        return p;
+    }
+
+    /// <summary>Builds an enemy (facing left) at x on the ground at y 0; call inside Stage.Build.</summary>
+    public static Foe Make(Stage s, string name, float x, Action<Foe> more = null)
+    {
+        if (GameObject.FindGameObjectWithTag("CAM_PIT") == null) World.Obj("CamPit", "CAM_PIT").Add<BoxCollider2D>();
+        var f = new Foe { obj = World.Obj(name, "enemy") };
+        f.obj.transform.position = new Vector3(x, 0, 0);
+        f.body = f.obj.Add<Rigidbody2D>();
+        f.body.isKinematic = true; // the ground holds it: the stand-in has no collision response
+        f.obj.Add<BoxCollider2D>().size = new Vector2(1, 2);
+        f.anim = f.obj.Anim(States);
+        f.anim.Play("idle");
+        f.anim.Play("not_aiming", 3);
+        f.obj.Add<MeshRenderer>();
+        f.obj.Add<EnemyController>();
+        f.audio = f.obj.Add<EnemyAudio>();
+        f.audio.SoundChannels = Enumerable.Range(0, 4).Select(i => World.Channel(f.obj, "e_channel_0" + i)).ToArray();
+        foreach (var fld in typeof(EnemyAudio).GetFields().Where(fl => fl.FieldType == typeof(AudioClip))) fld.SetValue(f.audio, new AudioClip(fld.Name));
+        f.ai = f.obj.Add<SentientEnemy>();
+        f.ai.enemyAudio = f.audio;
+        f.ai.enemy_health_total = 6;
+        f.ai.walk_speed = 2; f.ai.stalk_speed = 4; f.ai.backPeddle_speed = 6;
+        f.ai.ATTACK_RATE = 60; f.ai.EVADE_RATE = 100; f.ai.TRUST_RATE = 30; f.ai.IS_EVIL = 2;
+        f.ai.ENEMY_PATROL_TOTAL = 1000;
+        f.ai.MIND_STATE_NEUTRAL = true;
+        f.ai.Set("soulProbedDadta", World.Obj("SoulData", parent: f.obj));
+        f.ai.Bulletpos = World.Obj("BulletPos", parent: f.obj).transform;
+        f.ai.Bulletpos.localPosition = new Vector3(-1, 1, 0);
+        f.ai.Set("projectilePreFab", Prefab("SparkBall", p =>
+        {
+            p.Add<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            p.Add<SparkBall>().projectile_speed = 10;
+            p.GetComponent<SparkBall>().Set("projectilePreFab", World.Obj("SparkFX", parent: prefabs));
+        }));
+        f.ai.bloodParticle = Prefab("BloodEnemy", p => { p.Add<BloodEnemy>(); p.Add<ParticleSystem>(); });
+        f.ai.bloodSplatterParticle = Prefab("BloodEnemySplatter", p => { p.Add<BloodEnemySplatter>(); p.Add<ParticleSystem>(); });
+        f.ai.bloodSplatterParticleSplurt = Prefab("BloodEnemySplurt", p => { p.Add<BloodEnemySplurt>(); p.Add<ParticleSystem>(); });
+        f.hitBody = f.Zone<BodyCollision>("Body", 0, 0, 1, 2, "enemy_body");
+        f.ai.enemy_run = f.Zone<EnemyRun>("RunArea", -6, 1, 12, 3).GetComponent<EnemyRun>();
+        more?.Invoke(f);
+        return f;
+    }
+
+    /// <summary>A trigger zone child at (x, y) in front-facing local space, holding T linked to this enemy.</summary>
+    public GameObject Zone<T>(string name, float x, float y, float w, float h, string tag = "Untagged") where T : MonoBehaviour, new()
+    {
+        var z = World.Obj(name, tag, obj);
+        z.transform.localPosition = new Vector3(x, y, 0);
+        var box = z.Add<BoxCollider2D>();
+        box.size = new Vector2(w, h);
+        box.isTrigger = true;
+        z.Add<T>().Set("enemy", ai);
+        return z;
+    }
+
+    /// <summary>The sight line: from the eye toward a point `range` ahead, on a child SightOfField.</summary>
+    public SightOfField Sight(float range)
+    {
+        var eye = World.Obj("TargetOrigin", parent: obj).transform;
+        eye.localPosition = new Vector3(-0.6f, 0.5f, 0);
+        var far = World.Obj("Target", parent: obj).transform;
+        far.localPosition = new Vector3(-range, 0.5f, 0);
+        RectTransform End(string n) { var r = World.Obj(n).Add<RectTransform>(); r.position = eye.position; return r; }
+        var sight = World.Obj("Sight", parent: obj).Add<SightOfField>().Set("enemy", ai);
+        sight.sightStart = End("SightStart");
+        sight.sightEnd = End("SightEnd");
+        sight.target = far;
+        sight.targetOrigin = eye;
+        return sight;
+    }
+}
+
+public class EnemyTests
+{
+    internal Stage s;
+    internal Contacts touch;
+    internal GameObject playerArea;
+
+    /// <summary>The stage with a player standing at x 0 (layer "Player", a player_area child, blood prefabs) and the test's enemies.</summary>
+    internal Stage Build(Action<Stage> enemies)
+    {
+        Foe.prefabs = null;
+        UnityEngine.Random.InitState(3); // the patrol and attack choices are random: one repeatable run
+        s = Stage.Build(new[] { "idle:can_attack", "hurt_minor::0.5:idle", "hit_medium::0.5:idle", "death_assassin_claw:is_taken_down", "death", "stance_attack_one:linker:0.5:idle" }, st =>
+        {
+            st.playerObj.layer = LayerMask.NameToLayer("Player");
+            st.body.simulated = false; // stands on the ground: the stand-in has no collision response
+            var pa = st.playerObj.Add<PlayerAudio>(); // every caller finds PlayerAudio on the player object
+            pa.SoundChannels = st.playerAudio.SoundChannels;
+            playerArea = World.Obj("PlayerArea", "player_area", st.playerObj);
+            var box = playerArea.Add<BoxCollider2D>();
+            box.size = new Vector2(1, 3); box.offset = new Vector2(0, 0.5f); box.isTrigger = true;
+            st.player.bloodParticle = Foe.Prefab("BloodPlayerSmall", p => { p.Add<BloodPlayerSmall>(); p.Add<ParticleSystem>(); });
+            st.player.bloodSplatterParticle = Foe.Prefab("BloodPlayer", p => { p.Add<BloodPlayer>(); p.Add<ParticleSystem>(); });
+            st.player.bloodSplurtParticle = Foe.Prefab("BloodPlayerSplurt", p => { p.Add<BloodPlayerSplurt>(); p.Add<ParticleSystem>(); });
+            var ground = World.Obj("Ground", "platform_ground");
+            ground.transform.position = new Vector3(0, -1.5f, 0);
+            ground.Add<BoxCollider2D>().size = new Vector2(200, 1);
+            ground.Add<Ground>();
+            touch = World.Obj("Physics").Add<Contacts>();
+            touch.Watch(() => Host.AllObjects.Where(g => g.tag == "enemy" && g.activeInHierarchy), ground, "Collision");
+            enemies(st);
+        });
+        s.anim.Play("idle");
+        return s;
+    }
+
+    internal static int Clones(string name) => Host.AllObjects.Count(g => g.name == name + "(Clone)");
+
+    [Fact]
+    public void NeutralEnemyPatrolsSeesThePlayerAndChasesHim()
+    {
+        Foe foe = null;
+        Build(st => foe = Foe.Make(st, "Sabre", 9f, f =>
+        {
+            f.ai.ENEMY_PATROL_TOTAL = 0;
+            f.Sight(12);
+            f.Zone<EnemyStop>("StopArea", -1.5f, 0, 1, 2);
+        }));
+        touch.Watch(foe.ai.enemy_run.gameObject, playerArea);
+        touch.Watch(foe.obj.transform.Find("StopArea").gameObject, s.playerObj);
+
+        s.playerObj.transform.position = new Vector3(20, 0, 0);               // behind it, out of sight
+        Assert.True(Host.RunUntil(() => foe.obj.transform.position.x < 8.9f, 10));   // patrols: walks on
+        Assert.True(foe.ai.MIND_STATE_NEUTRAL);
+        float px = foe.obj.transform.position.x - 7;
+        s.playerObj.transform.position = new Vector3(px, 0, 0);               // steps in front of it
+
+        Assert.True(Host.RunUntil(() => foe.ai.MIND_STATE_HOSTILE, 10));   // the sight line reaches the player
+        Assert.False(foe.ai.MIND_STATE_NEUTRAL);
+        Assert.Equal("B", foe.ai.TEAM);
+        Assert.True(foe.audio.SoundChannels[0].isPlaying);                  // the hostile shout
+
+        Assert.True(Host.RunUntil(() => foe.anim.State() == "stalk", 2));   // chases
+        Host.Frames(2);
+        Assert.Equal(-foe.ai.stalk_speed, foe.body.velocity.x);
+        Assert.True(Host.RunUntil(() => foe.anim.State() == "idle_hostile", 5));  // stops in front of the player
+        Assert.InRange(foe.obj.transform.position.x - px, 1f, 2.5f);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void HostileEnemyShootsASparkBallThatHurtsThePlayer()
+    {
+        Foe foe = null;
+        Build(st => foe = Foe.Make(st, "Linker", 6f, f =>
+        {
+            f.ai.ALERTED_ENEMY = true;
+            f.Zone<EnemyAttackFar>("FarAttack", -5, 1, 10, 3);
+        }));
+        touch.Watch(foe.obj.transform.Find("FarAttack").gameObject, playerArea);
+        touch.Watch(() => Host.AllObjects.Where(g => g.GetComponent<SparkBall>() != null && g.activeInHierarchy), playerArea);
+
+        Assert.True(Host.RunUntil(() => foe.anim.State() == "attack_projectile", 5));
+        Assert.True(foe.ai.MIND_STATE_HOSTILE);
+        foe.ai.Call("Projectile", "SPARK");                                 // the clip's projectile event
+        var ball = UnityEngine.Object.FindObjectsOfType<SparkBall>().Single();
+        Host.Frames(3);
+        Assert.True(ball.transform.position.x < 6f);                         // flies toward the player
+
+        Assert.True(Host.RunUntil(() => Player.player_health < 3, 2));
+        Assert.Equal(2, Player.player_health);
+        Assert.Equal("hurt_minor", s.anim.State());
+        Assert.True(ball == null);                                           // spent
+        Assert.Equal(1, Clones("SparkFX"));
+        Assert.Equal(1, Clones("BloodPlayer"));
+        Assert.Equal(1, Clones("BloodPlayerSplurt"));
+        Assert.Empty(Host.Errors);
+    }
+}
