@@ -175,7 +175,7 @@ public class EnemyTests
     {
         Foe.prefabs = null;
         UnityEngine.Random.InitState(3); // the patrol and attack choices are random: one repeatable run
-        s = Stage.Build(new[] { "idle:can_attack", "hurt_minor::0.5:idle", "hit_medium::0.5:idle", "death_assassin_claw:is_taken_down", "death", "stance_attack_one:linker:0.5:idle" }, st =>
+        s = Stage.Build(new[] { "idle:can_attack", "hurt_minor::0.5:idle", "hit_medium::0.5:idle", "death_assassin_claw:is_taken_down", "death", "stance_attack_one:linker:0.5:idle", "mind_bond_exit::0.5:idle" }, st =>
         {
             st.playerObj.layer = LayerMask.NameToLayer("Player");
             st.body.simulated = false; // stands on the ground: the stand-in has no collision response
@@ -259,6 +259,192 @@ public class EnemyTests
         Assert.Equal(1, Clones("SparkFX"));
         Assert.Equal(1, Clones("BloodPlayer"));
         Assert.Equal(1, Clones("BloodPlayerSplurt"));
+        Assert.Empty(Host.Errors);
+    }
+
+    // ---- J7 rules ----
+
+    Foe One(Action<Foe> more = null, float x = 3) { Foe f = null; Build(st => f = Foe.Make(st, "Foe", x, more)); return f; }
+
+    static void Hostile(Foe f, string state = "idle_hostile")
+    {
+        f.ai.Alerted();
+        f.anim.ResetTrigger("do_hostile");
+        f.anim.SetBool("do_stalk", state == "stalk");
+        f.anim.Play(state);
+    }
+
+    static T Spot<T>(string name, float x = 0) where T : MonoBehaviour, new()
+    {
+        var z = World.Obj(name);
+        z.transform.position = new Vector3(x, 0, 0);
+        z.Add<BoxCollider2D>().isTrigger = true;
+        return z.Add<T>();
+    }
+
+    [Fact]
+    public void AlertZonesAndTriggersAlertOnlyLivingNeutralEnemies()
+    {
+        Foe a = null, ko = null, c = null, watcher = null;
+        Build(st =>
+        {
+            a = Foe.Make(st, "A", 3); ko = Foe.Make(st, "KO", 5); c = Foe.Make(st, "C", 7);
+            watcher = Foe.Make(st, "Watcher", 9, f => f.Sight(5));
+        });
+        Host.Frame();
+        ko.ai.ENEMY_KO = true;
+        var zone = Spot<AlertAnEnemy>("AlertZone");
+        zone.gameObject.Touch(a.obj);
+        zone.gameObject.Touch(ko.obj);
+        Assert.True(a.ai.MIND_STATE_HOSTILE);
+        Assert.True(a.anim.GetTrigger("do_hostile"));
+        Assert.True(ko.ai.MIND_STATE_NEUTRAL);                  // a knocked-out enemy is not alerted
+
+        var trigger = Spot<TriggerEnemy>("AmbushTrigger").Set("enemy_01", c.ai).Set("MIND_STATE_HOSTILE", true);
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(c.ai.MIND_STATE_HOSTILE);
+        c.ai.MIND_STATE_HOSTILE = false; c.ai.MIND_STATE_NEUTRAL = true;
+        trigger.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.True(c.ai.MIND_STATE_NEUTRAL);                   // fires once until the enemies respawn
+
+        watcher.obj.transform.Find("Sight").gameObject.Touch(ko.obj, "OnTriggerStay2D");
+        Assert.True(watcher.ai.MIND_STATE_HOSTILE);             // a neutral enemy that finds a body is alerted
+        Assert.Equal(0, watcher.ai.TRUST_RATE);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void RunStopAndTurnZonesMoveOnlyAnAlertedEnemy()
+    {
+        Foe foe = null, calm = null;
+        Build(st =>
+        {
+            foe = Foe.Make(st, "Foe", 3, f => f.Zone<EnemyTurn>("TurnArea", 1.5f, 0, 2, 2));
+            calm = Foe.Make(st, "Calm", 6, f => f.Zone<EnemyTurn>("TurnArea", 1.5f, 0, 2, 2));
+        });
+        Host.Frame();
+        calm.ai.enemy_run.gameObject.Touch(playerArea, "OnTriggerStay2D");
+        calm.obj.transform.Find("TurnArea").gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
+        Assert.Equal("idle", calm.anim.State());               // a neutral enemy neither runs nor turns
+
+        Hostile(foe);
+        foe.obj.transform.Find("TurnArea").gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.Equal("turn_hostile", foe.anim.State());        // the player behind it: it turns
+
+        Hostile(foe);
+        foe.ai.enemy_run.gameObject.Touch(playerArea, "OnTriggerStay2D");
+        Host.Frames(2);
+        Assert.Equal("stalk", foe.anim.State());
+        foe.ai.enemy_run.gameObject.Touch(playerArea, "OnTriggerExit2D");
+        Host.Frames(2);
+        Assert.Equal("idle_hostile", foe.anim.State());        // the player gone: it stops
+        Assert.Equal(Vector2.zero, foe.body.velocity);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void JumpAndHoistZonesLiftAStalkingEnemyFacingThem()
+    {
+        Foe foe = One();
+        Host.Frame();
+        var jumpRight = Spot<EnemyJumpRight>("JumpRight");
+        var jumpLeft = Spot<EnemyJumpLeft>("JumpLeft");
+        Hostile(foe, "stalk");
+        jumpRight.gameObject.Touch(foe.obj);
+        Assert.Equal("stalk", foe.anim.State());               // it faces the other way
+        jumpLeft.gameObject.Touch(foe.obj);
+        Assert.Equal("jump", foe.anim.State());
+        Host.Seconds(0.5f);
+        Assert.Equal(new Vector2(-4, 6), foe.body.velocity);   // forward and up in the middle of the clip
+
+        var hoist = Spot<EnemyHoistRight>("HoistRight");
+        Hostile(foe, "stalk");
+        hoist.gameObject.Touch(foe.obj, "OnTriggerStay2D");
+        Assert.Equal("push_wall", foe.anim.State());           // one that cannot climb pushes
+        foe.ai.ENEMY_CAN_HOIST = true;
+        Hostile(foe, "stalk");
+        hoist.gameObject.Touch(foe.obj, "OnTriggerStay2D");
+        Assert.Equal("hoist", foe.anim.State());
+        Host.Seconds(0.5f);
+        Assert.Equal(new Vector2(0, 6), foe.body.velocity);    // straight up, then over
+        Host.Seconds(0.3f);
+        Assert.Equal(new Vector2(-4, 6), foe.body.velocity);
+
+        s.anim.Play("stance_attack_one");
+        hoist.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Assert.Equal("mind_bond_exit", s.anim.State());          // the player's early swing at the wall is cut
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void RoofFormationAndBarrierZonesHoldEnemiesAndThePlayerApart()
+    {
+        Foe right = null, lead = null, other = null;
+        Build(st =>
+        {
+            right = Foe.Make(st, "Right", 3, f => f.ai.START_ENEMY_FACING_LEFT = false);
+            lead = Foe.Make(st, "Lead", 6, f =>
+            {
+                f.Zone<EnemyFormationRight>("Formation", -1, 0, 2, 2);
+                f.Zone<EnemyBarrierLeft>("Barrier", -0.8f, 0, 0.5f, 2);
+            });
+            other = Foe.Make(st, "Other", 8);
+        });
+        Host.Frame();
+        lead.obj.transform.Find("Barrier").gameObject.Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal(new Vector2(-680, -15) * 0.02f, s.body.velocity);   // the body pushes the player back
+
+        Hostile(right, "stalk");
+        Spot<EnemyRoof>("Roof").gameObject.Touch(right.obj, "OnTriggerStay2D");
+        Assert.Equal("idle_hostile", right.anim.State());
+        Assert.True(right.ai.FRIENDLY_WAIT && right.ai.ENEMY_RESTRICTED);
+        Host.Seconds(1.5f);                                            // 70 steps later it may move again
+        Assert.False(right.ai.FRIENDLY_WAIT || right.ai.ENEMY_RESTRICTED);
+
+        Hostile(lead); Hostile(other);
+        lead.obj.transform.Find("Formation").gameObject.Touch(other.obj, "OnTriggerStay2D");
+        Assert.True(other.ai.FRIENDLY_WAIT);                           // the one behind waits
+        Assert.Equal("evade", lead.anim.State());                      // the one ahead dodges on
+        Host.Frame();
+        Assert.Equal(-12, lead.body.velocity.x);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void BackOffZonesTurnEnemiesAway()
+    {
+        Foe foe = null, ally = null, pal = null;
+        Build(st =>
+        {
+            foe = Foe.Make(st, "Foe", 3, f => f.Zone<EnemyBackPeddle>("BackOff", 1.5f, 0, 2, 2));
+            ally = Foe.Make(st, "Ally", 8, f => { f.ai.MIND_STATE_NEUTRAL = false; f.ai.MIND_STATE_FRIENDLY = true; f.Zone<EnemyBackPeddleEnemy>("Crowd", -1, 0, 2, 2); });
+            pal = Foe.Make(st, "Pal", 10, f => { f.ai.MIND_STATE_NEUTRAL = false; f.ai.MIND_STATE_FRIENDLY = true; f.ai.ENEMY_TRY_SOMETHING_NEW_TOTAL = 2; });
+        });
+        Host.Frame();
+        Hostile(foe, "stalk");
+        foe.obj.transform.Find("BackOff").gameObject.Touch(s.playerObj);    // the player comes up behind it
+        Host.Frames(2);
+        Assert.False(foe.ai.facingLeft);
+        Assert.Equal("back_peddle", foe.anim.State());
+        Assert.Equal(-6, foe.body.velocity.x);                              // faces the player, backs away
+
+        pal.anim.Play("idle_hostile");
+        var crowd = ally.obj.transform.Find("Crowd").gameObject;
+        crowd.Touch(pal.obj, "OnTriggerStay2D");
+        Assert.Equal(1, pal.ai.ENEMY_TRY_SOMETHING_NEW);
+        crowd.Touch(pal.obj, "OnTriggerStay2D");
+        Assert.Equal(0, pal.ai.ENEMY_TRY_SOMETHING_NEW);                    // wraps at its total
+
+        var spot = Spot<TurnSpotLeft>("TurnSpot");
+        ally.anim.Play("back_peddle");
+        spot.gameObject.Touch(ally.obj, "OnTriggerStay2D");
+        Assert.Equal("hoist", ally.anim.State());                           // facing left it climbs off
+        ally.ai.FlipEnemy();
+        ally.anim.Play("back_peddle");
+        spot.gameObject.Touch(ally.obj, "OnTriggerStay2D");
+        Assert.True(ally.ai.facingLeft);                                    // facing right it turns and dodges
+        Assert.Equal("evade", ally.anim.State());
         Assert.Empty(Host.Errors);
     }
 }
