@@ -447,4 +447,161 @@ public class EnemyTests
         Assert.Equal("evade", ally.anim.State());
         Assert.Empty(Host.Errors);
     }
+
+    // ---- J8 rules ----
+
+    [Fact]
+    public void AttacksWaitForAnOpenStateAndTheCoolOff()
+    {
+        Foe foe = One(f =>
+        {
+            f.Zone<EnemyAttackClose>("Close", -1, 1, 2, 3);
+            f.Zone<EnemyAttackClose_01>("Close01", -1, 1, 2, 3);
+            f.Zone<EnemyAimAndShoot>("Aim", -3, 1, 6, 3);
+            f.Zone<EnemyAimAndShootHigh>("AimHigh", -3, 2, 6, 3);
+            f.Zone<EnemyAimAndShootLow>("AimLow", -3, 0, 6, 3);
+            f.Zone<EnemyAirAttack>("Air", 0, 2, 3, 3);
+        });
+        Host.Frame();
+        GameObject Z(string n) => foe.obj.transform.Find(n).gameObject;
+        Z("Close").Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal("idle", foe.anim.State());                         // a neutral enemy does not attack
+
+        Hostile(foe);
+        Z("Close").Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal("attack_one", foe.anim.State());
+        Hostile(foe);
+        Z("Close").Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal("idle_hostile", foe.anim.State());                 // cooling off
+        Host.Seconds(1.3f);                                             // ATTACK_RATE 60 steps
+        Hostile(foe);
+        Player.player_health = 0;
+        Z("Close01").Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal("idle_hostile", foe.anim.State());                 // no linker at a player with no health left
+        Player.player_health = 3;
+        Z("Close01").Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal("attack_linker_1", foe.anim.State());
+
+        foreach (var (zone, state, shot, dy) in new[] { ("Aim", "gun_aim_and_shoot_forward", "ProjBullet", 0), ("AimHigh", "gun_aim_and_shoot_high", "ProjBulletHigh", 1), ("AimLow", "gun_aim_and_shoot_low", "ProjBulletLow", -1) })
+        {
+            Host.Seconds(1.3f);
+            Hostile(foe);
+            foe.anim.Play("not_aiming", 3);
+            Z(zone).Touch(playerArea, "OnTriggerStay2D");
+            Assert.Equal(state, foe.anim.State());
+            foe.ai.Call(shot, "BULLET");                                // the clip's shot event
+            Host.Frame();
+            var bullet = UnityEngine.Object.FindObjectsOfType<SparkBall>().Single();
+            Assert.Equal(new Vector2(-10, 10 * dy), bullet.GetComponent<Rigidbody2D>().velocity);
+            UnityEngine.Object.Destroy(bullet.gameObject);
+        }
+
+        Host.Seconds(4.1f);                                             // the air attack's own 200-step cool-off
+        Hostile(foe, "hoist");
+        Assert.True(Host.RunUntil(() => { Z("Air").Touch(s.playerObj, "OnTriggerStay2D"); return foe.anim.State() == "attack_air"; }, 0.5f));
+        Host.Frame();
+        Assert.Equal(new Vector2(0, 6), foe.body.velocity);             // it springs up at the player
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void HitZonesAndBodyBlowsHurtAndTakeDownThePlayer()
+    {
+        Foe foe = One(f =>
+        {
+            var hurt = f.Zone<HurtPlayer>("Claw", -1, 1, 1, 2).GetComponent<HurtPlayer>();
+            hurt.DEDUCT_HEALTH_OF_PLAYER = true; hurt.DAMAGE_AMOUNT = 2; hurt.PLAYER_ANIM_STATE = "hit_medium"; hurt.HIT_BACK_FORCE = 5;
+            hurt.DRAW_BLOOD = hurt.DRAW_BLOOD_SPLURT = true;
+            f.Zone<AttackCollisions>("Grab", -1, 1, 1, 2);
+        });
+        Host.Frame();
+        var claw = foe.obj.transform.Find("Claw").gameObject;
+        claw.Touch(playerArea);
+        Assert.Equal(1, Player.player_health);
+        Assert.Equal("hit_medium", s.anim.State());
+        Assert.Equal(-5, s.player.KNOCK_BACK);                           // pushed the way the enemy faces
+        Assert.Equal(1, Clones("BloodPlayerSmall"));
+        Assert.Equal(1, Clones("BloodPlayerSplurt"));
+
+        var grab = foe.obj.transform.Find("Grab").gameObject;
+        grab.Touch(playerArea, "OnTriggerStay2D");
+        Assert.True(Player.PLAYER_ALIVE);                                // a neutral enemy does not grab
+        Hostile(foe);
+        grab.Touch(playerArea, "OnTriggerStay2D");
+        Assert.False(Player.PLAYER_ALIVE);
+        Assert.Equal("TD_1", foe.anim.State());
+        Host.Frame();
+        Assert.Equal("death_assassin_claw", s.anim.State());
+        Assert.Equal(foe.obj.transform.position.x - 2, s.playerObj.transform.position.x);   // pinned in front of it
+        Assert.True(Host.RunUntil(() => s.anim.State() == "death", 2));  // the kill ends: the player dies
+        Assert.Equal("hurt_medium", foe.anim.State());
+
+        claw.Touch(playerArea);
+        Assert.Equal(0, Player.player_health);                           // nothing more to take
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void FriendlyAllyFightsHostileEnemies()
+    {
+        Foe ally = null, foe = null;
+        Build(st =>
+        {
+            ally = Foe.Make(st, "Ally", 3, f =>
+            {
+                f.ai.MIND_STATE_NEUTRAL = false; f.ai.MIND_STATE_FRIENDLY = true; f.ai.TEAM = "A";
+                f.Zone<EnemyAttackClose>("Close", -1, 1, 2, 3);
+                f.Zone<AttackCollisions>("Grab", -1, 1, 1, 2);
+                var hurt = f.Zone<HurtPlayer>("Claw", -1, 1, 1, 2).GetComponent<HurtPlayer>();
+                hurt.DEDUCT_HEALTH_OF_ENEMIES = true; hurt.DAMAGE_AMOUNT = 1; hurt.ENEMY_ANIM_STATE = "hurt_minor";
+            });
+            foe = Foe.Make(st, "Foe", 1, f => { f.ai.ALERTED_ENEMY = true; f.ai.enemy_health_total = 20; });
+        });
+        GlobalVars.PLAYER_DEAL_HEAVY_DAMAGE = 3;
+        Host.Frame();
+        GlobalVars.EMOTE_FIGHT = true;                                   // the player's fight emote
+        ally.hitBody.Touch(World.Obj("EmoteArea", "emote_area"), "OnTriggerStay2D");
+        Assert.True(ally.ai.FRIENDLY_ATTACK);
+        Assert.True(Host.RunUntil(() => ally.anim.State() == "idle_hostile", 2));
+        GameObject Z(string n) => ally.obj.transform.Find(n).gameObject;
+        Z("Close").Touch(foe.obj, "OnTriggerStay2D");
+        Assert.Equal("attack_one", ally.anim.State());
+
+        Z("Grab").Touch(foe.hitBody, "OnTriggerStay2D");                // the blow lands
+        Assert.Equal(17, foe.ai.enemy_health);
+        Assert.Equal("hurt_heavy", foe.anim.State());
+        Assert.True(foe.ai.MIND_STATE_ENEMY_VS_ENEMY);                   // and it fights back
+
+        Host.Frame();                                                    // the claw takes the ally's team
+        Z("Claw").Touch(foe.hitBody);
+        Assert.Equal(16, foe.ai.enemy_health);
+        Assert.Equal("hurt_minor", foe.anim.State());
+
+        ally.ai.Call("Projectile", "SPARK");                             // a shot on team A
+        var ball = UnityEngine.Object.FindObjectsOfType<SparkBall>().Single();
+        Host.Frame();
+        ball.gameObject.Touch(playerArea, "OnTriggerStay2D");
+        Assert.Equal(3, Player.player_health);                           // passes the player
+        ball.gameObject.Touch(foe.obj, "OnTriggerStay2D");
+        Assert.True(foe.ai.enemy_health < 16);
+        Host.Frame();
+        Assert.True(ball == null);
+
+        int health = foe.ai.enemy_health;
+        Assert.True(Host.RunUntil(() => Time.timeScale == 1, 5));      // the hit-stop of the hurts ends
+        var pellet = Foe.Prefab("SpreadPellet", p =>
+        {
+            p.Add<BoxCollider2D>();
+            var shot = p.Add<SpreadShot>();
+            shot.projectile_speed = 10; shot.projectile_move_Y = 0.5f;
+            shot.Set("projectilePreFab", World.Obj("SpreadFX", parent: Foe.prefabs));
+        });
+        var spread = UnityEngine.Object.Instantiate(pellet, new Vector3(3, 1, 0), Quaternion.identity).GetComponent<SpreadShot>();
+        spread.initialized(new Vector2(-1, 0), "A");
+        Host.Frames(3);
+        Assert.Equal(new Vector2(-10, 5), spread.GetComponent<Rigidbody2D>().velocity);   // fans out
+        spread.gameObject.Touch(foe.obj, "OnTriggerStay2D");
+        Assert.True(foe.ai.enemy_health < health);
+        Assert.Empty(Host.Errors);
+    }
 }
