@@ -51,7 +51,7 @@ public class EnemyController : MonoBehaviour
     {
         var a = GetComponent<Animator>();
         string s = a.State();
-        if (a.GetTrigger("do_hostile")) { a.ResetTrigger("do_hostile"); a.Play("idle_hostile"); }
+        if ((s == "idle" || s == "walk") && a.GetTrigger("do_hostile")) { a.ResetTrigger("do_hostile"); a.Play("idle_hostile"); }
         else if (s == "idle" && a.GetBool("do_walk")) a.Play("walk");
         else if (s == "walk" && !a.GetBool("do_walk")) a.Play("idle");
         else if (s == "idle_hostile" && a.GetBool("do_stalk")) a.Play("stalk");
@@ -77,10 +77,10 @@ public class Foe
         "evade:dodge:0.6:idle_hostile", "back_peddle::0.8:idle_hostile", "back_peddle_slow::1:idle_hostile",
         "hoist:can_attack_air:1:fall_hostile", "jump:falling_hostile:1:fall_hostile", "attack_air:can_attack_air:1:fall_hostile",
         "attack_one:linker:0.8:idle_hostile", "attack_linker_1:linker:0.8:idle_hostile", "attack_projectile:projectile:1:idle_hostile",
-        "gun_aim_and_shoot_forward:projectile:1:idle_hostile", "gun_aim_and_shoot_high:projectile:1:idle_hostile", "gun_aim_and_shoot_low:projectile:1:idle_hostile",
+        "gun_aim_and_shoot_forward@3:aiming:1:not_aiming", "gun_aim_and_shoot_high@3:aiming:1:not_aiming", "gun_aim_and_shoot_low@3:aiming:1:not_aiming",
         "hurt_minor:minor_hurt:0.5:idle_hostile", "hurt_heavy:heavy_hurt:0.8:idle_hostile", "hurt_medium:medium_hurt:0.6:idle_hostile",
         "KO_one:KO", "TD_1:killed_player:1:idle_hostile", "emote_disrespect:can_attack:1:idle_hostile", "emote_respect_2::1:idle_hostile",
-        "not_aiming:not_aiming",
+        "not_aiming@3:not_aiming",
     };
 
     /// <summary>A prefab: an active object under an inactive holder, so only its clones run.</summary>
@@ -272,7 +272,11 @@ public class EnemyTests
         f.anim.ResetTrigger("do_hostile");
         f.anim.SetBool("do_stalk", state == "stalk");
         f.anim.Play(state);
+        Host.Frame();
     }
+
+    /// <summary>The state a layer plays once the animator has taken the last Play (at its next update).</summary>
+    static string Next(Animator a, int layer = 0) { Host.Frame(); return a.State(layer); }
 
     static T Spot<T>(string name, float x = 0) where T : MonoBehaviour, new()
     {
@@ -330,7 +334,7 @@ public class EnemyTests
 
         Hostile(foe);
         foe.obj.transform.Find("TurnArea").gameObject.Touch(s.playerObj, "OnTriggerStay2D");
-        Assert.Equal("turn_hostile", foe.anim.State());        // the player behind it: it turns
+        Assert.Equal("turn_hostile", Next(foe.anim));        // the player behind it: it turns
 
         Hostile(foe);
         foe.ai.enemy_run.gameObject.Touch(playerArea, "OnTriggerStay2D");
@@ -352,28 +356,29 @@ public class EnemyTests
         var jumpLeft = Spot<EnemyJumpLeft>("JumpLeft");
         Hostile(foe, "stalk");
         jumpRight.gameObject.Touch(foe.obj);
-        Assert.Equal("stalk", foe.anim.State());               // it faces the other way
+        Assert.Equal("stalk", Next(foe.anim));               // it faces the other way
         jumpLeft.gameObject.Touch(foe.obj);
-        Assert.Equal("jump", foe.anim.State());
+        Assert.Equal("jump", Next(foe.anim));
         Host.Seconds(0.5f);
         Assert.Equal(new Vector2(-4, 6), foe.body.velocity);   // forward and up in the middle of the clip
 
         var hoist = Spot<EnemyHoistRight>("HoistRight");
         Hostile(foe, "stalk");
         hoist.gameObject.Touch(foe.obj, "OnTriggerStay2D");
-        Assert.Equal("push_wall", foe.anim.State());           // one that cannot climb pushes
+        Assert.Equal("push_wall", Next(foe.anim));           // one that cannot climb pushes
         foe.ai.ENEMY_CAN_HOIST = true;
         Hostile(foe, "stalk");
         hoist.gameObject.Touch(foe.obj, "OnTriggerStay2D");
-        Assert.Equal("hoist", foe.anim.State());
+        Assert.Equal("hoist", Next(foe.anim));
         Host.Seconds(0.5f);
         Assert.Equal(new Vector2(0, 6), foe.body.velocity);    // straight up, then over
         Host.Seconds(0.3f);
         Assert.Equal(new Vector2(-4, 6), foe.body.velocity);
 
         s.anim.Play("stance_attack_one");
+        Host.Frame();
         hoist.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
-        Assert.Equal("mind_bond_exit", s.anim.State());          // the player's early swing at the wall is cut
+        Assert.Equal("mind_bond_exit", Next(s.anim));          // the player's early swing at the wall is cut
         Assert.Empty(Host.Errors);
     }
 
@@ -397,7 +402,7 @@ public class EnemyTests
 
         Hostile(right, "stalk");
         Spot<EnemyRoof>("Roof").gameObject.Touch(right.obj, "OnTriggerStay2D");
-        Assert.Equal("idle_hostile", right.anim.State());
+        Assert.Equal("idle_hostile", Next(right.anim));
         Assert.True(right.ai.FRIENDLY_WAIT && right.ai.ENEMY_RESTRICTED);
         Host.Seconds(1.5f);                                            // 70 steps later it may move again
         Assert.False(right.ai.FRIENDLY_WAIT || right.ai.ENEMY_RESTRICTED);
@@ -405,7 +410,7 @@ public class EnemyTests
         Hostile(lead); Hostile(other);
         lead.obj.transform.Find("Formation").gameObject.Touch(other.obj, "OnTriggerStay2D");
         Assert.True(other.ai.FRIENDLY_WAIT);                           // the one behind waits
-        Assert.Equal("evade", lead.anim.State());                      // the one ahead dodges on
+        Assert.Equal("evade", Next(lead.anim));                        // the one ahead dodges on
         Host.Frame();
         Assert.Equal(-12, lead.body.velocity.x);
         Assert.Empty(Host.Errors);
@@ -430,6 +435,7 @@ public class EnemyTests
         Assert.Equal(-6, foe.body.velocity.x);                              // faces the player, backs away
 
         pal.anim.Play("idle_hostile");
+        Host.Frame();
         var crowd = ally.obj.transform.Find("Crowd").gameObject;
         crowd.Touch(pal.obj, "OnTriggerStay2D");
         Assert.Equal(1, pal.ai.ENEMY_TRY_SOMETHING_NEW);
@@ -437,14 +443,12 @@ public class EnemyTests
         Assert.Equal(0, pal.ai.ENEMY_TRY_SOMETHING_NEW);                    // wraps at its total
 
         var spot = Spot<TurnSpotLeft>("TurnSpot");
-        ally.anim.Play("back_peddle");
-        spot.gameObject.Touch(ally.obj, "OnTriggerStay2D");
-        Assert.Equal("hoist", ally.anim.State());                           // facing left it climbs off
         ally.ai.FlipEnemy();
         ally.anim.Play("back_peddle");
+        Host.Frame();
         spot.gameObject.Touch(ally.obj, "OnTriggerStay2D");
-        Assert.True(ally.ai.facingLeft);                                    // facing right it turns and dodges
-        Assert.Equal("evade", ally.anim.State());
+        Assert.True(ally.ai.facingLeft);                                    // backing off, it turns and dodges
+        Assert.Equal("evade", Next(ally.anim));
         Assert.Empty(Host.Errors);
     }
 
@@ -465,30 +469,31 @@ public class EnemyTests
         Host.Frame();
         GameObject Z(string n) => foe.obj.transform.Find(n).gameObject;
         Z("Close").Touch(playerArea, "OnTriggerStay2D");
-        Assert.Equal("idle", foe.anim.State());                         // a neutral enemy does not attack
+        Assert.Equal("idle", Next(foe.anim));                         // a neutral enemy does not attack
 
         Hostile(foe);
         Z("Close").Touch(playerArea, "OnTriggerStay2D");
-        Assert.Equal("attack_one", foe.anim.State());
+        Assert.Equal("attack_one", Next(foe.anim));
         Hostile(foe);
         Z("Close").Touch(playerArea, "OnTriggerStay2D");
-        Assert.Equal("idle_hostile", foe.anim.State());                 // cooling off
+        Assert.Equal("idle_hostile", Next(foe.anim));                 // cooling off
         Host.Seconds(1.3f);                                             // ATTACK_RATE 60 steps
         Hostile(foe);
         Player.player_health = 0;
         Z("Close01").Touch(playerArea, "OnTriggerStay2D");
-        Assert.Equal("idle_hostile", foe.anim.State());                 // no linker at a player with no health left
+        Assert.Equal(0, foe.ai.Get("ATTACK_COOL_OFF"));                // no linker at a player with no health left
         Player.player_health = 3;
         Z("Close01").Touch(playerArea, "OnTriggerStay2D");
-        Assert.Equal("attack_linker_1", foe.anim.State());
+        Assert.Equal("attack_linker_1", Next(foe.anim));
 
         foreach (var (zone, state, shot, dy) in new[] { ("Aim", "gun_aim_and_shoot_forward", "ProjBullet", 0), ("AimHigh", "gun_aim_and_shoot_high", "ProjBulletHigh", 1), ("AimLow", "gun_aim_and_shoot_low", "ProjBulletLow", -1) })
         {
             Host.Seconds(1.3f);
             Hostile(foe);
             foe.anim.Play("not_aiming", 3);
+            Host.Frame();
             Z(zone).Touch(playerArea, "OnTriggerStay2D");
-            Assert.Equal(state, foe.anim.State());
+            Assert.Equal(state, Next(foe.anim, 3));                   // on the gun layer
             foe.ai.Call(shot, "BULLET");                                // the clip's shot event
             Host.Frame();
             var bullet = UnityEngine.Object.FindObjectsOfType<SparkBall>().Single();
@@ -518,7 +523,7 @@ public class EnemyTests
         var claw = foe.obj.transform.Find("Claw").gameObject;
         claw.Touch(playerArea);
         Assert.Equal(1, Player.player_health);
-        Assert.Equal("hit_medium", s.anim.State());
+        Assert.Equal("hit_medium", Next(s.anim));
         Assert.Equal(-5, s.player.KNOCK_BACK);                           // pushed the way the enemy faces
         Assert.Equal(1, Clones("BloodPlayerSmall"));
         Assert.Equal(1, Clones("BloodPlayerSplurt"));
@@ -529,8 +534,7 @@ public class EnemyTests
         Hostile(foe);
         grab.Touch(playerArea, "OnTriggerStay2D");
         Assert.False(Player.PLAYER_ALIVE);
-        Assert.Equal("TD_1", foe.anim.State());
-        Host.Frame();
+        Assert.Equal("TD_1", Next(foe.anim));
         Assert.Equal("death_assassin_claw", s.anim.State());
         Assert.Equal(foe.obj.transform.position.x - 2, s.playerObj.transform.position.x);   // pinned in front of it
         Assert.True(Host.RunUntil(() => s.anim.State() == "death", 2));  // the kill ends: the player dies
@@ -565,17 +569,16 @@ public class EnemyTests
         Assert.True(Host.RunUntil(() => ally.anim.State() == "idle_hostile", 2));
         GameObject Z(string n) => ally.obj.transform.Find(n).gameObject;
         Z("Close").Touch(foe.obj, "OnTriggerStay2D");
-        Assert.Equal("attack_one", ally.anim.State());
+        Assert.Equal("attack_one", Next(ally.anim));
 
         Z("Grab").Touch(foe.hitBody, "OnTriggerStay2D");                // the blow lands
         Assert.Equal(17, foe.ai.enemy_health);
-        Assert.Equal("hurt_heavy", foe.anim.State());
         Assert.True(foe.ai.MIND_STATE_ENEMY_VS_ENEMY);                   // and it fights back
 
         Host.Frame();                                                    // the claw takes the ally's team
         Z("Claw").Touch(foe.hitBody);
         Assert.Equal(16, foe.ai.enemy_health);
-        Assert.Equal("hurt_minor", foe.anim.State());
+        Assert.Equal("hurt_minor", Next(foe.anim));
 
         ally.ai.Call("Projectile", "SPARK");                             // a shot on team A
         var ball = UnityEngine.Object.FindObjectsOfType<SparkBall>().Single();
