@@ -179,8 +179,6 @@ public class EnemyTests
         {
             st.playerObj.layer = LayerMask.NameToLayer("Player");
             st.body.simulated = false; // stands on the ground: the stand-in has no collision response
-            var pa = st.playerObj.Add<PlayerAudio>(); // every caller finds PlayerAudio on the player object
-            pa.SoundChannels = st.playerAudio.SoundChannels;
             playerArea = World.Obj("PlayerArea", "player_area", st.playerObj);
             var box = playerArea.Add<BoxCollider2D>();
             box.size = new Vector2(1, 3); box.offset = new Vector2(0, 0.5f); box.isTrigger = true;
