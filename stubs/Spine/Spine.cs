@@ -15,7 +15,7 @@ namespace Spine
     }
 
     public class EventData { public string Name; }
-    public class Event { public EventData Data; public int Int; public float Float; public string String; }
+    public class Event { public EventData Data; }
     public class TrackEntry { }
 }
 

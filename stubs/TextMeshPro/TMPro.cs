@@ -6,8 +6,6 @@ namespace TMPro
     public class TMP_Text : Graphic
     {
         public string text = "";
-        public float fontSize = 36f;
-        public void SetText(string value) => text = value;
     }
     public class TextMeshProUGUI : TMP_Text { }
     public class TextMeshPro : TMP_Text { }

@@ -44,7 +44,6 @@ namespace UnityEngine
         public bool IsTag(string tag) => state != null && state.tag == tag;
         public float normalizedTime => state == null ? 0 : time / state.length;
         public float length => state?.length ?? 1f;
-        public int shortNameHash => state?.name.GetHashCode() ?? 0;
     }
 
     public class Animator : Behaviour
@@ -90,7 +89,6 @@ namespace UnityEngine
             l.pending = s;
             l.pendingTime = normalizedTime;
         }
-        public void CrossFade(string stateName, float duration) => Play(stateName);
 
         /// <summary>Deactivated or disabled, an animator forgets its states and parameters: it starts again in its default states.</summary>
         internal void Rebind()
@@ -115,8 +113,6 @@ namespace UnityEngine
         public bool GetTrigger(string name) => GetBool(name);
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
 
         /// <summary>The update: a requested state starts (the same state, asked for with no time, goes on); the others move their
         /// time on, and a state that ends moves to its next state, if it names one.</summary>

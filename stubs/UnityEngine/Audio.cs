@@ -14,25 +14,20 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
-        public float volume = 1f, pitch = 1f, time;
+        public bool loop;
+        public float volume = 1f, time;
         bool playing;
         /// <summary>Scaled time at which a delayed play starts.</summary>
         float startsAt;
         public bool isPlaying => playing && Time.time + 1e-4f >= startsAt;
         public void Play() { playing = clip != null; startsAt = 0; time = 0; }
         public void PlayDelayed(float delay) { Play(); startsAt = Time.time + delay; }
-        public void PlayOneShot(AudioClip c, float volumeScale = 1f) { }
         public void Stop() => playing = false;
-        public void Pause() => playing = false;
-        public void UnPause() => playing = clip != null;
     }
 }
 
 namespace UnityEngine.Audio
 {
-    public class AudioMixerGroup : Object { }
-
     public class AudioMixer : Object
     {
         readonly Dictionary<string, float> exposed = new Dictionary<string, float>();

@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float fixedDeltaTime = 0.02f;
         /// <summary>In FixedUpdate the fixed step, else the frame's scaled time.</summary>
         public static float deltaTime { get => Host.inFixedStep ? fixedDeltaTime : _deltaTime; internal set => _deltaTime = value; }
-        public static float unscaledDeltaTime => Host.FrameTime;
         internal static void Reset() { time = fixedTime = unscaledTime = _deltaTime = 0; frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f; }
     }
 
@@ -30,11 +29,9 @@ namespace UnityEngine
         static readonly HashSet<string> releaseAfterFrame = new HashSet<string>();
 
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0f;
-        public static float GetAxisRaw(string name) => GetAxis(name);
         public static bool GetButton(string name) => held.Contains(name);
         public static bool GetButtonDown(string name) => down.Contains(name);
         public static bool GetKeyDown(string key) => keysDown.Contains(key);
-        public static bool GetKey(string key) => keysHeld.Contains(key);
 
         /// <summary>Host: holds a button down (GetButtonDown is true in the next frame only).</summary>
         public static void Press(string button) { if (held.Add(button)) down.Add(button); }
@@ -57,7 +54,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
@@ -67,8 +63,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public class MultilineAttribute : Attribute { public MultilineAttribute(int lines = 3) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute(int min = 3, int max = 3) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
     [AttributeUsage(AttributeTargets.Class)] public class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
 
@@ -111,7 +105,6 @@ namespace UnityEngine
         }
         internal static void ResetPaths() => dataPath ??= Path.Combine(Path.GetTempPath(), "game-persistent-data");
         static Application() => ResetPaths();
-        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public struct Resolution
@@ -131,8 +124,6 @@ namespace UnityEngine
         public static Resolution[] resolutions => (Resolution[])modes.Clone();
         public static Resolution currentResolution { get; private set; } = modes[2];
         public static bool fullScreen { get; set; } = true;
-        public static int width => currentResolution.width;
-        public static int height => currentResolution.height;
         public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate = 0)
         {
             currentResolution = new Resolution { width = width, height = height, refreshRate = preferredRefreshRate > 0 ? preferredRefreshRate : currentResolution.refreshRate };
@@ -157,37 +148,26 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress => isDone ? 1f : 0f;
-        public bool allowSceneActivation = true;
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public bool isVisible = true;
     }
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; public bool flipX; }
 
     public class Material : Object
     {
         public Color color = Color.white;
         public Vector2 mainTextureOffset;
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
-        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
     }
 
     public class Sprite : Object { }
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
 
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
-        public float orthographicSize = 5f;
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 

@@ -81,7 +81,6 @@ namespace UnityEngine
             if (wasActive != activeInHierarchy) Host.ActivationChanged(this, activeInHierarchy);
         }
 
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -131,7 +130,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => Host.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
         public static GameObject FindGameObjectWithTag(string tag) => Host.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => Host.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
@@ -145,7 +143,6 @@ namespace UnityEngine
         public Transform transform => gameObjectField.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type t) => gameObject.GetComponent(t);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
@@ -166,8 +163,6 @@ namespace UnityEngine
 
         public Transform parent { get => _parent; set => SetParent(value, true); }
         public Transform root => _parent is null ? this : _parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 lossyScale
@@ -255,7 +250,6 @@ namespace UnityEngine
             invokes.Add(new Host.PendingInvoke { method = methodName, at = Time.time + time, repeat = repeatRate });
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-        public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
 
         /// <summary>Runs the routine to its first yield now, then on later frames as Unity does.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -270,7 +264,6 @@ namespace UnityEngine
         public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
         public void StopCoroutine(IEnumerator routine) { foreach (var c in coroutines) if (c.stack.Contains(routine)) c.done = true; }
         public void StopCoroutine(string methodName) { }
-        public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; }
 
         public static void print(object message) => Debug.Log(message);
     }

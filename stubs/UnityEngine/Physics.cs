@@ -14,10 +14,8 @@ namespace UnityEngine
         public Vector2 velocity;
         public float gravityScale = 1f;
         public float mass = 1f;
-        public float drag;
         public bool isKinematic;
         public bool simulated = true;
-        public bool freezeRotation;
         public RigidbodyType2D bodyType;
         bool sleeping;
 
@@ -29,9 +27,7 @@ namespace UnityEngine
             velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
         }
         public void Sleep() { sleeping = true; velocity = Vector2.zero; }
-        public void WakeUp() => sleeping = false;
         public bool IsSleeping() => sleeping;
-        public void MovePosition(Vector2 p) => position = p;
 
         internal void Step(float dt)
         {
@@ -46,13 +42,12 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset;
-        public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
     }
 
     /// <summary>An axis-aligned box of the given size around the object's position plus offset.</summary>
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal bool Hit(Vector2 a, Vector2 b, out float t)
         {
             Vector2 c = (Vector2)transform.position + offset, half = size / 2;
@@ -71,10 +66,6 @@ namespace UnityEngine
             return true;
         }
     }
-    public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
-    public class PolygonCollider2D : Collider2D { }
-    public class CapsuleCollider2D : Collider2D { }
-    public class EdgeCollider2D : Collider2D { }
 
     public class Collision2D
     {
@@ -82,14 +73,11 @@ namespace UnityEngine
         public Collision2D(Collider2D collider) => this.collider = collider;
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
-        public float fraction;
         public Transform transform => collider?.transform;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
@@ -98,7 +86,6 @@ namespace UnityEngine
     {
         public Vector2 origin, direction;
         public Ray2D(Vector2 origin, Vector2 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector2 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct LayerMask
@@ -114,7 +101,6 @@ namespace UnityEngine
             if (i < 0 && name != "") { Names.Add(name); i = Names.Count - 1; }
             return i;
         }
-        public static int GetMask(params string[] names) => names.Aggregate(0, (m, n) => m | 1 << NameToLayer(n));
     }
 
     public static class Physics2D
@@ -139,7 +125,7 @@ namespace UnityEngine
             {
                 if ((layerMask & 1 << box.gameObject.layer) == 0 || !box.Hit(start, end, out float t) || t >= bestT) continue;
                 bestT = t;
-                best = new RaycastHit2D { collider = box, point = start + (end - start) * t, fraction = t };
+                best = new RaycastHit2D { collider = box };
             }
             return best;
         }

@@ -7,13 +7,11 @@ namespace UnityEngine.UI
         public Color color = Color.white;
         public Material material;
     }
-    public class Text : Graphic { public string text = ""; public int fontSize = 14; }
-    public class Image : Graphic { public Sprite sprite; public float fillAmount = 1f; }
-    public class RawImage : Graphic { }
+    public class Text : Graphic { public string text = ""; }
+    public class Image : Graphic { public Sprite sprite; }
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public void Select() { }
     }
     public class Button : Selectable { }
 }
