@@ -79,8 +79,10 @@ public class GameManager : MonoBehaviour
             {
                 Debug.Log("RETURN TO TITLE: " + TITLE_SCENE);
                 RETURN_TO_TITLE = false;
-                // Pause and alert state must not carry over into the title scene.
+                // Pause and alert state must not carry over into the title scene, nor the dead
+                // player that the exit left for hiding the pause menus, so a new game can start.
                 GlobalVars.SceneRefresh();
+                Player.PLAYER_ALIVE = true;
                 SceneManager.LoadScene(TITLE_SCENE);
             }
         }

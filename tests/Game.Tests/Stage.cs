@@ -30,10 +30,11 @@ public class Stage
     };
 
     /// <summary>Resets the world and builds a stage; the player's animator lists the given states (see World.Anim).
-    /// `more` adds the test's own objects inside the same load, so their fields are set before any Awake.</summary>
-    public static Stage Build(string[] playerStates, Action<Stage> more = null)
+    /// `more` adds the test's own objects inside the same load, so their fields are set before any Awake.
+    /// Without `reset`, the stage is a scene that the game itself loads, and the game's statics stay.</summary>
+    public static Stage Build(string[] playerStates, Action<Stage> more = null, bool reset = true)
     {
-        World.Reset();
+        if (reset) World.Reset();
         var s = new Stage();
         World.Scene(() =>
         {

@@ -315,8 +315,9 @@ public class PauseMenuTests
     Animator resume, restart, exitToTitle, yes;
     TutorialBox tutBox;
 
-    /// <summary>A stage with its pause menu (four entries under the menu panel), the exit prompt, the death black screen, a GameManager and a checkpoint.</summary>
-    Stage Build(string state = "idle")
+    /// <summary>A stage with its pause menu (four entries under the menu panel), the exit prompt, the death black screen, a GameManager and a checkpoint;
+    /// without `reset`, the stage the game loads next.</summary>
+    Stage Build(string state = "idle", bool reset = true)
     {
         var s = Stage.Build(Flow.PlayerStates, s =>
         {
@@ -364,7 +365,7 @@ public class PauseMenuTests
             checkPoint.ACTIVE = true;
             checkPoint.transform.position = new Vector3(25, 3, 0);
             s.player.HuruController = s.anim.runtimeAnimatorController;
-        });
+        }, reset);
         s.anim.Play(state);
         Host.Frames(2);
         return s;
@@ -374,7 +375,7 @@ public class PauseMenuTests
     static void Press(string button) { Input.Tap(button); Host.Frame(); }
 
     [Fact]
-    public void StartPausesTheCursorReachesExitToTitleAndYesReturnsToTheTitleOnceTheScreenIsBlack()
+    public void StartPausesTheCursorReachesExitToTitleAndYesReturnsToTheTitleWhereANewGameStartsAlive()
     {
         var s = Build();
         Press("Start");
@@ -408,6 +409,20 @@ public class PauseMenuTests
         Assert.Equal(new[] { "TitleScreen" }, SceneManager.Loaded);
         Assert.False(GameManager.RETURN_TO_TITLE);
         Assert.Equal(1f, Time.timeScale);
+
+        // The title's first entry starts a new game in which Start pauses again.
+        World.Scene(() =>
+        {
+            var loadImage = World.Obj("LoadImage");
+            loadImage.Add<Image>();
+            World.Obj("LoadingScreen").Add<LoadingScreenManager>().Set("load_image", loadImage).Set("fade_load_image", loadImage.Add<FadeImage>());
+            World.Obj("Menu").Add<TitleScreen>();
+        });
+        Press("AttackOne");
+        Assert.True(Host.RunUntil(() => SceneManager.Loaded.Count > 1, 0.5f));
+        Build(reset: false);
+        Press("Start");
+        Assert.True(GlobalVars.PAUSE_HARD);
         Assert.Empty(Host.Errors);
     }
 
