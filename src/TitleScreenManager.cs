@@ -208,12 +208,14 @@ public class TitleScreenManager : MonoBehaviour
         disclaimerScreenObj.SetActive(false);
         logoScreenObj.SetActive(false);
 
-        // Cancels the remaining queued steps by name. FadeMenu and TitleMusic stay queued, so the
-        // menu can open twice and the title track can be started twice.
+        // Cancels the remaining queued steps by name, so the menu opens once and the title track
+        // is not started again.
         CancelInvoke("FadePresents");
         CancelInvoke("FadeCredits");
         CancelInvoke("FadeLogo");
         CancelInvoke("FadeDisclaimer");
+        CancelInvoke("FadeMenu");
+        CancelInvoke("TitleMusic");
 
         titleScreenObj.SetActive(true);
 

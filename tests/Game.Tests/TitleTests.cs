@@ -116,6 +116,26 @@ public class TitleTests
     }
 
     [Fact]
+    public void SkipCancelsTheQueuedTitleMusicAndMenu()
+    {
+        BuildTitleScene();
+        Host.Seconds(35f); // the presents screen: the title music is queued for 41 s
+        Input.Tap("Start");
+        Host.Frames(2);
+        audio.sn_bgm_channel_00.time = 5f; // the title track plays on; a restart sets it back to 0
+        Host.Seconds(7f);
+        Assert.Equal(5f, audio.sn_bgm_channel_00.time);
+
+        BuildTitleScene();
+        Host.Seconds(42.5f); // the credits have faded and queued the menu for 43 s
+        Input.Tap("Start");
+        Host.Seconds(1f);
+        Assert.False(menu.activeSelf); // the skip's own 2 s wait
+        Host.Seconds(1.1f);
+        Assert.True(menu.activeSelf);
+    }
+
+    [Fact]
     public void MenuCursorStaysWithinItsEntriesAndOnlyTheFirstStartsTheGame()
     {
         BuildTitleScene();
