@@ -100,6 +100,7 @@ public class ExitRoom : MonoBehaviour
         // brings the barrier back on the next frame.
         if(GlobalVars.RESPAWN_ENEMIES == true)
         {
+            CancelInvoke("gotoStage");
             timer = 0;
             if(cutscene != null)
             {

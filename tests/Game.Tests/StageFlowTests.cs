@@ -167,7 +167,7 @@ public class StageFlowTests
     }
 
     [Fact]
-    public void AnExitStartsOnlyWhenThePlayerPushesTowardItInAnAllowedState()
+    public void AnExitStartsOnlyWhenThePlayerPushesTowardItInAnAllowedStateAndARespawnCancelsIt()
     {
         ExitRoom exit = null;
         var s = Stage.Build(Flow.PlayerStates, s => { Flow.Boxes(s); exit = Flow.Exit("NLC_Plaza", "RIGHT", goLeft: true); });
@@ -185,6 +185,15 @@ public class StageFlowTests
         Host.Seconds(1.5f);
         Assert.True(exit.barrier.activeSelf);
         Assert.Empty(SceneManager.Loaded);
+        Assert.Null(GlobalVars.ROOM_START_AT);
+
+        s.anim.Play("idle"); // an exit that a respawn cancels
+        Host.Frames(2);
+        exit.gameObject.Touch(s.playerObj, "OnTriggerStay2D");
+        Host.Frame();
+        Assert.Equal("STOCK_huru_exit_room", s.anim.State());
+        s.player.Call("resetEnemies");
+        Host.Seconds(1.5f);
         Assert.Null(GlobalVars.ROOM_START_AT);
     }
 
