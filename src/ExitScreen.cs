@@ -56,9 +56,8 @@ public class ExitScreen : MonoBehaviour
     void Update()
     {
 
-        // The 20-frame lock only counts down while MENU_SETTINGS is set; HideExitScreen clears it,
-        // so a lock set then stays until the flag is set again.
-        if (BTN_CONFIRM && GlobalVars.MENU_SETTINGS)
+        // After a move, the 20-frame lock counts down every frame.
+        if (BTN_CONFIRM)
         {
             BTN_CONFIRM_TIMER += 1;
 
