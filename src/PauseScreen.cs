@@ -352,6 +352,7 @@ public class PauseScreen : MonoBehaviour
         main_menu.SetActive(false);
         settingsScreen.SetActive(false);
         controlsScreen.SetActive(false);
+        exitScreen.SetActive(false);
         GlobalVars.MENU_CONTROLS = false; //controls screen off
         ResetMenu(); //hides pause screens
 

@@ -401,6 +401,7 @@ public class PauseMenuTests
         Assert.False(pause.main_menu.activeSelf);
 
         Cursor(-1f, 2);
+        Cursor(1f, 2); // within the move's lock
         Assert.Equal(1, ExitScreen.MENU_COUNT);
         Assert.Equal("exit_menu_YES_idle", yes.State());
         Assert.Equal("Return to Title", tutBox.name_data.text);
@@ -497,7 +498,7 @@ public class PauseMenuTests
     }
 
     [Fact]
-    public void NoOrEvadeOnTheExitPromptGoesBackToThePauseMenu()
+    public void NoOrEvadeOnTheExitPromptGoesBackToThePauseMenuAndStartResumesPlay()
     {
         Build();
         Press("Start");
@@ -514,6 +515,12 @@ public class PauseMenuTests
             Assert.Equal(0, PauseScreen.MENU_COUNT);
         }
         Assert.False(GameManager.RETURN_TO_TITLE);
+
+        Cursor(-1f, 60);
+        Press("AttackOne");
+        Press("Start"); // on the prompt
+        Assert.False(exitScreen.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Host.Errors);
     }
 }
