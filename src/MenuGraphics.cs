@@ -20,7 +20,7 @@ public class MenuGraphics : MonoBehaviour
 
     void Start()
     {
-        QualitySettings.GetQualityLevel();
+        MENU_LIST = QualitySettings.GetQualityLevel();
         //update UI text
         string_data.text = "Graphics Level: " + QualitySettings.GetQualityLevel();
         menuAnim = GetComponent<Animator>();

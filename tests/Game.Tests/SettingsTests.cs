@@ -86,6 +86,8 @@ public class SettingsTests
         Assert.StartsWith(Screen.resolutions[1].width + " X " + Screen.resolutions[1].height, resolutionText.text);
 
         Hold("Vertical", -1, () => SettingsScreen.MENU_COUNT == 1);
+        Assert.Equal(2, QualitySettings.GetQualityLevel()); // the cursor starts at the current level
+        Assert.Equal("Graphics Level: 2", graphicsText.text);
         Hold("Horizontal", 1, () => MenuGraphics.MENU_LIST == 3);
         Assert.Equal(3, QualitySettings.GetQualityLevel());
         Assert.Equal("Graphics Level: 3", graphicsText.text);
