@@ -64,9 +64,7 @@ public class BodyCollision : MonoBehaviour {
 
         if (other.gameObject.tag == "player_damage_01") //this is for an ENEMY notifications of being hit by anything dealing damage, but will not have them go back to blind spot if blinded!
         {
-            // && binds tighter than ||, so this passes when unpaused and either not dead or not
-            // KO. The dynamic hit below needs both.
-            if (enemy.ENEMY_DEAD == false && GlobalVars.PAUSE_HARD == false || enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
+            if (enemy.ENEMY_DEAD == false && enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
             {
 
                 // Only neutral or hostile enemies react, and any hit turns them hostile. Here the
@@ -86,7 +84,7 @@ public class BodyCollision : MonoBehaviour {
 
         if (other.gameObject.tag == "player_damage_mid") //this is for an ENEMY notifications of being minor-medium damage
         {
-            if (enemy.ENEMY_DEAD == false && GlobalVars.PAUSE_HARD == false || enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
+            if (enemy.ENEMY_DEAD == false && enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
             {
 
                 if (enemy.MIND_STATE_NEUTRAL == true || enemy.MIND_STATE_HOSTILE == true)
@@ -100,7 +98,7 @@ public class BodyCollision : MonoBehaviour {
 
         if (other.gameObject.tag == "player_damage_medium") //this is for an ENEMY notifications of being hurt
         {
-            if (enemy.ENEMY_DEAD == false && GlobalVars.PAUSE_HARD == false || enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
+            if (enemy.ENEMY_DEAD == false && enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
             {
 
                 if (enemy.MIND_STATE_NEUTRAL == true || enemy.MIND_STATE_HOSTILE == true)
@@ -115,7 +113,7 @@ public class BodyCollision : MonoBehaviour {
 
         if (other.gameObject.tag == "player_damage_heavy") //this is for an ENEMY notifications of being hurt
         {
-            if (enemy.ENEMY_DEAD == false && GlobalVars.PAUSE_HARD == false || enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
+            if (enemy.ENEMY_DEAD == false && enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
             {
 
                 if (enemy.MIND_STATE_NEUTRAL == true || enemy.MIND_STATE_HOSTILE == true)
@@ -134,8 +132,7 @@ public class BodyCollision : MonoBehaviour {
         //dynamic player attack
         if (other.gameObject.tag == "player_dmg_upwards") //this is for an ENEMY notifications of being hurt
         {
-            if (enemy.ENEMY_DEAD == false && GlobalVars.PAUSE_HARD == false ||
-                enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
+            if (enemy.ENEMY_DEAD == false && enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
             {
 
                 if (enemy.MIND_STATE_NEUTRAL == true || enemy.MIND_STATE_HOSTILE == true)
@@ -155,7 +152,6 @@ public class BodyCollision : MonoBehaviour {
         if (other.gameObject.tag == "player_dmg_dynamic") //this is for an ENEMY notifications of being hurt
         {
 
-            // The only hit that needs the enemy both not dead and not KO.
             if (enemy.ENEMY_DEAD == false && enemy.ENEMY_KO == false && GlobalVars.PAUSE_HARD == false)
             {
                 if (enemy.MIND_STATE_NEUTRAL == true || enemy.MIND_STATE_HOSTILE == true)

@@ -125,6 +125,9 @@ public class AttackTests
         Host.Seconds(0.5f);
         Assert.Equal("KO_two", enemyAnim.State());
         Assert.True(enemy.ENEMY_KO);
+        Hit("player_damage_01");
+        Host.Frame();
+        Assert.Equal("KO_two", enemyAnim.State());
         Assert.Empty(Host.Errors);
     }
 
