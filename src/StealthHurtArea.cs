@@ -9,8 +9,8 @@ public class StealthHurtArea : MonoBehaviour
     private GameObject playerObj;
     private Player player;
     /// <summary>
-    /// Static, so one attempt counter is shared by every StealthHurtArea in the scene; nothing here
-    /// ever sets it back to zero.
+    /// Static, so one attempt counter is shared by every StealthHurtArea in the scene; each attempt
+    /// locks it for 0.5 seconds.
     /// </summary>
     public static int ATEMPT;
     [SerializeField]
@@ -35,6 +35,7 @@ public class StealthHurtArea : MonoBehaviour
                     if(GlobalVars.PAUSE_HARD == false)
                     {
                         TakeDownAir();
+                        Invoke("ResetAtempt", 0.5f);
                         StealthHurtArea.ATEMPT++;
                     }
                 }
@@ -49,6 +50,7 @@ public class StealthHurtArea : MonoBehaviour
                     if(GlobalVars.PAUSE_HARD == false)
                     {
                         TakeDown();
+                        Invoke("ResetAtempt", 0.5f);
                         StealthHurtArea.ATEMPT++;
                     }
                 }
@@ -77,5 +79,10 @@ public class StealthHurtArea : MonoBehaviour
             //standing up
             enemy.TakeDownAir();
         }
+    }
+
+    private void ResetAtempt()
+    {
+        StealthHurtArea.ATEMPT = 0;
     }
 }

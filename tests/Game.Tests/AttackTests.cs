@@ -218,6 +218,11 @@ public class AttackTests
         Host.Seconds(1.5f);
         Assert.Equal("idle", s.anim.State());
         Assert.False(s.anim.GetBool("do_stealth"));
+        enemy.ENEMY_DEAD = false; // up again, unaware: a later AttackOne takes it down again
+        enemyAnim.Play("idle");
+        Input.Tap("AttackOne");
+        Host.Frames(4);
+        Assert.Equal("take_down_1", s.anim.State());
         Assert.Empty(Host.Errors);
     }
 
