@@ -1108,9 +1108,9 @@ public class SentientEnemy : MonoBehaviour {
 		}
 	}
 	public void AttackAir() {
-		// The int overload of Range excludes the upper bound. random_number is therefore 0 or 1,
+		// The int overload of Range excludes the upper bound. random_number is therefore 0 to 2,
 		// and random_attack_number is 0 to 5, which gives a 1 in 6 chance of hoisting.
-		random_number = UnityEngine.Random.Range(0, 2);
+		random_number = UnityEngine.Random.Range(0, 3);
 		random_attack_number = UnityEngine.Random.Range(0, 6);
 		if (random_number == 0 && ATTACK_COOL_OFF == 0) {
 			if (enemyAnim.GetCurrentAnimatorStateInfo(0).IsName ("hoist")) {

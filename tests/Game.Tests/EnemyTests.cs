@@ -504,6 +504,8 @@ public class EnemyTests
         Assert.True(Host.RunUntil(() => { Z("Air").Touch(s.playerObj, "OnTriggerStay2D"); return foe.anim.State() == "attack_air"; }, 0.5f));
         Host.Frame();
         Assert.Equal(new Vector2(0, 6), foe.body.velocity);             // it springs up at the player
+        Hostile(foe);                                                   // or, standing, it may turn at the wall
+        Assert.True(Host.RunUntil(() => { Z("Air").Touch(s.playerObj, "OnTriggerStay2D"); return foe.anim.GetCurrentAnimatorStateInfo(0).IsName("wall_turn"); }, 0.5f));
         Assert.Empty(Host.Errors);
     }
 
