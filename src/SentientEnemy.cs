@@ -478,9 +478,7 @@ public class SentientEnemy : MonoBehaviour {
 			}
 			if (enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("jump")) {
 				fall_timer = 0;
-				// Jump moves forward and up for 30% to 70% of the clip. normalizedTime counts
-				// loops, so the 8 to 9 band is only reached if the state keeps playing for eight
-				// or more loops.
+				// Jump moves forward and up for 30% to 70% of the clip and stops at 80% to 90%.
 				if (enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.3 && enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 0.7) {
 					if (facingLeft == true) {
 						enemyRB.velocity = new Vector2(-hoist_X, hoist_Y);
@@ -488,7 +486,7 @@ public class SentientEnemy : MonoBehaviour {
 						enemyRB.velocity = new Vector2(hoist_X, hoist_Y);
 					}
 				}
-				else if (enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 8 && enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 9) {
+				else if (enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.8 && enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 0.9) {
 					if (facingLeft == true) {
 						enemyRB.velocity = new Vector2(0, 0);
 					} else if (facingLeft == false) {

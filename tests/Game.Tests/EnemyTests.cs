@@ -359,6 +359,8 @@ public class EnemyTests
         Assert.Equal("jump", Next(foe.anim));
         Host.Seconds(0.5f);
         Assert.Equal(new Vector2(-4, 6), foe.body.velocity);   // forward and up in the middle of the clip
+        Host.Seconds(0.35f);
+        Assert.Equal(Vector2.zero, foe.body.velocity);         // and stops near its end
 
         var hoist = Spot<EnemyHoistRight>("HoistRight");
         Hostile(foe, "stalk");
