@@ -198,6 +198,9 @@ public class DeathTests
                 .Set("ACTIVE", true).Set("MOVE_SPEED", 0.5f).Set("SWITCH_TIMER_TOTAL", 5).Set("BLINK_MODE", blink).Set("LASER_ON", true);
             laserTrap.Sound_channel = World.Channel(laser, "laser_channel");
             laserTrap.some_laser_sound_01 = new AudioClip("laser_hum");
+            enemy.Set("explodePreFab", World.Obj("Blast", active: false));
+            enemy.enemyAudio = enemy.gameObject.Add<EnemyAudio>();
+            enemy.enemyAudio.SoundChannels = Enumerable.Range(0, 4).Select(i => World.Channel(enemy.gameObject, "e_channel_0" + i)).ToArray();
 
             platform = World.Obj("Platform");
             platform.Add<BreakablePlatform>().Set("TRIGGERED_BY_OBJECT", "player").Set("TRIGGERED_BY_OBJECT_2", "KEY")
@@ -237,6 +240,10 @@ public class DeathTests
         Assert.Equal("platform_respawn", platform.GetComponent<Animator>().State());
         Assert.True(laserTrap.UP);
         Assert.True(laser.transform.position.y < 0.5f);
+        enemy.GetComponent<Animator>().SetLayerWeight(3, 1);     // an enemy with its gun up
+        killArea.Touch(World.Obj("EnemyBody", "enemy_body", enemy.gameObject), "OnTriggerStay2D");
+        Assert.True(enemy.ENEMY_DEAD);
+        Assert.Equal(0f, enemy.GetComponent<Animator>().GetLayerWeight(3));  // the gun layer drops with it
         Assert.Empty(Host.Errors);
     }
 
