@@ -35,15 +35,15 @@ public class EnemyRoofRight : MonoBehaviour {
 					}
 					else
 					{
-						// Unlike EnemyRoof, this branch clears FRIENDLY_WAIT and ENEMY_RESTRICTED,
-						// releasing the enemy.
+						// Facing right, only a hoist is stopped, and both AI timers restart from
+						// zero.
 						if(enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("hoist"))
 						{
 							enemy.enemyAnim.Play("idle_hostile");
 							enemy.ai_delay_timer = 0;
 							enemy.ai_delay_timer_2 = 0;
-							enemy.FRIENDLY_WAIT = false;
-							enemy.ENEMY_RESTRICTED = false;
+							enemy.FRIENDLY_WAIT = true;
+							enemy.ENEMY_RESTRICTED = true;
 						}
 					}
 				}	

@@ -406,6 +406,9 @@ public class EnemyTests
         Assert.True(right.ai.FRIENDLY_WAIT && right.ai.ENEMY_RESTRICTED);
         Host.Seconds(1.5f);                                            // 70 steps later it may move again
         Assert.False(right.ai.FRIENDLY_WAIT || right.ai.ENEMY_RESTRICTED);
+        Hostile(right, "hoist");
+        Spot<EnemyRoofRight>("RoofRight").gameObject.Touch(right.obj, "OnTriggerStay2D");
+        Assert.True(right.ai.FRIENDLY_WAIT && right.ai.ENEMY_RESTRICTED);   // the mirrored roof holds a hoisting one too
 
         Hostile(lead); Hostile(other);
         lead.obj.transform.Find("Formation").gameObject.Touch(other.obj, "OnTriggerStay2D");
