@@ -1933,7 +1933,7 @@ public class Player : MonoBehaviour {
 
                     }
                 }
-                else if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3) {
+                if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3) {
                     if (btn_left_active) {
 
                         playerRun();
@@ -1950,7 +1950,7 @@ public class Player : MonoBehaviour {
                         playerRun();
                     }
                 }
-                else if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3) {
+                if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3) {
                     if (btn_left_active) {
 
                         // this is lame
@@ -3355,7 +3355,7 @@ public class Player : MonoBehaviour {
 
                             }
                         }
-                        else if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3f) {
+                        if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3f) {
                             if (btn_left_active) {
 
                                 playerRun();
@@ -3374,7 +3374,7 @@ public class Player : MonoBehaviour {
 
                             }
                         }
-                        else if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3f) {
+                        if (playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 0.3f) {
                             if (btn_left_active) {
 
                                 // this is lame

@@ -131,6 +131,20 @@ public class AttackTests
         Assert.Empty(Host.Errors);
     }
 
+    [Fact]
+    public void EarlyInAnEvadeOrAComboThePlayerTurnsBack()
+    {
+        foreach (var state in new[] { "evade", "attack_close_one" })
+        {
+            Build(st => st.player.PLAYER_START_RIGHT = true);
+            s.anim.Play(state);
+            Host.Frame();
+            Input.SetAxis("Horizontal", -1);
+            Host.Frames(2);
+            Assert.False(s.player.facingRight, state);
+        }
+    }
+
     /// <summary>Each learned move, by the taps that lead to it ("S": the stance held, "U": up pushed; each tap 40% into the state
     /// before), and the state the last tap gives without and with the move's upgrade.</summary>
     [Fact]
