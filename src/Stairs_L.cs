@@ -22,9 +22,7 @@ public class Stairs_L : MonoBehaviour
             }
             else if (player.facingRight == false)
             {
-                // This branch tests run as a tag, while the facing-right branch tests it as a
-                // state name.
-                if (player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("run") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("run_turn") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("evade"))
+                if (player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("run") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("run_turn") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("evade"))
                     player.playerRB.AddForce(new Vector2(200, 200));
             }
         }

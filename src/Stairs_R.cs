@@ -21,7 +21,7 @@ public class Stairs_R : MonoBehaviour
             }
             else if (player.facingRight == false)
             {
-                if (player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("run") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("run_turn") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("evade") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("run_exit"))
+                if (player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("run") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("run_turn") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsName("evade") || player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("run_exit"))
                     player.playerRB.AddForce(new Vector2(-700, 200));
             }
         }

@@ -196,11 +196,15 @@ public class MovementTests
         Host.Seconds(0.3f);
         Assert.True(Pos.x > 3 && Pos.y > 0.2f, Pos.ToString());
 
-        Scene(facingRight: false, more: st => On(Zone<Stairs_R>("Stairs_R", 0, 0).gameObject, feet, () => true));
-        onGround.when = () => true;
-        s.anim.Play("evade");
-        Host.Seconds(0.3f);
-        Assert.True(Pos.x < -2 && Pos.y > 0.2f, Pos.ToString());
+        foreach (var (stairs, state) in new[] { (typeof(Stairs_R), "evade"), (typeof(Stairs_R), "run"), (typeof(Stairs_L), "run") })
+        {
+            Scene(facingRight: false, more: st => On(World.Obj("Stairs").AddComponent(stairs).gameObject, feet, () => true));
+            onGround.when = () => true;
+            Input.SetAxis("Horizontal", state == "run" ? -1 : 0);
+            s.anim.Play(state);
+            Host.Seconds(0.3f);
+            Assert.True(Pos.x < -2 && Pos.y > 0.2f, stairs.Name + " " + state + " " + Pos);
+        }
     }
 
     [Fact]
