@@ -234,6 +234,7 @@ public class Laser : MonoBehaviour {
 
             childObj_01.SetActive(false);
             childObj_02.SetActive(false);
+            laser_KILL_Area.SetActive(false);
 
         }
 

@@ -261,6 +261,9 @@ public class DeathTests
         Assert.True(laserTrap.Sound_channel.isPlaying);
         Assert.Equal("laser_active", laserAnim.State());
         Assert.Equal(0f, laser.transform.position.y);
+        laserTrap.ACTIVE = false;
+        Host.Frames(2);
+        Assert.False(killArea.activeSelf);                        // an inactive laser kills no one
         Assert.Empty(Host.Errors);
     }
 
