@@ -478,9 +478,7 @@ public class SentientEnemy : MonoBehaviour {
 			}
 			if (enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("jump")) {
 				fall_timer = 0;
-				// Jump moves forward and up for 30% to 70% of the clip. normalizedTime counts
-				// loops, so the 8 to 9 band is only reached if the state keeps playing for eight
-				// or more loops.
+				// Jump moves forward and up for 30% to 70% of the clip and stops at 80% to 90%.
 				if (enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.3 && enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 0.7) {
 					if (facingLeft == true) {
 						enemyRB.velocity = new Vector2(-hoist_X, hoist_Y);
@@ -488,7 +486,7 @@ public class SentientEnemy : MonoBehaviour {
 						enemyRB.velocity = new Vector2(hoist_X, hoist_Y);
 					}
 				}
-				else if (enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 8 && enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 9) {
+				else if (enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.8 && enemyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 0.9) {
 					if (facingLeft == true) {
 						enemyRB.velocity = new Vector2(0, 0);
 					} else if (facingLeft == false) {
@@ -1108,9 +1106,9 @@ public class SentientEnemy : MonoBehaviour {
 		}
 	}
 	public void AttackAir() {
-		// The int overload of Range excludes the upper bound. random_number is therefore 0 or 1,
+		// The int overload of Range excludes the upper bound. random_number is therefore 0 to 2,
 		// and random_attack_number is 0 to 5, which gives a 1 in 6 chance of hoisting.
-		random_number = UnityEngine.Random.Range(0, 2);
+		random_number = UnityEngine.Random.Range(0, 3);
 		random_attack_number = UnityEngine.Random.Range(0, 6);
 		if (random_number == 0 && ATTACK_COOL_OFF == 0) {
 			if (enemyAnim.GetCurrentAnimatorStateInfo(0).IsName ("hoist")) {
@@ -2068,7 +2066,7 @@ public class SentientEnemy : MonoBehaviour {
 		enemyAnim.SetLayerWeight(0, 0);
 		enemyAnim.SetLayerWeight(1, 0);
 		enemyAnim.SetLayerWeight(2, 0);
-		enemyAnim.SetLayerWeight(2, 0);
+		enemyAnim.SetLayerWeight(3, 0);
 		GameObject mentalBreak = Instantiate(explodePreFab,
 		new Vector2(enemyTran.position.x - 2, enemyTran.position.y + 3), Quaternion.Euler(new Vector3(0,0,0)));
 		enemyAnim.Play("KO_two", -1, 1);

@@ -125,7 +125,24 @@ public class AttackTests
         Host.Seconds(0.5f);
         Assert.Equal("KO_two", enemyAnim.State());
         Assert.True(enemy.ENEMY_KO);
+        Hit("player_damage_01");
+        Host.Frame();
+        Assert.Equal("KO_two", enemyAnim.State());
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void EarlyInAnEvadeOrAComboThePlayerTurnsBack()
+    {
+        foreach (var state in new[] { "evade", "attack_close_one" })
+        {
+            Build(st => st.player.PLAYER_START_RIGHT = true);
+            s.anim.Play(state);
+            Host.Frame();
+            Input.SetAxis("Horizontal", -1);
+            Host.Frames(2);
+            Assert.False(s.player.facingRight, state);
+        }
     }
 
     /// <summary>Each learned move, by the taps that lead to it ("S": the stance held, "U": up pushed; each tap 40% into the state
@@ -215,6 +232,11 @@ public class AttackTests
         Host.Seconds(1.5f);
         Assert.Equal("idle", s.anim.State());
         Assert.False(s.anim.GetBool("do_stealth"));
+        enemy.ENEMY_DEAD = false; // up again, unaware: a later AttackOne takes it down again
+        enemyAnim.Play("idle");
+        Input.Tap("AttackOne");
+        Host.Frames(4);
+        Assert.Equal("take_down_1", s.anim.State());
         Assert.Empty(Host.Errors);
     }
 

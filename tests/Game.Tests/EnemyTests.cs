@@ -359,6 +359,8 @@ public class EnemyTests
         Assert.Equal("jump", Next(foe.anim));
         Host.Seconds(0.5f);
         Assert.Equal(new Vector2(-4, 6), foe.body.velocity);   // forward and up in the middle of the clip
+        Host.Seconds(0.35f);
+        Assert.Equal(Vector2.zero, foe.body.velocity);         // and stops near its end
 
         var hoist = Spot<EnemyHoistRight>("HoistRight");
         Hostile(foe, "stalk");
@@ -404,6 +406,9 @@ public class EnemyTests
         Assert.True(right.ai.FRIENDLY_WAIT && right.ai.ENEMY_RESTRICTED);
         Host.Seconds(1.5f);                                            // 70 steps later it may move again
         Assert.False(right.ai.FRIENDLY_WAIT || right.ai.ENEMY_RESTRICTED);
+        Hostile(right, "hoist");
+        Spot<EnemyRoofRight>("RoofRight").gameObject.Touch(right.obj, "OnTriggerStay2D");
+        Assert.True(right.ai.FRIENDLY_WAIT && right.ai.ENEMY_RESTRICTED);   // the mirrored roof holds a hoisting one too
 
         Hostile(lead); Hostile(other);
         lead.obj.transform.Find("Formation").gameObject.Touch(other.obj, "OnTriggerStay2D");
@@ -504,6 +509,8 @@ public class EnemyTests
         Assert.True(Host.RunUntil(() => { Z("Air").Touch(s.playerObj, "OnTriggerStay2D"); return foe.anim.State() == "attack_air"; }, 0.5f));
         Host.Frame();
         Assert.Equal(new Vector2(0, 6), foe.body.velocity);             // it springs up at the player
+        Hostile(foe);                                                   // or, standing, it may turn at the wall
+        Assert.True(Host.RunUntil(() => { Z("Air").Touch(s.playerObj, "OnTriggerStay2D"); return foe.anim.GetCurrentAnimatorStateInfo(0).IsName("wall_turn"); }, 0.5f));
         Assert.Empty(Host.Errors);
     }
 
