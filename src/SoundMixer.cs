@@ -83,8 +83,6 @@ public class SoundMixer : MonoBehaviour
             PLAY_TRACK_TITLE = false;
         }
 
-        // This flag is never cleared here, so the clips are reassigned and BattleTrackOne is
-        // called every frame until another script lowers it.
         if (PLAY_TRACK_BATTLE_ONE == true)
         {
             globalAudio.sn_bgm_channel_00.clip = globalAudio.ac_battle_one_lead;
@@ -92,6 +90,7 @@ public class SoundMixer : MonoBehaviour
             globalAudio.sn_bgm_channel_02.clip = globalAudio.ac_battle_one_lead_3;
 
             globalAudio.BattleTrackOne();
+            PLAY_TRACK_BATTLE_ONE = false;
         }
 
         // STAGE_AREA_MUSIC picks the ambience clip for channel 04: 0, 1, 2 and 3 each select a

@@ -66,7 +66,7 @@ public class SoundTests
         Host.Frame();
         SoundMixer.PLAY_TRACK_BATTLE_ONE = true;
         Host.Frame();
-        SoundMixer.PLAY_TRACK_BATTLE_ONE = false;
+        Assert.False(SoundMixer.PLAY_TRACK_BATTLE_ONE);
         SoundMixer.START_MUSIC_TRACK = true;
         Host.Frame();
         Assert.False(s.audio.sn_bgm_channel_00.isPlaying);
