@@ -639,7 +639,7 @@ public class PlayerAudio :
   /// </summary>
   public void FleshImpactSound()
   {
-    this.audio_random_2 = UnityEngine.Random.Range(0, 4);
+    this.audio_random_2 = UnityEngine.Random.Range(0, 5);
     if (this.audio_random_2 == 0)
     {
       this.audio_channel_02.clip = this.ac_hitFlesh_00;
@@ -652,13 +652,13 @@ public class PlayerAudio :
       this.audio_channel_02.Stop();
       this.audio_channel_02.PlayDelayed(-10f);
     }
-    if (this.audio_random_2 == 3)
+    if (this.audio_random_2 == 2)
     {
       this.audio_channel_02.clip = this.ac_hitFlesh_02;
       this.audio_channel_02.Stop();
       this.audio_channel_02.PlayDelayed(-10f);
     }
-    if (this.audio_random_2 == 4)
+    if (this.audio_random_2 == 3)
     {
       this.audio_channel_02.clip = this.ac_hitFlesh_03;
       this.audio_channel_02.Stop();
