@@ -443,7 +443,7 @@ public class EnemyAudio : MonoBehaviour
 
         if (audio_random == 0)
         {
-                audio_channel_00.clip = ac_hostile_00;
+                audio_channel_00.clip = ac_push_00;
                 audio_channel_00.Stop();
                 audio_channel_00.PlayDelayed(-10);
         }

@@ -346,7 +346,7 @@ public class PlayerAudio :
     {
       if (this.audio_random != 3)
         return;
-      this.audio_channel_00.clip = this.audio_clip_stumble_00;
+      this.audio_channel_00.clip = this.audio_clip_jump_03;
       this.audio_channel_00.Stop();
       this.audio_channel_00.Play();
     }
