@@ -258,7 +258,7 @@ public class BossChaseType : MonoBehaviour
     /// </summary>
     void SlideSound()
     {
-        random = Random.Range(0, 2); 
+        random = Random.Range(0, 3); 
 
         if (random == 0)
         {
@@ -312,7 +312,7 @@ public class BossChaseType : MonoBehaviour
     {
         // Uses random_2, so lick, chew and bone choices leave the index WhipSound reuses
         // untouched.
-        random_2 = Random.Range(0, 2);
+        random_2 = Random.Range(0, 3);
 
         if (random_2 == 0)
         {
@@ -335,7 +335,7 @@ public class BossChaseType : MonoBehaviour
 
     void EatPlayerSound()
     {
-        random_2 = Random.Range(0, 2);
+        random_2 = Random.Range(0, 3);
 
         if (random_2 == 0)
         {
@@ -361,7 +361,7 @@ public class BossChaseType : MonoBehaviour
 
     void SwallowSound()
     {
-        random = Random.Range(0, 2);
+        random = Random.Range(0, 3);
 
         if (random == 0)
         {
@@ -384,7 +384,7 @@ public class BossChaseType : MonoBehaviour
 
     void FeetSound()
     {
-        random = Random.Range(0, 2);
+        random = Random.Range(0, 3);
 
         if (random == 0)
         {
@@ -411,7 +411,7 @@ public class BossChaseType : MonoBehaviour
 
     void BonesCrackSound()
     {
-        random_2 = Random.Range(0, 2);
+        random_2 = Random.Range(0, 3);
 
         if (random_2 == 0)
         {

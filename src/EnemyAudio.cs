@@ -223,7 +223,7 @@ public class EnemyAudio : MonoBehaviour
     {
         // The pick is shared by both floor types, so the same index selects a bare-feet clip or a
         // heels-on-metal clip.
-        audio_random_2 = Random.Range(0, 4);
+        audio_random_2 = Random.Range(0, 5);
 
 
         // Requires a SentientEnemy on the same GameObject, or this throws. It is looked up on
@@ -308,7 +308,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     public void ShuffleSound()
     {
-        audio_random_2 = Random.Range(0, 2);
+        audio_random_2 = Random.Range(0, 3);
  
 
         if (audio_random_2 == 0)
@@ -382,7 +382,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     void SwishSound()
     {
-        audio_random_2 = Random.Range(0, 2);
+        audio_random_2 = Random.Range(0, 3);
 
         if (audio_random_2 == 0)
         {
@@ -411,7 +411,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     void HitGroundSound()
     {
-        audio_random_2 = Random.Range(0, 2);
+        audio_random_2 = Random.Range(0, 3);
 
         if (audio_random_2 == 0)
         {
@@ -516,7 +516,7 @@ public class EnemyAudio : MonoBehaviour
     public void HostileSound()
     {
 
-        audio_random = Random.Range(0, 11);
+        audio_random = Random.Range(0, 12);
 
         if (audio_random == 0)
         {
@@ -598,7 +598,7 @@ public class EnemyAudio : MonoBehaviour
    /// </summary>
    public void KOSound()
     {
-        audio_random = Random.Range(0, 7);
+        audio_random = Random.Range(0, 8);
 
         if (audio_random == 0)
         {
@@ -657,7 +657,7 @@ public class EnemyAudio : MonoBehaviour
    public  void BodyBlowSound()
     {
 
-        audio_random_2 = Random.Range(0, 3);
+        audio_random_2 = Random.Range(0, 4);
 
         if (audio_random_2 == 0)
         {
@@ -699,7 +699,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     public void FleshImpactSound()
     {
-        audio_random_2 = Random.Range(0, 4);
+        audio_random_2 = Random.Range(0, 5);
 
 
         if (audio_random_2 == 0)
@@ -739,7 +739,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     void AttackOneSound()
     {
-        audio_random_2 = Random.Range(0, 10);
+        audio_random_2 = Random.Range(0, 11);
 
         if (audio_random_2 == 0)
         { 
@@ -815,7 +815,7 @@ public class EnemyAudio : MonoBehaviour
     void AttackTwoSound()
     {
 
-        audio_random_2 = Random.Range(0, 3);
+        audio_random_2 = Random.Range(0, 4);
 
         if (audio_random_2 == 0)
         {
@@ -848,7 +848,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     void AttackProjectileSound()
     {
-        audio_random = Random.Range(0, 5);
+        audio_random = Random.Range(0, 6);
 
         if (audio_random == 0)
         {
@@ -893,8 +893,7 @@ public class EnemyAudio : MonoBehaviour
     /// </summary>
     void SwordScrapeSound()
     {
-        // With an integer max of 1, Random.Range always returns 0 here.
-        audio_random = Random.Range(0, 1);
+        audio_random = Random.Range(0, 2);
         
 
         if (audio_random == 0)
@@ -917,7 +916,7 @@ public class EnemyAudio : MonoBehaviour
     void SwordClashSound()
     {
 
-        audio_random = Random.Range(0, 2);
+        audio_random = Random.Range(0, 3);
 
         if (audio_random == 0)
         {
@@ -945,7 +944,7 @@ public class EnemyAudio : MonoBehaviour
     public void EnemyHurtSound()
     {
 
-            audio_random = Random.Range(0, 4);
+            audio_random = Random.Range(0, 5);
 
 
             if (audio_random == 0)
@@ -988,7 +987,7 @@ public class EnemyAudio : MonoBehaviour
     void EnemyHurtLowSound()
     {
 
-            audio_random = Random.Range(0, 6);
+            audio_random = Random.Range(0, 7);
 
             if (audio_random == 0)
             {
@@ -1039,7 +1038,7 @@ public class EnemyAudio : MonoBehaviour
    /// </summary>
    public void WaitSound()
     {
-            audio_random = Random.Range(0, 3);
+            audio_random = Random.Range(0, 4);
 
             if (audio_random == 0)
             {
@@ -1293,7 +1292,7 @@ public class EnemyAudio : MonoBehaviour
     public void BreakBoneSound()
     {
 
-        audio_random = Random.Range(0, 2);
+        audio_random = Random.Range(0, 3);
 
         if (audio_random == 0)
         {

@@ -361,7 +361,7 @@ public class PlayerAudio :
   {
     // Rolled once before the surface checks, so the same roll indexes whichever surface set
     // matches.
-    this.audio_random_2 = UnityEngine.Random.Range(0, 4);
+    this.audio_random_2 = UnityEngine.Random.Range(0, 5);
     // At most one of these surface checks can match, because all of them compare the same field
     // with different values.
     if (this.GetComponent<Player>().PLAYER_FEET_BARE_FOOT == 1)
@@ -503,8 +503,8 @@ public class PlayerAudio :
   /// </summary>
   public void ShuffleSound()
   {
-    // Returns 0 or 1.
-    this.audio_random_2 = UnityEngine.Random.Range(0, 2);
+    // Returns 0 to 2.
+    this.audio_random_2 = UnityEngine.Random.Range(0, 3);
     if (this.audio_random_2 == 0)
     {
       this.audio_channel_01.clip = this.audio_clip_feet_shuffle_00;
@@ -561,8 +561,8 @@ public class PlayerAudio :
   /// </summary>
   public void BodyBlowSound()
   {
-    // Returns 0 to 2.
-    this.audio_random_2 = UnityEngine.Random.Range(0, 3);
+    // Returns 0 to 3.
+    this.audio_random_2 = UnityEngine.Random.Range(0, 4);
     if (this.audio_random_2 == 0)
     {
       this.audio_channel_02.clip = this.ac_blody_blow_00;
@@ -590,8 +590,8 @@ public class PlayerAudio :
 
   private void SwishSound()
   {
-    // Returns 0 or 1.
-    this.audio_random = UnityEngine.Random.Range(0, 2);
+    // Returns 0 to 2.
+    this.audio_random = UnityEngine.Random.Range(0, 3);
     if (this.audio_random == 0)
     {
       this.audio_channel_03.clip = this.ac_swish_00;
@@ -613,8 +613,8 @@ public class PlayerAudio :
 
   private void HitGroundSound()
   {
-    // Returns 0 or 1.
-    this.audio_random_2 = UnityEngine.Random.Range(0, 2);
+    // Returns 0 to 2.
+    this.audio_random_2 = UnityEngine.Random.Range(0, 3);
     if (this.audio_random_2 == 0)
     {
       this.audio_channel_04.clip = this.ac_hitGround_00;
@@ -955,8 +955,8 @@ public class PlayerAudio :
   /// </summary>
   public void MindBondingVoice()
   {
-    // Returns 0 to 10.
-    this.audio_random_2 = UnityEngine.Random.Range(0, 11);
+    // Returns 0 to 12.
+    this.audio_random_2 = UnityEngine.Random.Range(0, 13);
     if (this.audio_random_2 == 0)
     {
       this.audio_channel_00.clip = this.ac_mb_00;
@@ -1139,8 +1139,8 @@ public class PlayerAudio :
 
   public void BurpSound()
   {
-    // Returns 0 to 2.
-    this.audio_random = UnityEngine.Random.Range(0, 3);
+    // Returns 0 to 3.
+    this.audio_random = UnityEngine.Random.Range(0, 4);
     if (this.audio_random == 0)
     {
       this.audio_channel_00.clip = this.ac_emote_burp_00;
@@ -1337,8 +1337,8 @@ public class PlayerAudio :
 
   public void ClothSound()
   {
-    // Returns 0 or 1.
-    this.audio_random = UnityEngine.Random.Range(0, 2);
+    // Returns 0 to 2.
+    this.audio_random = UnityEngine.Random.Range(0, 3);
     if (this.audio_random == 0)
     {
       this.audio_channel_03.clip = this.ac_cloth_sound_00;

@@ -1,5 +1,8 @@
 // J26: music and sound: SoundMixer's flags on GlobalAudio's channels and the AudioMixer, and the
 // player's and enemies' sound banks.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -82,5 +85,56 @@ public class SoundTests
         Host.Frame();
         Assert.False(s.audio.sn_bgm_channel_04.isPlaying);
         Assert.False(SoundMixer.PLAY_TRACK_AMBIENCE_ONE);
+    }
+
+    /// <summary>Calls a sound method over many rolls, its bank's channels emptied before each: every clip named
+    /// `clips` + number is heard, no other, and a roll is silent only where `silent`.</summary>
+    static void Rolls(Component bank, string method, string clips, bool silent = false)
+    {
+        var channels = bank.GetComponentsInChildren<AudioSource>();
+        var heard = new HashSet<string>();
+        for (int i = 0; i < 300; i++)
+        {
+            foreach (var ch in channels) ch.clip = null;
+            bank.Call(method);
+            heard.Add(channels.Select(ch => ch.clip?.name).FirstOrDefault(n => n != null));
+        }
+        var all = bank.GetType().GetFields().Select(f => f.Name).Where(n => Regex.IsMatch(n, "^" + clips + @"\d+$"));
+        Assert.True(heard.Remove(null) == silent && heard.SetEquals(all), method + ": " + string.Join(" ", heard));
+    }
+
+    [Fact]
+    public void EverySoundMethodCanPlayEachOfItsClips_SilentOnlyWhereItSaysSo()
+    {
+        Foe foe = null; BossChaseType boss = null;
+        var s = Stage.Build(new[] { "idle" }, st =>
+        {
+            foe = Foe.Make(st, "Foe", 5);
+            var b = World.Obj("Boss");
+            b.Add<Rigidbody2D>();
+            b.Anim("idle");
+            boss = b.Add<BossChaseType>();
+            boss.CHANNEL_01 = World.Channel(b, "b1"); boss.CHANNEL_02 = World.Channel(b, "b2");
+            boss.CHANNEL_03 = World.Channel(b, "b3"); boss.CHANNEL_04 = World.Channel(b, "b4");
+        });
+        Clips(s.playerAudio);
+        Clips(boss);
+        Host.Frame();
+        s.player.PLAYER_FEET_BARE_FOOT = 1;
+        foe.ai.ENEMY_FEET_SOUND = 1;
+        foreach (var c in new[] { "FeetSound audio_clip_bare_feet_", "ShuffleSound audio_clip_feet_shuffle_", "BodyBlowSound ac_blody_blow_",
+            "SwishSound ac_swish_", "HitGroundSound ac_hitGround_", "FleshImpactSound ac_hitFlesh_", "BurpSound ac_emote_burp_", "ClothSound ac_cloth_sound_" })
+            Rolls(s.playerAudio, c.Split(' ')[0], c.Split(' ')[1]);
+        Rolls(s.playerAudio, "MindBondingVoice", "ac_mb_(?!02)", silent: true);
+        Rolls(s.playerAudio, "PantJump", "audio_clip_jump_(?!04)", silent: true);
+        foreach (var c in new[] { "FeetSound audio_clip_bare_feet_", "ShuffleSound audio_clip_feet_shuffle_", "SwishSound ac_swish_",
+            "HitGroundSound ac_hitGround_", "HostileSound ac_hostile_", "KOSound ac_KO_", "BodyBlowSound ac_blody_blow_", "FleshImpactSound ac_hitFlesh_",
+            "AttackOneSound ac_atk_1_", "AttackTwoSound ac_atk_2_", "AttackProjectileSound ac_atk_3_", "SwordScrapeSound ac_swrd_scrape_",
+            "SwordClashSound ac_swrd_clash_", "EnemyHurtSound ac_hurt_minor_", "EnemyHurtLowSound ac_hrt_lw_", "WaitSound ac_wait_", "BreakBoneSound ac_bones_crack_" })
+            Rolls(foe.audio, c.Split(' ')[0], c.Split(' ')[1]);
+        Rolls(foe.audio, "PushSound", "ac_push_", silent: true);
+        foreach (var c in new[] { "SlideSound ac_slide_", "LickSound ac_lick_", "EatPlayerSound ac_chew_", "SwallowSound ac_swallow_", "FeetSound ac_feet_", "BonesCrackSound ac_bones_crushed_" })
+            Rolls(boss, c.Split(' ')[0], c.Split(' ')[1]);
+        Assert.Empty(Host.Errors);
     }
 }
