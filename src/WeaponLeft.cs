@@ -15,7 +15,7 @@ public class WeaponLeft : MonoBehaviour {
 	/// removed again.
 	/// </summary>
 	void FixedUpdate() {
-		pSkeleton.skeleton.SetAttachment(string.Empty, "bone_huru_palm_L");
+		pSkeleton.skeleton.SetAttachment("bone_huru_palm_L", null);
 	}
 
 }

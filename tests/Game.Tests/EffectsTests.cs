@@ -91,4 +91,14 @@ public class EffectsTests
         Host.Seconds(0.5f);
         Assert.True(slime.transform.position.y < 5f);
     }
+
+    [Fact]
+    public void WeaponLeftClearsTheLeftPalmEachStep()
+    {
+        var s = Stage.Build(new[] { "idle" }, st => World.Obj("WeaponLeft").Add<WeaponLeft>().Set("pSkeleton", st.playerObj.GetComponent<Spine.Unity.SkeletonAnimator>()));
+        var skeleton = s.playerObj.GetComponent<Spine.Unity.SkeletonAnimator>().skeleton;
+        skeleton.SetAttachment("bone_huru_palm_L", "bone_huru_palm_L");
+        Host.Frames(2);
+        Assert.Null(skeleton.Attachments["bone_huru_palm_L"]);
+    }
 }
