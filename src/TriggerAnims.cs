@@ -68,9 +68,7 @@ public class TriggerAnims : MonoBehaviour
             }
         	if(RESPAWN_GAME_OBJECT_ANIMATION)
         	{
-				// GetComponent here looks on triggerObj itself, unlike the trigger path which
-				// searches its children; it needs an Animator on the root.
-				triggerObj.GetComponent<Animator>().Play(RESPAWN_ANIMATION_STATE);
+				triggerObj.GetComponentInChildren<Animator>(true).Play(RESPAWN_ANIMATION_STATE);
         	}
         	// Make Available
         	DO_TRIGGER = false;

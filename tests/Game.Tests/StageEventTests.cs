@@ -647,7 +647,7 @@ public class TriggerTests
         var trigger = Build<TriggerAnims>(t =>
         {
             target = World.Obj("prop", active: false);
-            anim = target.Anim("prop_idle", "prop_fall", "prop_reset");
+            anim = World.Obj("prop_body", parent: target).Anim("prop_idle", "prop_fall", "prop_reset");
             mover = World.Obj("npc");
             here = World.Obj("move_here");
             here.transform.position = new Vector3(9, 0, 0);
