@@ -1,5 +1,5 @@
 // J27: stage events (Sable_Avenue, the boss room with BossChaseType/BarrierFront/EnemyTakeDown,
-// Sable_Cyber_Labs_A, Sable_Underground_labs_A, winterStreet, NLC_Plaza) and the room triggers.
+// Sable_Cyber_Labs_A, Sable_Underground_labs_A, WinterStreet, NLC_Plaza) and the room triggers.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -458,7 +458,7 @@ public class StageEventTests
         Assert.True(undWall.DEACTIVATED);
     }
 
-    // ---------------- winterStreet ----------------
+    // ---------------- WinterStreet ----------------
     WinterStreet street; SentientEnemy[] wave1; SentientEnemy enemy06; GameObject wave1Obj, wave2Obj, capsule, capsulePos, camPoint1;
 
     void BuildStreet()
