@@ -180,11 +180,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.4f){
 
-							EmoteGood();
-							// The delay is drawn after EmoteGood has already used random_reset in
-							// Invoke, so that Invoke gets the value drawn on the previous
-							// reaction, 0 on the first.
 							random_reset = Random.Range(0,10);
+							EmoteGood();
 
 						}
 					}
@@ -194,8 +191,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.3f){
 
-							EmoteGood();
 							random_reset = Random.Range(0,10);
+							EmoteGood();
 
 						}
 					}
@@ -205,8 +202,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.2f){
 
-							EmoteGood();
 							random_reset = Random.Range(0,10);
+							EmoteGood();
 
 						}
 					}
@@ -216,8 +213,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.2f){
 
-							EmoteGood();
 							random_reset = Random.Range(0,10);
+							EmoteGood();
 
 						}
 					}
@@ -228,8 +225,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.4f){
 
-							EmoteBad();
 							random_reset = Random.Range(0,10);
+							EmoteBad();
 
 						}
 					}
@@ -240,8 +237,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.3f){
 
-							EmoteBad();
 							random_reset = Random.Range(0,10);
+							EmoteBad();
 
 						}
 					}
@@ -253,8 +250,8 @@ public class Populous : MonoBehaviour {
 						// if player animation is nearing the end, quell your curiousity
 						if(player.playerAnim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 0.2f){
 
-							EmoteBad();
 							random_reset = Random.Range(0,10);
+							EmoteBad();
 
 						}
 					}
@@ -287,11 +284,9 @@ public class Populous : MonoBehaviour {
 		// emote good
 		anim.SetLayerWeight(3,1f);
 		anim.SetLayerWeight(4,1f);
-		// Random.Range with ints excludes the max, so this yields 0 to 6 and the branch for 7 is
-		// never taken.
-		random = Random.Range(0,7);
+		random = Random.Range(0,8);
 		if(random == 0){
-			// Values 0 to 3 play only the overlay and keep walking; 4 to 6 also stop, face the
+			// Values 0 to 3 play only the overlay and keep walking; 4 to 7 also stop, face the
 			// player and resume later.
 			anim.Play("populous_emote_good_1");
 		}
@@ -339,8 +334,7 @@ public class Populous : MonoBehaviour {
 		// emote bad
 		anim.SetLayerWeight(3,1f);
 		anim.SetLayerWeight(4,1f);
-		// Yields only 0 or 1 because the int max is exclusive; the third bad emote never plays.
-		random_2 = Random.Range(0,2);
+		random_2 = Random.Range(0,3);
 		if(random_2 == 0){
 			anim.Play("Populous_emote_bad_1");
 			anim.Play("NPC_Populous_idle_male",0);

@@ -374,7 +374,7 @@ public class EmoteTests
             "walk_arms@1", "wander@1:wonder", "populous_turn@2::0.3", "not_emoting@3:not_emoting",
             "populous_emote_good_1@3::1:not_emoting", "populous_emote_good_2@3::1:not_emoting", "populous_emote_good_3@3::1:not_emoting",
             "populous_emote_good_4@3::1:not_emoting", "Populous_emote_bad_1@3::1:not_emoting", "Populous_emote_bad_2@3::1:not_emoting",
-            "Populous_emote_smelt_bad@3::1:not_emoting").Play("not_emoting");
+            "Populous_emote_bad_3@3::1:not_emoting", "Populous_emote_smelt_bad@3::1:not_emoting").Play("not_emoting");
         var pop = d.Add<Populous>();
         pop.POSITION = World.Obj("Home").transform;
         pop.animState = World.Obj("AnimState", parent: d).Add<AnimState>();
@@ -409,6 +409,31 @@ public class EmoteTests
         Assert.Equal("populous_turn", pop.anim.State(2));
         Assert.True(Host.RunUntil(() => pop.anim.State() == "NPC_Populous_walk_male", 11));
         Assert.Equal("NPC_Populous_walk_male", overlaid.anim.State());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheLastGoodAndBadReactionsCanBeDrawnAndEachResumesAfterItsOwnDelay()
+    {
+        Populous pop = null;
+        var e = EmoteScene.Build(sc => pop = Denizen(sc, 2));
+        foreach (var (emote, last) in new[] { ("emote_respect", "populous_emote_good_4"), ("emote_disrespect", "Populous_emote_bad_3") })
+        {
+            bool drawn = false; // the last of each draw also stops the walk
+            for (int i = 0; i < 40 && !drawn; i++)
+            {
+                pop.CancelInvoke();
+                pop.anim.Play("NPC_Populous_walk_male"); pop.anim.Play("not_emoting");
+                e.s.anim.Play(emote, 0, 0.5f);
+                Host.Frames(3);
+                drawn = pop.anim.State(3) == last && pop.anim.State() == "NPC_Populous_idle_male";
+            }
+            Assert.True(drawn, last);
+        }
+        int delay = (int)pop.Get("random_reset"); // drawn for the last reaction, up to three frames back
+        float stopped = Time.time - 0.05f;
+        Assert.True(Host.RunUntil(() => pop.anim.State() == "NPC_Populous_walk_male", 10));
+        Assert.InRange(Time.time - stopped, delay, delay + 0.1f);
         Assert.Empty(Host.Errors);
     }
 
