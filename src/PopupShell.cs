@@ -42,7 +42,7 @@ public class PopupShell : MonoBehaviour
 
             // Vendor pop-ups also need their opening animation and sound; other pop-ups only need
             // to be shown.
-            if (childObj.GetComponentInChildren<Popups>().POPUP_LEAVE_ME_BE == true || childObj.GetComponentInChildren<Popups>().POPUP_BUY == true)
+            if (childObj.GetComponentInChildren<Popups>(true).POPUP_LEAVE_ME_BE == true || childObj.GetComponentInChildren<Popups>(true).POPUP_BUY == true)
             {
                 childObj.SetActive(true);
                 childObj.GetComponentInChildren<Popups>().anim.Play("popup_mr_botbot_POPUP");

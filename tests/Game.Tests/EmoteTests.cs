@@ -496,11 +496,11 @@ public class EmoteTests
         Assert.Empty(Host.Errors);
     }
 
-    /// <summary>A pop-up shell holding its pop-up (LEAVE_ME_BE, an advert, or DESKTOP) and the pop-up's window.</summary>
+    /// <summary>A pop-up shell holding its pop-up (LEAVE_ME_BE, an advert, or DESKTOP, hidden till its shell shows it) and the pop-up's window.</summary>
     static Popups Popup(EmoteScene e, bool advert)
     {
         var shell = World.Obj("PopupShell").Add<PopupShell>();
-        var child = World.Obj("Popup", parent: shell.gameObject);
+        var child = World.Obj("Popup", parent: shell.gameObject, active: advert);
         shell.Set("childObj", child);
         child.Anim("popup_mr_botbot_POPUP::0.3:popup_idle_loop", "popup_idle_loop:popup_idle", "popup_standby:popup_idle",
             "popup_mr_botbot_YES::0.5:popup_idle_loop", "popup_mr_botbot_NO::0.5:popup_idle_loop", "popup_go_off::0.3:popup_off_loop", "popup_off_loop:popup_off");
@@ -517,9 +517,11 @@ public class EmoteTests
         Popups advert = null, desk = null;
         var e = EmoteScene.Build(sc => { advert = Popup(sc, true); desk = Popup(sc, false); });
         var channel = (AudioSource)advert.Get("channel_00");
+        var area = World.Obj("PlayerArea", "player_area", e.s.playerObj);
+        desk.transform.parent.gameObject.Touch(area, "OnTriggerStay2D");
+        Host.Frame();
         desk.anim.Play("popup_standby");
         Host.Seconds(0.4f);
-        var area = World.Obj("PlayerArea", "player_area", e.s.playerObj);
         advert.transform.parent.gameObject.Touch(area, "OnTriggerStay2D");
         Host.Frame();
         Assert.Equal(("popup_mr_botbot_POPUP", "open", true), (advert.anim.State(), channel.clip.name, channel.loop));
