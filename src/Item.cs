@@ -98,8 +98,8 @@ public class Item : MonoBehaviour
         {
             itemAnim.SetLayerWeight(1, 0);
 
-            // normalizedTime stays at or below 2 for the first two loops of the state, so the
-            // reveal sound is restarted every frame during that time.
+            // normalizedTime stays at or below 2 for the first two loops of the state; ItemFound
+            // runs every frame then, but starts the reveal sound only while the channel is idle.
             if (itemAnim.GetCurrentAnimatorStateInfo(0).normalizedTime <= 2.0f)
             {
                 ItemFound();
@@ -123,7 +123,10 @@ public class Item : MonoBehaviour
     public void ItemFound()
     {
         sn_channel_02.clip = ac_item_revealed_00;
-        sn_channel_02.Play();
+        if (!sn_channel_02.isPlaying)
+        {
+            sn_channel_02.Play();
+        }
     }
 
     public void CollectSound()

@@ -18,10 +18,9 @@ public class ItemHitArea : MonoBehaviour
     [SerializeField] private Transform playerTarget;
 
     /// <summary>
-    /// Lowercase start is not a Unity message, so this never runs; player and playerTarget must be
-    /// assigned in the inspector.
+    /// Finds the player, and its transform as the target, by the "player" tag.
     /// </summary>
-    private void start()
+    private void Start()
     {
         player = GameObject.FindGameObjectWithTag("player").GetComponent<Player>();
         playerTarget = GameObject.FindGameObjectWithTag("player").transform;

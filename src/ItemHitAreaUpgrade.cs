@@ -17,9 +17,9 @@ public class ItemHitAreaUpgrade : MonoBehaviour
     [SerializeField] private Transform playerTarget;
 
     /// <summary>
-    /// Lowercase start never runs as a Unity callback, so player must come from the inspector.
+    /// Finds the player, and its transform as the target, by the "player" tag.
     /// </summary>
-    private void start()
+    private void Start()
     {
         player = GameObject.FindGameObjectWithTag("player").GetComponent<Player>();
         playerTarget = GameObject.FindGameObjectWithTag("player").transform;

@@ -56,7 +56,7 @@ public class ItemTests
             shard.Add<Rigidbody2D>();
             shard.Add<GlassImpact>().Set("parentObj", shard);
             hitArea = World.Obj("HitArea", parent: crystal.gameObject);
-            hitArea.Add<ItemHitAreaUpgrade>().Set("item", crystal).Set("glassFx", shard).Set("player", t.s.player);
+            hitArea.Add<ItemHitAreaUpgrade>().Set("item", crystal).Set("glassFx", shard);
             absorb = World.Obj("Absorb", parent: crystal.gameObject);
             absorb.Add<ItemUpgradeFattyAbsorb>().Set("parentObj", crystal);
         });
@@ -88,6 +88,27 @@ public class ItemTests
         Assert.Equal(1, GlobalVars.PLAYER_FATTY_CUT);
         Assert.Equal("item_collected", crystal.itemAnim.State());
         Assert.Equal("found_item_ease_out", t.s.anim.State());
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void HitsBreakAHealthCrystalIntoShardsAndItsRevealSoundIsNotRestarted()
+    {
+        Item crystal = null; GameObject hitArea = null;
+        var t = Scene(t =>
+        {
+            crystal = Crystal<Item>("Health");
+            hitArea = World.Obj("HitArea", parent: crystal.gameObject);
+            hitArea.Add<ItemHitArea>().Set("item", crystal).Set("glassFx", Host.Prefab(World.Obj("GlassShard")));
+        });
+        for (int i = 0; i < 4; i++) Hit(hitArea, t.s.player);
+        Host.Frame();
+        Assert.Equal(4, Host.AllObjects.Count(o => o.name == "GlassShard(Clone)"));
+        Assert.Equal("item_break", crystal.itemAnim.State());
+        Assert.True(crystal.sn_channel_02.isPlaying);
+        crystal.sn_channel_02.time = 0.1f;
+        Host.Frame();
+        Assert.Equal(0.1f, crystal.sn_channel_02.time);
         Assert.Empty(Host.Errors);
     }
 
