@@ -208,8 +208,8 @@ public class Loot_Locker : MonoBehaviour
                     entry.GetComponent<Dynamic_btns>().check_box_OBJ.SetActive(false);
                     
                 }
-                // While RESPAWN_ENEMIES is set, every button is forced off each frame; the respawn
-                // value copied in toggle mode is overwritten on the next line.
+                // While RESPAWN_ENEMIES is set, toggle mode restores each button's respawn value
+                // every frame; other modes force every button off.
                 if (GlobalVars.RESPAWN_ENEMIES)
                 {
                     if (CHECK_BOX_MODE)
@@ -219,7 +219,7 @@ public class Loot_Locker : MonoBehaviour
                         entry.GetComponent<Animator>().Play("dynamic_btn_static");
                         entry.GetComponent<Dynamic_btns>().BTN_ACTIVATED = entry.GetComponent<Dynamic_btns>().BTN_ACTIVATED_RESPAWN;
                     }
-                    entry.GetComponent<Dynamic_btns>().BTN_ACTIVATED = false;
+                    else { entry.GetComponent<Dynamic_btns>().BTN_ACTIVATED = false; }
                 }
                 // LastIndexOf matches by reference, so a GameObject added to the list twice is
                 // only highlighted at its later position.

@@ -408,11 +408,9 @@ public class QuestGiver : MonoBehaviour
                         element.GetComponent<Animator>().SetLayerWeight(1, 1);
                         element.GetComponent<Animator>().Play("dynamic_btn_layer_toggle_off");
                         element.GetComponent<Animator>().Play("dynamic_btn_static");
-                        // The respawn value written here is replaced with false on the next line,
-                        // whatever the mode.
                         element.GetComponent<Dynamic_btns>().BTN_ACTIVATED = element.GetComponent<Dynamic_btns>().BTN_ACTIVATED_RESPAWN;
                     }
-                    element.GetComponent<Dynamic_btns>().BTN_ACTIVATED = false;
+                    else { element.GetComponent<Dynamic_btns>().BTN_ACTIVATED = false; }
                 }
 
                 //Select the menu item

@@ -326,6 +326,13 @@ public class JournalTests
         Assert.Equal("case 02 advanced", x.boxDescription.text);
         x.Press("AttackOne");
         Assert.True(x.questWindow.activeSelf);
+        x.quests.CHECK_BOX_MODE = true; // a respawn restores each entry's first state
+        var entry = x.quests.menu_list[0].GetComponent<Dynamic_btns>();
+        entry.BTN_ACTIVATED_RESPAWN = true;
+        entry.GetComponent<Dynamic_btn_do_Case_01>().enabled = false; // (the case's own respawn reset left out)
+        GlobalVars.RESPAWN_ENEMIES = true;
+        x.Frames(1);
+        Assert.True(entry.BTN_ACTIVATED);
         Assert.Empty(Host.Errors);
     }
 
@@ -376,6 +383,12 @@ public class LockerTests
         Assert.Equal(new[] { false, true, false }, x.locker.menu_list.Select(b => b.GetComponent<Dynamic_btns>().BTN_ACTIVATED));
         x.Press("AttackOne");
         Assert.False(x.locker.menu_list[1].GetComponent<Dynamic_btns>().BTN_ACTIVATED);
+        x.locker.menu_list[2].GetComponent<Dynamic_btns>().BTN_ACTIVATED_RESPAWN = true; // a respawn restores each entry's first state
+        x.lootSpot.enabled = false; // (the spot closing the menu on respawn left out)
+        GlobalVars.RESPAWN_ENEMIES = true;
+        x.Frames(1);
+        GlobalVars.RESPAWN_ENEMIES = false;
+        Assert.Equal(new[] { false, false, true }, x.locker.menu_list.Select(b => b.GetComponent<Dynamic_btns>().BTN_ACTIVATED));
 
         x.Press("Evade", 70);
         Assert.False(x.lootMenu.activeSelf);
