@@ -21,6 +21,7 @@ public class Cutscene_01 : MonoBehaviour
 	private int idle_timer_total_2 = 280;
 	private int random;
 	private bool DO_CUTSCENE;
+	private bool CUTSCENE_COMPLETED;
 
 	private GameObject dialogueBoxObj;
 	private DialogueBox dialogueBox;
@@ -49,7 +50,7 @@ public class Cutscene_01 : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		if (DO_CUTSCENE == true)
+		if (DO_CUTSCENE == true && CUTSCENE_COMPLETED == false)
 		{
 
 			// Runs every physics step while the segment is current; the same state is reapplied
@@ -106,6 +107,10 @@ public class Cutscene_01 : MonoBehaviour
 			{
 				dialogueBox.name_data.text = "Olivia Milk";
 				CamFollowPlayer.ChangeTarget ("cam_point_02");
+			}
+			if (DialogueBox.DIALOGUE_DISPLAY == false)
+			{
+				CUTSCENE_COMPLETED = true;
 			}
 		}
 	}

@@ -148,6 +148,11 @@ public class DialogueTests
         Host.Seconds(1.1f);
         Assert.False(t.panel.activeSelf);
         Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        t.s.anim.Play("emote_respect"); // the ended scene no longer holds the player's state, nor starts again
+        Host.Frames(3);
+        Assert.Equal("emote_respect", t.s.anim.State());
+        cut.gameObject.Touch(t.s.playerObj);
+        Assert.False(DialogueBox.DIALOGUE_DISPLAY);
         Assert.Empty(Host.Errors);
     }
 
