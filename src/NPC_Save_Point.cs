@@ -143,8 +143,6 @@ public class NPC_Save_Point : MonoBehaviour {
 
 		Channel_00.clip = ac_disappear_SFX;
 		Channel_00.Play();
-		// Stop right after Play means the disappear clip is cut off immediately.
-		Channel_00.Stop();
 	}
 	 
 

@@ -73,7 +73,7 @@ public class SavePointTests
             camCut = World.Obj("CamCut", parent: o);
             point = o.Add<NPC_Save_Point>().Set("camCutObj", camCut);
             point.Channel_00 = World.Channel(o, "point_channel");
-            point.ac_appear_SFX = new AudioClip("appear");
+            point.ac_appear_SFX = new AudioClip("appear"); point.ac_disappear_SFX = new AudioClip("disappear");
             questions = World.Obj("QuestionsA", active: false);
             mandi = World.Obj("MandiTalk").Add<NPC_Mandi>().Set("dialogueBox", t.box).Set("questions_A", questions)
                 .Set("whiteScreenAnimOBJ", t.flash).Set("DELAYED_QUESTIONS", 1f);
@@ -100,6 +100,8 @@ public class SavePointTests
         Assert.False(questions.activeSelf);
         Host.Seconds(1.1f);
         Assert.True(questions.activeSelf);
+        point.gameObject.Touch(t.s.playerObj, "OnTriggerExit2D"); // the player leaves: it disappears with its sound
+        Assert.Equal(("disappear", true), (point.Channel_00.clip.name, point.Channel_00.isPlaying));
         Assert.Empty(Host.Errors);
     }
 }
