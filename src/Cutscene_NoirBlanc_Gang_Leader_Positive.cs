@@ -148,8 +148,7 @@ public class Cutscene_NoirBlanc_Gang_Leader_Positive : MonoBehaviour
 				if (dialogueBox.segment_count == 1 && DO_AUDIO_ONCE == true)
 				{
 					dialogueBox.name_data.text = "Young Gang Leader";
-					// Layer 3 here, while segment 3 uses layer 4 for the same clip.
-					gangLeader.enemyAnim.SetLayerWeight (3, 1f);
+					gangLeader.enemyAnim.SetLayerWeight (4, 1f);
 					gangLeader.enemyAnim.Play ("STOCK_enemy_give_up");
 					CamFollowPlayer.ChangeTarget ("baddy_04");
 

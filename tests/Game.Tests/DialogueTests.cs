@@ -339,7 +339,9 @@ public class CutsceneTests
         Assert.False(menuObj.activeSelf);
         Assert.True(DialogueBox.DIALOGUE_DISPLAY);
         Assert.Equal(choice == 0 ? "Case_cut_02" : "Case_cut_03", t.box.dialogue_context);
-        for (int i = 0; i < (spared ? 6 : 5); i++) t.Next();
+        t.Next();
+        Assert.Equal(0f, leaderObj.GetComponent<Animator>().GetLayerWeight(3)); // the leader answers on the dialogue layer, not the gun layer
+        for (int i = 1; i < (spared ? 6 : 5); i++) t.Next();
         Host.Frame();
         Assert.False((spared ? positive : negative).activeSelf);
         Assert.Equal(1, GameManager.CASE_PROGRESS_01);
