@@ -33,6 +33,15 @@ static class Flow
         return tut;
     }
 
+    /// <summary>The scene's LoadingScreenManager with its overlay image; answers the image.</summary>
+    public static GameObject LoadingScreen()
+    {
+        var loadImage = World.Obj("LoadImage");
+        loadImage.Add<Image>();
+        World.Obj("LoadingScreen").Add<LoadingScreenManager>().Set("load_image", loadImage).Set("fade_load_image", loadImage.Add<FadeImage>());
+        return loadImage;
+    }
+
     /// <summary>A stage's GameManager and its loading black screen (shell, fader and icon).</summary>
     public static GameObject BlackScreen(string titleScene = "TitleScreen")
     {
@@ -113,9 +122,7 @@ public class StageFlowTests
         var s = Stage.Build(Flow.PlayerStates, s =>
         {
             Flow.Boxes(s);
-            loadImage = World.Obj("LoadImage");
-            loadImage.Add<Image>();
-            World.Obj("LoadingScreen").Add<LoadingScreenManager>().Set("load_image", loadImage).Set("fade_load_image", loadImage.Add<FadeImage>());
+            loadImage = Flow.LoadingScreen();
             exit = Flow.Exit("NLCO_HQ", "LEFT", goLeft: true);
         });
         GameManager.CUTSCENE_PROLOGUE = false; // not the first entry of a new game
@@ -423,9 +430,7 @@ public class PauseMenuTests
         // The title's first entry starts a new game in which Start pauses again.
         World.Scene(() =>
         {
-            var loadImage = World.Obj("LoadImage");
-            loadImage.Add<Image>();
-            World.Obj("LoadingScreen").Add<LoadingScreenManager>().Set("load_image", loadImage).Set("fade_load_image", loadImage.Add<FadeImage>());
+            Flow.LoadingScreen();
             World.Obj("Menu").Add<TitleScreen>();
         });
         Press("AttackOne");

@@ -50,10 +50,7 @@ public class TitleTests
             title.globalAudio = audio;
             manager.Set("titleScreenMenu", title);
 
-            var loadImage = World.Obj("LoadImage");
-            loadImage.Add<Image>();
-            World.Obj("LoadingScreen").Add<LoadingScreenManager>()
-                .Set("load_image", loadImage).Set("fade_load_image", loadImage.Add<FadeImage>());
+            Flow.LoadingScreen();
         });
     }
 
