@@ -106,7 +106,10 @@ public class CamCut : MonoBehaviour {
 		// restores ACTIVE and drops any pending revert.
 		if (GlobalVars.RESPAWN_ENEMIES)
 		{
-			cam.GetComponent<CamFollowPlayer>().CamReset();
+			if (cam != null)
+			{
+				cam.GetComponent<CamFollowPlayer>().CamReset();
+			}
 			CamFollowPlayer.ChangeTarget("player");
 			ACTIVE = ACTIVE_RESPAWN;
 			DO_COLLSION = false;
