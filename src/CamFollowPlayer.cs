@@ -42,6 +42,7 @@ public class CamFollowPlayer : MonoBehaviour
     float speed_slow = 0.2f; //camera looking at items speed
 
     Coroutine zoomCharacterRoutine;
+    Coroutine zoomItemRoutine;
 
 
     void Awake()
@@ -160,7 +161,7 @@ public class CamFollowPlayer : MonoBehaviour
         //CUT SCENE 01 - item zoom
         if (DO_CAM_ZOOM_ITEM == true)
         {
-            StartCoroutine(CamZoomItem());
+            zoomItemRoutine = StartCoroutine(CamZoomItem());
             DO_CAM_ZOOM_CHARACTER = false;
             DO_CAM_ZOOM_ITEM = false;
         }
@@ -191,6 +192,11 @@ public class CamFollowPlayer : MonoBehaviour
             {
                 StopCoroutine(zoomCharacterRoutine);
                 zoomCharacterRoutine = null;
+            }
+            if (zoomItemRoutine != null)
+            {
+                StopCoroutine(zoomItemRoutine);
+                zoomItemRoutine = null;
             }
             DO_CAM_ZOOM_ITEM = false;
             DO_CAM_ZOOM_CHARACTER = false;
