@@ -80,7 +80,7 @@ public class DoorReopen : MonoBehaviour
 
                 // This uses the player cached by the player branch, so it only works after the
                 // player has touched this area at least once.
-                if (player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("pushing"))
+                if (player != null && player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("pushing"))
                 {
                     player.playerAnim.Play("run");
                 }
