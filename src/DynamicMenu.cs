@@ -160,11 +160,14 @@ public class DynamicMenu : MonoBehaviour
                 GlobalVars.SHOP_CONTROLLER = false;
                 GlobalVars.PLAYER_CONTROLLER = true;
                 globalAudio.MenuPause();
-                // parentObj is optional; when it is null, only the controller flags and sound
-                // change.
+                // parentObj is optional; when it is null, the menu's own object is hidden instead.
                 if (parentObj != null)
                 {
                     parentObj.SetActive(false);
+                }
+                else
+                {
+                    gameObject.SetActive(false);
                 }
             }
         }
