@@ -21,7 +21,7 @@ public class EnemyAttackFar : MonoBehaviour
             // restarted each frame.
             if (enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("idle_hostile") || enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("stalk"))
             {
-                enemy.AttackProjectile();
+                if (!enemy.ENEMY_RESTRICTED) { enemy.AttackProjectile(); }
             }
             if(enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("fall_hostile") || enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("jump"))
             {
