@@ -52,16 +52,16 @@ public class EnemyFormationLeft : MonoBehaviour
                         {
                             if (otherEnemy.facingLeft)
                             {
-                                // An already evaded hostile climbs over with Hoist rather than
-                                // evading again.
-                                if (otherEnemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag("evaded"))
+                                // When this enemy is already evaded, the hostile climbs over with
+                                // Hoist rather than evading again.
+                                if (enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag("evaded"))
                                 {
                                     if (!otherEnemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("push_wall"))
                                     {
                                         otherEnemy.Hoist();
                                     }
                                 }
-                                else if (otherEnemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag("dodge") && try_timer == 0)
+                                else if (enemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag("dodge") && try_timer == 0)
                                 {
                                     if (!otherEnemy.enemyAnim.GetCurrentAnimatorStateInfo(0).IsName("push_wall"))
                                     {
