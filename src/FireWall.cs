@@ -110,7 +110,10 @@ public class FireWall : MonoBehaviour
         {
             barrier.SetActive(true);
             fatalArea.SetActive(true);
-            channel_01.loop = false;
+            if (channel_01.clip != warning_sound)
+            {
+                channel_01.loop = false;
+            }
         }
 
 
