@@ -34,6 +34,7 @@ public class FollowScreen : MonoBehaviour
 
         // The offset is 2 units left, 2 units down and 8 units further along z than the camera;
         // for example, with the camera at (10, 5, -10) the object goes to (8, 3, -2).
+        if (screenObj == null) return;
         screenObj.transform.position = new Vector3(screen.transform.position.x - 2, screen.transform.position.y - 2, screen.transform.position.z + 8);
     }
 
