@@ -150,11 +150,11 @@ public class Item_Loot : MonoBehaviour
                     }
                 }
 
-                // While the tutorial dialogue is hidden, this schedules a reset every physics
-                // stay, so several Invoke calls can be pending at once.
+                // Once the tutorial dialogue is hidden and the loot menu has closed, this schedules
+                // a single reset; no further one is queued while it is pending.
                 if (OPEN_DIALOGUE == true)
                 {
-                    if (TutorialBox.DIALOGUE_DISPLAY == false)
+                    if (TutorialBox.DIALOGUE_DISPLAY == false && Loot_Menu.activeSelf == false && !IsInvoking("ResetInvestigation"))
                     {
                         Invoke("ResetInvestigation", 2.0f);
                     }

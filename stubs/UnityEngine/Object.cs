@@ -250,6 +250,8 @@ namespace UnityEngine
             invokes.Add(new Host.PendingInvoke { method = methodName, at = Time.time + time, repeat = repeatRate });
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
+        public bool IsInvoking() => invokes.Count > 0;
+        public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
 
         /// <summary>Runs the routine to its first yield now, then on later frames as Unity does.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
