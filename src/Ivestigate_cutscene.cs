@@ -386,13 +386,15 @@ public class Ivestigate_cutscene : MonoBehaviour
                     GlobalVars.PLAYER_CONTROLLER = false;
 
                     OPEN_DIALOGUE = true;
+
+                    TRIGGER_AUTOMATICALLY = false;
                 }
 
-                // Schedules a reset on every stay callback while dialogue is hidden, so several
-                // calls may stack up.
+                // Once the dialogue is hidden, this schedules a single reset; no further one is
+                // queued while it is pending.
                 if (OPEN_DIALOGUE == true)
                 {
-                    if (DialogueBox.DIALOGUE_DISPLAY == false)
+                    if (DialogueBox.DIALOGUE_DISPLAY == false && !IsInvoking("ResetInvestigation"))
                     {
                         Invoke("ResetInvestigation", 2.0f);
                     }
