@@ -133,7 +133,7 @@ public class KeyObject : MonoBehaviour
             if (playerObj.GetComponent<Player>().playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("crawling"))
             {
 
-                if (playerObj.GetComponent<Player>().playerAnim.GetCurrentAnimatorStateInfo(8).IsName("pick_up_idle") && playerObj.GetComponent<Player>().btn_stance_TAP_active == true)
+                if (playerObj.GetComponent<Player>().playerAnim.GetCurrentAnimatorStateInfo(8).IsName("pick_up_crawl_idle") && playerObj.GetComponent<Player>().btn_stance_TAP_active == true)
                 {
                     OBJECTS_HELD = 0;
                     playerObj.GetComponent<Player>().playerAnim.Play("put_down_crawl");
