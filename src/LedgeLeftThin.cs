@@ -94,7 +94,7 @@ public class LedgeLeftThin : MonoBehaviour
             if (other.tag == "enemy_body")
             {
                 enemy = other.gameObject.GetComponentInParent<SentientEnemy>();
-                if (enemy.facingLeft == true)
+                if (enemy.facingLeft == false)
                 {
                     // Both branches need ENEMY_CAN_HOIST; && binds tighter than ||, so this reads
                     // as (hoist and can) or (jump and can).
