@@ -60,7 +60,6 @@ public class LootPickup : MonoBehaviour {
 	/// lootObject must be assigned.
 	/// </summary>
 	public void Start() {
-		slot_image = GetComponent<Sprite>();
 		slot_image = lootObject.ART_DISPLAY;
 		EMPTY = lootObject.EMPTY;
 		slot_quantity = lootObject.QUANTITY;
