@@ -261,9 +261,9 @@ public class Loot_Locker : MonoBehaviour
                                 }
                                 
 
-                                // Only the button that is both active and under the lock clears
+                                // Only the exclusive button, when active and under the lock, clears
                                 // it, which turns the exclusive button back off.
-                                if (entry.GetComponent<Dynamic_btns>().BTN_ACTIVATED && Dynamic_btns.THIS_BUTTON_OFFICE_LOCKERS)
+                                if (entry.GetComponent<Dynamic_btns>().ONLY_THIS_BUTTON && entry.GetComponent<Dynamic_btns>().BTN_ACTIVATED && Dynamic_btns.THIS_BUTTON_OFFICE_LOCKERS)
                                 {
                                     Dynamic_btns.THIS_BUTTON_OFFICE_LOCKERS = false;
                                     entry.GetComponent<Animator>().SetLayerWeight(1, 1);
