@@ -622,6 +622,7 @@ public class NPC : MonoBehaviour
             dialogueObj.GetComponent<DialogueBox>().segment_count_total = dialogueObj.GetComponent<DialogueBox>().textLines.Length - 1; 
             dialogueObj.GetComponent<DialogueBox>().DisplayDialogue(DIALOGUE_STRINGS_WAIT); 
             MOOD_STATE_WAIT = false;
+            DO_RESPONSE = false;
             }
         }
 
