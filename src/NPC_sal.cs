@@ -988,10 +988,10 @@ public class NPC_sal : MonoBehaviour
     //mid-gme exception clean-up
     void resetAduioDialogue()
     {
-        // Drops NPC layer 1 and player layer 2 back to weight 0, so gestures raised during the
+        // Drops NPC layer 1 and player layer 1 back to weight 0, so gestures raised during the
         // talk stop showing once the dialogue closes.
         anim.SetLayerWeight(1, 0f);
-        player.playerAnim.SetLayerWeight(2, 0f);
+        player.playerAnim.SetLayerWeight(1, 0f);
 
         // Returns the parity flag to the value segment 0 expects.
         DO_AUDIO_ONCE = false;
