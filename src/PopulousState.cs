@@ -90,7 +90,7 @@ public class PopulousState : MonoBehaviour {
 					
 					// With a random layer 1, ANIM_STATE replays, restarting the base state that
 					// was just played.
-					pop.anim.Play(ANIM_STATE);
+					pop.anim.Play(RANDOM_0 ? ANIM_STATE + random : ANIM_STATE);
 						// the layer is providing 2 helpers , if layer 0 & 1 is specifiedm then layers one and two get ntg
 						if(LAYER > 0 && WEIGHT > 0){
 						// randomness method
