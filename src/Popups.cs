@@ -168,8 +168,8 @@ public class Popups : MonoBehaviour
             DO_RESPONSE = false;
         }
 
-        // Once the dialogue box closes, the pop-up can react to emotes again.
-        if (DialogueBox.DIALOGUE_DISPLAY == false)
+        // Once the dialogue box closes and no response is pending, the pop-up can react to emotes again.
+        if (DialogueBox.DIALOGUE_DISPLAY == false && !IsInvoking())
         {
             DO_RESPONSE = false;
 
