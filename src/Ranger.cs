@@ -58,6 +58,11 @@ public class Ranger : MonoBehaviour
 		{
 			// Set while the player stays in the zone and never cleared here, so the guard keeps
 			// turning after the player leaves.
+			if (!DO_MOVEMENT)
+			{
+				initialRotation = transform.rotation;
+				initialDistance = Vector3.Distance(target.position, transform.position);
+			}
 			DO_MOVEMENT = true;
 		}
 	}
