@@ -133,9 +133,9 @@ public class Sable_Avenue : MonoBehaviour
         {
             GlobalVars.HOSTILITY = false;
             DOOR_LOCKED_A = true;
+            DOOR_A.LOCKED = true;
             DOOR_A.doorAnim.Play("Door_closed");
             Sable_Avenue.ENEMY_DEFEATED_01 = false;
-            Sable_Avenue.ENEMY_DEFEATED_02 = false;
             Ivestigation_door.SetActive(true);
             tutorial_plugging_in.SetActive(false);
 
@@ -315,6 +315,8 @@ public class Sable_Avenue : MonoBehaviour
         {
             wave_02.SetActive(false);
         }
+
+        Sable_Avenue.ENEMY_DEFEATED_02 = false;
 
         // Cancels any SpawnDelay calls queued by the respawn branch while this one ran.
         CancelInvoke("SpawnDelay");
