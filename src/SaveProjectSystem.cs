@@ -63,10 +63,15 @@ public static class SaveProjectSystem
                 // checked.
                 formatter.Binder = new InventoryDataBinder();
                 FileStream stream = new FileStream(path, FileMode.Open);
-
-                InventoryData data = formatter.Deserialize(stream) as InventoryData;
-                stream.Close();
-                return data;
+                try
+                {
+                    InventoryData data = formatter.Deserialize(stream) as InventoryData;
+                    return data;
+                }
+                finally
+                {
+                    stream.Close();
+                }
             }
             else
             {
