@@ -276,7 +276,7 @@ public class SentientEnemy : MonoBehaviour {
 		enemyRB = GetComponent<Rigidbody2D>();
 		enemyTran = GetComponent<Transform>();
 		enemyAnim = GetComponent<Animator>();
-		enemyMat = GetComponent<Material>();
+		enemyMat = GetComponent<MeshRenderer>().material;
 		enemy_health = enemy_health_total;
 		ALERTED_ENEMY_RESPAWN = ALERTED_ENEMY;
         // If the enemy should start facing right, it is flipped once. The snapshot is taken
@@ -671,12 +671,12 @@ public class SentientEnemy : MonoBehaviour {
 								mind_intrude_timer++;
 							} else if (mind_intrude_timer >= GlobalVars.MIND_BOND_INTRUDE) {
 								ENEMY_IN_MIND_BOND = true;
-							} else {
+							}
+
+						} else if (mind_intrude_timer > 0 || ENEMY_IN_MIND_BOND == true) {
 								CamFollowPlayer.ChangeTarget("player");
 								ENEMY_IN_MIND_BOND = false;
 								mind_intrude_timer = 0;
-							}
-
 						}
 					}
 				}
@@ -803,9 +803,9 @@ public class SentientEnemy : MonoBehaviour {
 			}
 
 			if (enemyAnim.GetCurrentAnimatorStateInfo (0).IsTag ("fall") || enemyAnim.GetCurrentAnimatorStateInfo (0).IsTag ("fall_hostile")) {
-				// During falls, vertical velocity is set to +gravityScale every frame. With a
-				// positive gravity scale this is upward.
-				enemyRB.velocity = new Vector2 (0, enemyRB.gravityScale);
+				// During falls, horizontal velocity is zeroed every frame and the vertical
+				// velocity is left to gravity.
+				enemyRB.velocity = new Vector2 (0, enemyRB.velocity.y);
 				enemyRB.AddForce(new Vector2(0, 0));
 			}
 
@@ -1630,7 +1630,7 @@ public class SentientEnemy : MonoBehaviour {
 			}
 		}
 		// Only IS_EVIL 1 or 2 can be won over. A value of 3 or more never converts here.
-		if (MIND_STATE_HOSTILE == true && IS_EVIL == 1 || MIND_STATE_HOSTILE == true && IS_EVIL == 2) {
+		else if (MIND_STATE_HOSTILE == true && IS_EVIL == 1 || MIND_STATE_HOSTILE == true && IS_EVIL == 2) {
 			if (enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag("can_attack") && TRUST_RATE <= 80 ||
 			enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag ("projectile") && TRUST_RATE <= 80 || 
 			enemyAnim.GetCurrentAnimatorStateInfo(0).IsTag ("falling_hostile") && TRUST_RATE <= 80 ||

@@ -49,6 +49,7 @@ public class AttackTests
             enemyObj.transform.position = new Vector3(5, 0, 0);
             enemyObj.Add<Rigidbody2D>().gravityScale = 0;
             enemyObj.Add<BoxCollider2D>();
+            enemyObj.Add<MeshRenderer>();
             enemyAnim = enemyObj.Anim(EnemyStates);
             var voice = World.Obj("EnemyAudio", parent: enemyObj);
             var audio = voice.Add<EnemyAudio>();

@@ -153,6 +153,7 @@ public class EmoteScene
         enemyObj.Add<Rigidbody2D>().gravityScale = 0;
         enemyObj.Add<BoxCollider2D>();
         enemyObj.Anim(EnemyStates);
+        enemyObj.Add<MeshRenderer>();
         var voice = World.Obj("EnemyAudio", parent: enemyObj);
         var audio = voice.Add<EnemyAudio>();
         audio.SoundChannels = Enumerable.Range(0, 4).Select(i => World.Channel(voice, "e_channel_0" + i)).ToArray();
@@ -223,11 +224,15 @@ public class EmoteTests
         Assert.InRange(e.s.anim.GetCurrentAnimatorStateInfo(0).normalizedTime, 0.8f, 0.9f);
         Host.Frames(2);
 
-        Assert.True(e.enemy.MIND_STATE_FRIENDLY);
-        Assert.Equal("A", e.enemy.TEAM);
+        // The neutral enemy turns hostile with more trust; a second respect wins it.
+        Assert.True(e.enemy.MIND_STATE_HOSTILE);
         Assert.Equal(90, e.enemy.TRUST_RATE);
-        Assert.Equal("emote_respect", e.enemyAnim.State());
         Assert.Equal("trust_up", e.indicator.State(1));
+        Assert.True(Host.RunUntil(() => !e.wheel.activeSelf, 4));
+        e.Emote(0, 1, 2);
+        Assert.True(Host.RunUntil(() => e.enemy.MIND_STATE_FRIENDLY, 1));
+        Assert.Equal("A", e.enemy.TEAM);
+        Assert.Equal("emote_respect", e.enemyAnim.State());
         Host.Frames(2);
         Assert.Equal("e_indi_fade_in_friendly", e.indicator.State());
 
