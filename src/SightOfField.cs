@@ -13,6 +13,7 @@ public class SightOfField : MonoBehaviour
     [SerializeField] Transform visionStart;
     [SerializeField] Transform visionEnd;
     public static bool RESET_VISION = false;
+    static float resetVisionStep = -1f;
 
     public bool spotted = false;
     public bool spotEnemy=false;
@@ -99,7 +100,17 @@ public class SightOfField : MonoBehaviour
             }
         }
 
-        // The flag is static and shared by every instance; the first one to handle it clears it.
+        // The flag is static and shared by every instance; every instance handles it during the
+        // step it is first seen, and it is cleared on the following step.
+        if (RESET_VISION && resetVisionStep < 0f)
+        {
+            resetVisionStep = Time.fixedTime;
+        }
+        if (RESET_VISION && Time.fixedTime > resetVisionStep)
+        {
+            RESET_VISION = false;
+            resetVisionStep = -1f;
+        }
         if (RESET_VISION)
         {
             sightEnd.position = new Vector2(targetOrigin.position.x, targetOrigin.position.y);
@@ -107,7 +118,6 @@ public class SightOfField : MonoBehaviour
             spotEnemy = false;
             alert = false;
             Debug.Log("reset visual jutsu");
-            RESET_VISION = false;
         }
 
 
@@ -171,8 +181,9 @@ public class SightOfField : MonoBehaviour
                     if (!otherEnemy.ENEMY_DEAD && !otherEnemy.ENEMY_KO)
                     {
                         // RayCasting only refreshes spotEnemy while this enemy is neutral, so a
-                        // friendly enemy sees the value left from its last neutral step or a
-                        // reset.
+                        // friendly enemy casts its own sight line here.
+                        spotEnemy =
+   Physics2D.Linecast(sightStart.position, sightEnd.position, 1 << LayerMask.NameToLayer("Enemies"));
                         if (spotEnemy)
                         {
                             Debug.Log("collision SPOT ENEMY!!!!");
