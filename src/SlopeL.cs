@@ -23,9 +23,8 @@ public class SlopeL : MonoBehaviour
                     player.FlipPlayer();
                 }
                 Quaternion StartRot = transform.rotation;
-                // transform.rotation.z is a quaternion component, not an angle in degrees, so it
-                // is passed to Euler as it stands.
-                Quaternion EndRot = Quaternion.Euler(0.0f, 0.0f, transform.rotation.z);
+                // The slope's z angle in degrees is read from eulerAngles and passed to Euler.
+                Quaternion EndRot = Quaternion.Euler(0.0f, 0.0f, transform.eulerAngles.z);
                 // The lerp starts from the slope's rotation each step, so the result does not
                 // build up over frames.
                 player.playTransForm.rotation = Quaternion.Lerp(StartRot, EndRot, Time.deltaTime * 10.0f);
