@@ -23,7 +23,7 @@ public class SlopeR : MonoBehaviour
                     player.FlipPlayer();
                 }
                 Quaternion StartRot = transform.rotation;
-                Quaternion EndRot = Quaternion.Euler(0.0f, 0.0f, transform.rotation.z);
+                Quaternion EndRot = Quaternion.Euler(0.0f, 0.0f, transform.eulerAngles.z);
                 player.playTransForm.rotation = Quaternion.Lerp(StartRot, EndRot, Time.deltaTime * 10.0f);
             }
             if (player.playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("sliding"))
