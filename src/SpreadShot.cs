@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 [RequireComponent(typeof(Rigidbody2D))]
 [RequireComponent(typeof(Collider2D))]
-[RequireComponent(typeof(Player))]
 
 public class SpreadShot : MonoBehaviour
 {
