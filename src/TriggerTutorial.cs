@@ -90,11 +90,15 @@ public class TriggerTutorial : MonoBehaviour
                 OPEN_DIALOGUE = true;
             }
 
-            // stop looking at the items
-            if (OPEN_DIALOGUE && !TutorialBox.DIALOGUE_DISPLAY)
-            {
-				Invoke("ResetInvestigation", 2.0f);
-            }
+        }
+    }
+
+    // stop looking at the items once the player leaves the zone
+    private void OnTriggerExit2D(Collider2D other)
+    {
+        if (other.gameObject.tag == "player_area" && OPEN_DIALOGUE)
+        {
+            ResetInvestigation();
         }
     }
 
