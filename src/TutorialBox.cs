@@ -331,6 +331,10 @@ public class TutorialBox : MonoBehaviour
             segment_count_total = textLines.Length - 1;
         }
         #endregion
+        if (segment_count > segment_count_total)
+        {
+            segment_count = 0;
+        }
         if (!DIALOGUE_DISPLAY)
         {
             CancelInvoke("DectivateDialogue");
