@@ -361,6 +361,10 @@ public class EnemyTests
         Assert.Equal(new Vector2(-4, 6), foe.body.velocity);   // forward and up in the middle of the clip
         Host.Seconds(0.35f);
         Assert.Equal(Vector2.zero, foe.body.velocity);         // and stops near its end
+        foe.anim.runtimeAnimatorController.Add("fall_hostile", "fall_hostile");   // the tag its fall movement keys on
+        foe.body.isKinematic = false;
+        Assert.True(Host.RunUntil(() => foe.anim.State() == "land_hostile", 2));   // then falls back to the ground
+        foe.body.isKinematic = true; foe.body.velocity = Vector2.zero;
 
         var hoist = Spot<EnemyHoistRight>("HoistRight");
         Hostile(foe, "stalk");
