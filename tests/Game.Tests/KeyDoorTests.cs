@@ -25,7 +25,8 @@ public class KeyDoorTests
 
     void Build(string keyType = "A", string doorBehaviour = "NORMAL")
     {
-        s = Stage.Build(new[] { "idle:can_attack", "run", "mind_bond_exit:mind_bonding:0.2:idle", "door_open" }, st =>
+        s = Stage.Build(new[] { "idle:can_attack", "run", "mind_bond_exit:mind_bonding:0.2:idle", "door_open",
+            "crawl_ease_in:crawling:0.2:crawl_idle", "crawl_idle:crawling", "crawl_ease_out::0.3:idle" }, st =>
         {
             World.Obj("HoldArea", "tendril_hold_area", st.playerObj).transform.localPosition = new Vector3(0, 1, 0);
             var keyObj = World.Obj("Key", "KEY");
@@ -78,6 +79,19 @@ public class KeyDoorTests
         Host.Seconds(1f);
         Assert.False(key.OBJECT_PICKED_UP);
         Assert.Equal(0, KeyObject.OBJECTS_HELD);
+
+        var tunnel = Contact.Keep(World.Obj("Tunnel").Add<TunnelArea>().gameObject, World.Obj("Hand", "Player_hand_area", s.playerObj));
+        s.anim.Play("run");
+        Host.Seconds(0.3f);
+        Assert.Equal("crawl_idle", s.anim.State());
+        TapTendrilIn(keyArea);
+        Host.Seconds(1f);
+        Assert.Equal("pick_up_crawl_idle", s.anim.State(8));
+        Input.Tap("Tendril"); // put it down crawling
+        Host.Seconds(1f);
+        Assert.False(key.OBJECT_PICKED_UP);
+        UnityEngine.Object.Destroy(tunnel.gameObject);
+        Assert.True(Host.RunUntil(() => s.anim.State() == "idle", 1)); // out of the tunnel, up again
 
         conduitArea.Touch(key.gameObject, "OnTriggerStay2D");
         Host.Frame();
