@@ -160,6 +160,31 @@ public class NpcRuleTests
     }
 
     [Fact]
+    public void AWaitingNpcMadeHostileShowsTheWaitTextAndHearsTheNextEmote()
+    {
+        NPC npc = null;
+        var t = Talk.Build(t =>
+        {
+            npc = Talk.Npc("Botbot");
+            npc.MOOD_STATE_NEUTRAL = npc.MOOD_STATE_WAIT = true;
+            npc.Set("text_asset_hostile_2", Talk.Text("Go away.")).Set("text_asset_forgive", Talk.Text("Fine."))
+                .Set("DIALOGUE_STRINGS_WAIT", "MrBotBot_wait").Set("DIALOGUE_STRINGS_FORGIVE", "MrBotBot_forgive");
+        });
+        Host.Frame();
+        t.Emote(npc.gameObject, "emote_disrespect_2");
+        GlobalVars.EMOTE_DISRESPECT = false;
+        Host.Seconds(0.3f);
+        Assert.Equal("MrBotBot_wait", t.box.dialogue_context);
+        t.Next();
+        Host.Seconds(1.1f);
+        t.Emote(npc.gameObject);
+        GlobalVars.EMOTE_RESPECT = false;
+        Host.Seconds(0.3f);
+        Assert.Equal("MrBotBot_forgive", t.box.dialogue_context);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void ShellShowsItsPromptNearThePlayerAndHidesItWhenControlIsTaken()
     {
         GameObject prompt = null, shell = null;
