@@ -13,7 +13,7 @@ public class MenuButtonTests
         {
             t.tut.Set("text_invest", Talk.Text("Press Attack."));
             var menu = World.Obj("Wardrobe").Add<DynamicMenu>();
-            menu.SELECT_SPEED_TOTAL = 10;
+            menu.SELECT_SPEED_TOTAL = 10; menu.CAN_EXIT = true;
             var skin = Talk.Button(menu, "Detective");
             stand = World.Obj("CoatStand");
             skin.gameObject.Add<Dynamic_btn_Skin>().Set("btn", skin).Set("globalAudio", t.s.audio).Set("player", t.s.player)
@@ -36,6 +36,10 @@ public class MenuButtonTests
         Host.Frames(2);
         Assert.True(t.tutPanel.activeSelf);
         Assert.Equal("Attacking", t.tutTitle.text);
+        Talk.Press("Evade");
+        Host.Frame();
+        Assert.True(GlobalVars.PLAYER_CONTROLLER);
+        Assert.False(GlobalVars.SHOP_CONTROLLER);
         Assert.Empty(Host.Errors);
     }
 }
