@@ -115,7 +115,7 @@ public class TutorialTests
         var t = Talk.Build(t =>
         {
             zone = World.Obj("TutorialZone").Add<TriggerTutorial>();
-            zone.text_asset = Talk.Text("Press AttackOne to strike.", "Combine presses for combos.");
+            zone.text_asset = Talk.Text("Press AttackOne to strike.", "Combine presses for combos.", "Mind the guard.");
             zone.ACTIVE = true;
             zone.Set("DIALOGUE_STRINGS", "attacking_tutorial");
         });
@@ -126,6 +126,14 @@ public class TutorialTests
         Assert.Equal("Attacking", t.tutTitle.text);
         Assert.Equal("Press AttackOne to strike.", t.tutLine.text);
         Talk.Press("Jump");
+        Talk.Press("AttackOne");
+        Talk.Press("Jump");
+        Assert.Equal("Combine presses for combos.", t.tutLine.text);
+        zone.gameObject.Touch(t.playerArea, "OnTriggerExit2D");
+        zone.text_asset = Talk.Text("Strike.");
+        zone.gameObject.Touch(t.playerArea, "OnTriggerStay2D");
+        Host.Frame();
+        Assert.Equal("Strike.", t.tutLine.text);
         Talk.Press("AttackOne");
         Assert.False(TutorialBox.DIALOGUE_DISPLAY);
         Host.Seconds(3.1f);
