@@ -178,9 +178,13 @@ public class StageEventTests
         enemy02.SetActive(false);
         ambush.gameObject.Touch(playerArea, "OnTriggerStay2D");
         Assert.False(enemy02.activeSelf);
+        w1.EnemyKO();
+        w2.EnemyKO();
+        Assert.True(Host.RunUntil(() => tutorial.activeSelf, 0.1f));
 
         Respawn(1.5f);
-        Assert.True(avenue.DOOR_LOCKED_A);
+        Assert.True(avenue.DOOR_LOCKED_A && doorA.LOCKED);
+        Assert.False(tutorial.activeSelf);
         Assert.Equal("Door_closed", doorA.doorAnim.State());
         Assert.True(invDoor.activeSelf);
         Assert.False(enemy01.gameObject.activeSelf || enemyX.activeSelf || wave02.activeSelf);
