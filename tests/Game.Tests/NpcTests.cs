@@ -136,6 +136,10 @@ public class TutorialTests
         Assert.Equal("Strike.", t.tutLine.text);
         Talk.Press("AttackOne");
         Assert.False(TutorialBox.DIALOGUE_DISPLAY);
+        var stay = Contact.Keep(zone.gameObject, t.playerArea);
+        Host.Seconds(2.5f);
+        Assert.False(TutorialBox.DIALOGUE_DISPLAY);   // staying on does not open it again
+        UnityEngine.Object.Destroy(stay.gameObject);
         Host.Seconds(3.1f);
         Assert.False(t.tutPanel.activeSelf);
         Assert.Empty(Host.Errors);
