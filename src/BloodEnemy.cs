@@ -48,7 +48,7 @@ public class BloodEnemy : MonoBehaviour
     {
         // The prefab appears 2 units above the player's position with no rotation, not where this
         // object is.
-        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+        GameObject blood = GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
             player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         // Called directly to destroy this object right after spawning.
         OnBecameInvisible();

@@ -48,7 +48,7 @@ public class BloodEnemySplatter : MonoBehaviour
     {
         // Spawned 2 units above the assigned player's position, so the player field must be set on
         // the prefab.
-        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+        GameObject blood = GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
             player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         // Destroys this object straight away after the spawn.
         OnBecameInvisible();

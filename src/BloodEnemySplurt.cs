@@ -46,7 +46,7 @@ public class BloodEnemySplurt : MonoBehaviour
     public void ProjectileCollide()
     {
         // Places the new blood 2 units above the player and uses no rotation.
-        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+        GameObject blood = GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
             player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         // Removes this splurt at once after spawning.
         OnBecameInvisible();

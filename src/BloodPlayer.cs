@@ -48,7 +48,7 @@ public class BloodPlayer : MonoBehaviour
     {
         // The y offset of 2 puts the blood above the player's transform, regardless of this
         // object's position.
-        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+        GameObject blood = GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
             player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         // Destroys this object immediately after spawning.
         OnBecameInvisible();

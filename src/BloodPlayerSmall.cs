@@ -47,7 +47,7 @@ public class BloodPlayerSmall : MonoBehaviour
     public void ProjectileCollide()
     {
         // Position is the player's transform raised by 2 units, with no rotation.
-        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+        GameObject blood = GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
             player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         // This object is gone right after the spawn.
         OnBecameInvisible();

@@ -46,7 +46,7 @@ public class BloodPlayerSplurt : MonoBehaviour
     public void ProjectileCollide()
     {
         // Spawned 2 units above the player with no rotation.
-        GameObject blood = (GameObject)GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
+        GameObject blood = GameObject.Instantiate(bloodPreFab, new Vector2(player.GetComponent<Player>().playTransForm.position.x, 
             player.GetComponent<Player>().playTransForm.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         // Self destroys straight after spawning.
         OnBecameInvisible();

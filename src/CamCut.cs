@@ -153,7 +153,7 @@ public class CamCut : MonoBehaviour {
 
 				// CAM_Y_VALUE goes to z, the camera's distance. CamReset uses -8, so -12 sits
 				// farther out and -6 closer in.
-				cam.transform.position = new Vector3(cam.transform.position.x, cam.transform.position.y, (float)CAM_Y_VALUE);
+				cam.transform.position = new Vector3(cam.transform.position.x, cam.transform.position.y, CAM_Y_VALUE);
 				timer = 10;
 
 

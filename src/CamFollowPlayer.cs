@@ -104,7 +104,7 @@ public class CamFollowPlayer : MonoBehaviour
     {
 
         // -8 is the default distance that zone values and shots are measured against.
-        this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, (float)-8f);
+        this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -8f);
         this.transform.rotation = Quaternion.Euler(0, 0, 0);
         // Sets the field of view on Camera.main, which need not be this camera.
         Camera.main.fieldOfView = 60f;
@@ -168,13 +168,13 @@ public class CamFollowPlayer : MonoBehaviour
 
         if (DO_CAM_CLOSE_SHOT == true)
         {
-            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, (float)-6f);
+            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -6f);
             DO_CAM_CLOSE_SHOT = false;
         }
 
         if (DO_CAM_FAR_SHOT == true)
         {
-            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, (float)-12f);
+            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -12f);
             DO_CAM_FAR_SHOT = false;
         }
 

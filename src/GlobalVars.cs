@@ -444,7 +444,7 @@ public class GlobalVars : MonoBehaviour
     {
         // Spawned left of and above the camera centre, 5 units left and 4 up, then parented so it
         // moves with the view.
-        GameObject quest = Instantiate(NoteworthyOBJ, (Vector2)new Vector2(mainCam.transform.position.x - 5, mainCam.transform.position.y + 4), Quaternion.Euler(new Vector3(0, 0, 0)));
+        GameObject quest = Instantiate(NoteworthyOBJ, new Vector2(mainCam.transform.position.x - 5, mainCam.transform.position.y + 4), Quaternion.Euler(new Vector3(0, 0, 0)));
         quest.transform.parent = mainCam.transform;
     }
 

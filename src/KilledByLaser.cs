@@ -35,9 +35,9 @@ public class KilledByLaser : MonoBehaviour
     {
         // The player must exist with the "player" tag when Start runs; it is never looked up
         // again.
-        playerObj = (GameObject)GameObject.FindGameObjectWithTag("player");
+        playerObj = GameObject.FindGameObjectWithTag("player");
 
-        camObj = (GameObject)GameObject.FindGameObjectWithTag("MainCamera");
+        camObj = GameObject.FindGameObjectWithTag("MainCamera");
         cam = camObj.GetComponent<CamFollowPlayer>();                    
     }
 

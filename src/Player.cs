@@ -259,7 +259,7 @@ public class Player : MonoBehaviour {
         cam = GameObject.FindGameObjectWithTag("MainCamera");
 
         // Keep track of player starting position to allow respawns
-        playerPosX = (Vector2)playTransForm.position;
+        playerPosX = playTransForm.position;
         playerPosX = new Vector2(playTransForm.position.x, playTransForm.position.y);
 
         // Set a few things

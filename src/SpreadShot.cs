@@ -230,7 +230,7 @@ public class SpreadShot : MonoBehaviour
     /// </summary>
     public void ProjectileCollide()
     {
-        GameObject fx = (GameObject)Instantiate(projectilePreFab, new Vector2(this.projectilePos.position.x, this.projectilePos.position.y), Quaternion.Euler( new Vector3(0,0,0)));
+        GameObject fx = Instantiate(projectilePreFab, new Vector2(this.projectilePos.position.x, this.projectilePos.position.y), Quaternion.Euler( new Vector3(0,0,0)));
 
         if(BULLET_TYPE == "FIREBALL")
         {
@@ -251,7 +251,7 @@ public class SpreadShot : MonoBehaviour
 
     public void ProjectileHitCharacter()
     {
-        GameObject fx = (GameObject)Instantiate(projectilePreFab, new Vector2(this.projectilePos.position.x, this.projectilePos.position.y), Quaternion.Euler(new Vector3(0, 0, 0)));
+        GameObject fx = Instantiate(projectilePreFab, new Vector2(this.projectilePos.position.x, this.projectilePos.position.y), Quaternion.Euler(new Vector3(0, 0, 0)));
 
 
         Destroy(fx, 4);
