@@ -58,7 +58,7 @@ public class Dynamic_btn_Exit : MonoBehaviour
                 // Shop input is turned off straight away, before the delayed exit runs.
                 GlobalVars.SHOP_CONTROLLER = false;
 
-                GameObject GO01 = Instantiate(whiteScreenAnimOBJ, new Vector2(cam.transform.position.x - 3f, cam.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
+                Instantiate(whiteScreenAnimOBJ, new Vector2(cam.transform.position.x - 3f, cam.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
                 // Called by name after 1 s. A respawn during that second does not cancel it.
                 Invoke("DoExit", 1f);
                 TOGGLE = true;

@@ -69,7 +69,7 @@ public class Dynamic_btn_do_cutscene : MonoBehaviour
 
                 // The flash is placed 3 units left of and 2 units above the camera, for example at
                 // (7, 7) when the camera is at (10, 5).
-                GameObject GO01 = Instantiate(whiteScreenAnimOBJ, new Vector2(cam.transform.position.x - 3f, cam.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
+                Instantiate(whiteScreenAnimOBJ, new Vector2(cam.transform.position.x - 3f, cam.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
                 // DoDialogue runs in the same frame and clears the press and TOGGLE right away, so
                 // from the next frame the else branch shows obj_00 and obj_01 again.
                 DoDialogue();

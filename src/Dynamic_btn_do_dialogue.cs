@@ -69,7 +69,7 @@ public class Dynamic_btn_do_dialogue : MonoBehaviour
                 npc.dialogueObj.GetComponent<DialogueBox>().segment_count_total = (npc.dialogueObj.GetComponent<DialogueBox>().textLines.Length - 1);
                 npc.CinematicCamShots();
 
-                GameObject GO01 = Instantiate(whiteScreenAnimOBJ, new Vector2(cam.transform.position.x - 3f, cam.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
+                Instantiate(whiteScreenAnimOBJ, new Vector2(cam.transform.position.x - 3f, cam.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
                 // The 0.7 s delay lets the flash play first. TOGGLE stays true until then, so the
                 // press does not fire again meanwhile.
                 Invoke("DoDialogue", 0.7f);

@@ -4044,7 +4044,7 @@ public class Player : MonoBehaviour {
         playerAnim.Play("warp", -1, 1f);
         PlayerInvisible();
 
-        GameObject barlo = Instantiate(explodePreFab, new Vector2(transform.position.x - 2, transform.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
+        Instantiate(explodePreFab, new Vector2(transform.position.x - 2, transform.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         playerAudio.DeathByLaserSound();
 
 

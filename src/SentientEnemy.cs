@@ -2067,7 +2067,7 @@ public class SentientEnemy : MonoBehaviour {
 		enemyAnim.SetLayerWeight(1, 0);
 		enemyAnim.SetLayerWeight(2, 0);
 		enemyAnim.SetLayerWeight(3, 0);
-		GameObject mentalBreak = Instantiate(explodePreFab,
+		Instantiate(explodePreFab,
 		new Vector2(enemyTran.position.x - 2, enemyTran.position.y + 3), Quaternion.Euler(new Vector3(0,0,0)));
 		enemyAnim.Play("KO_two", -1, 1);
 		EnemyInvisible();

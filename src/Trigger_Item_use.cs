@@ -79,7 +79,7 @@ public class Trigger_Item_use : MonoBehaviour
 	private void WhiteScreen()
 	{
 		// Spawns the effect 2 units right of and 2 units above the player, with no rotation.
-		GameObject soundFX = Instantiate(wScreen,
+		Instantiate(wScreen,
 		                                  new Vector2(playerOBJ.transform.position.x + 2,
 		                                              playerOBJ.transform.position.y + 2),
 		                                  Quaternion.Euler(new Vector3(0f, 0f, 0f)));

@@ -248,7 +248,7 @@ public class WinterStreet : MonoBehaviour
     void WhiteScreen()
     {
         // Flash spawns two units right and above the player.
-        GameObject target = Instantiate(wScreen, new Vector2(playerOBJ.transform.position.x + 2f, playerOBJ.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
+        Instantiate(wScreen, new Vector2(playerOBJ.transform.position.x + 2f, playerOBJ.transform.position.y + 2f), Quaternion.Euler(new Vector3(0, 0, 0)));
     }
 
     //---------------------------------BIG_UPDATE - wAVE -------------------
