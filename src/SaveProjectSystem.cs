@@ -65,8 +65,7 @@ public static class SaveProjectSystem
                 FileStream stream = new FileStream(path, FileMode.Open);
                 try
                 {
-                    InventoryData data = formatter.Deserialize(stream) as InventoryData;
-                    return data;
+                    return formatter.Deserialize(stream) as InventoryData;
                 }
                 finally
                 {

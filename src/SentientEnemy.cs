@@ -1907,9 +1907,6 @@ public class SentientEnemy : MonoBehaviour {
 	/// sets the global damage freeze when freezeDamage is true.
 	/// </summary>
 	public void EnemyHurtDynamic(int xForce, int yForce, string stateAnim, bool freezeDamage) {
-		string play_state_anim = stateAnim;
-		bool freeze_damage = freezeDamage;
-
 		enemyAnim.SetLayerWeight(1, 0);
 		enemyAnim.SetLayerWeight(2, 0);
 		enemyAnim.SetLayerWeight(3, 0);
@@ -1927,12 +1924,12 @@ public class SentientEnemy : MonoBehaviour {
 				enemyRB.AddForce(new Vector2(-xForce, yForce));
 			}
 		}
-		if (freeze_damage) {
+		if (freezeDamage) {
 				GlobalVars.PAUSE_DAMAGE = true;
 		}
 
 		enemyAudio.FleshImpactSound();
-		enemyAnim.Play(play_state_anim, -1, 0);
+		enemyAnim.Play(stateAnim, -1, 0);
 	}
 
 	public void EnemyUseDevice() {
