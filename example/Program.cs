@@ -17,7 +17,7 @@ static class Program
         return go;
     }
 
-    static FadeImage Screen(string name, out GameObject obj)
+    static FadeImage FadeScreen(string name, out GameObject obj)
     {
         obj = Obj(name, false);
         obj.AddComponent<Image>();
@@ -46,12 +46,12 @@ static class Program
             manager.blackScreenObj = black;
             manager.blackScreenAim = black.AddComponent<Animator>();
             manager.globalAudio = audio;
-            manager.disclaimerScreen = Screen("Disclaimer", out manager.disclaimerScreenObj);
-            manager.logoScreen = Screen("Logo", out manager.logoScreenObj);
-            manager.presentsScreen = Screen("Presents", out manager.presentsScreenObj);
-            manager.creditScreen = Screen("Credits", out manager.creditScreenObj);
-            manager.titleScreen = Screen("Title", out manager.titleScreenObj);
-            manager.menuScreen = Screen("Menu", out manager.menuScreenObj);
+            manager.disclaimerScreen = FadeScreen("Disclaimer", out manager.disclaimerScreenObj);
+            manager.logoScreen = FadeScreen("Logo", out manager.logoScreenObj);
+            manager.presentsScreen = FadeScreen("Presents", out manager.presentsScreenObj);
+            manager.creditScreen = FadeScreen("Credits", out manager.creditScreenObj);
+            manager.titleScreen = FadeScreen("Title", out manager.titleScreenObj);
+            manager.menuScreen = FadeScreen("Menu", out manager.menuScreenObj);
             manager.menuScreenObj.AddComponent<TitleScreen>().globalAudio = audio;
 
             var loadImage = Obj("LoadImage");

@@ -444,8 +444,8 @@ public class GlobalVars : MonoBehaviour
     {
         // Spawned left of and above the camera centre, 5 units left and 4 up, then parented so it
         // moves with the view.
-        GameObject quest = Instantiate(NoteworthyOBJ, new Vector2(mainCam.transform.position.x - 5, mainCam.transform.position.y + 4), Quaternion.Euler(new Vector3(0, 0, 0)));
-        quest.transform.parent = mainCam.transform;
+        GameObject icon = Instantiate(NoteworthyOBJ, new Vector2(mainCam.transform.position.x - 5, mainCam.transform.position.y + 4), Quaternion.Euler(new Vector3(0, 0, 0)));
+        icon.transform.parent = mainCam.transform;
     }
 
     private GameObject mainCam;

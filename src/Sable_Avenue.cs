@@ -342,8 +342,8 @@ public class Sable_Avenue : MonoBehaviour
     public void SpawnEnemy(Transform pos, string enemyAnimState, bool enemyFacingLeft, int isEvil, bool alerted, string team, int instanceNumber)
     {
 
-        GameObject enemeyOBJ_spwn = Instantiate(NBGangsterSpawn, new Vector2(pos.position.x, pos.position.y), Quaternion.Euler(new Vector3(0, 0, 0)));
-        enemy = enemeyOBJ_spwn.GetComponentInChildren<SentientEnemy>();
+        GameObject spawnedObj = Instantiate(NBGangsterSpawn, new Vector2(pos.position.x, pos.position.y), Quaternion.Euler(new Vector3(0, 0, 0)));
+        enemy = spawnedObj.GetComponentInChildren<SentientEnemy>();
         enemy.START_ENEMY_FACING_LEFT = true;
         enemy.IS_EVIL = 3;
 
@@ -354,9 +354,9 @@ public class Sable_Avenue : MonoBehaviour
             enemy.MIND_STATE_HOSTILE = true;
             enemy.TEAM = "B";
             // Animator layers 1 to 3 are turned off before Alerted() runs on a hostile spawn.
-            enemeyOBJ_spwn.GetComponentInChildren<Animator>().SetLayerWeight(1, 0f);
-            enemeyOBJ_spwn.GetComponentInChildren<Animator>().SetLayerWeight(2, 0f);
-            enemeyOBJ_spwn.GetComponentInChildren<Animator>().SetLayerWeight(3, 0f);
+            spawnedObj.GetComponentInChildren<Animator>().SetLayerWeight(1, 0f);
+            spawnedObj.GetComponentInChildren<Animator>().SetLayerWeight(2, 0f);
+            spawnedObj.GetComponentInChildren<Animator>().SetLayerWeight(3, 0f);
             enemy.Alerted();
         }
         else
@@ -366,23 +366,23 @@ public class Sable_Avenue : MonoBehaviour
             enemy.MIND_STATE_HOSTILE = false;
         }
 
-        enemeyOBJ_spwn.GetComponentInChildren<Animator>().Play(enemyAnimState);
+        spawnedObj.GetComponentInChildren<Animator>().Play(enemyAnimState);
 
         // Instance numbers 0 and 1 both go to the first slot; any other number leaves the clone
         // unstored, so SpawnDelay will not clear it.
         if (instanceNumber == 0 || instanceNumber == 1)
         {
-            enemyObj_01 = enemeyOBJ_spwn;
+            enemyObj_01 = spawnedObj;
         }
 
         if (instanceNumber == 2)
         {
-            enemyObj_02 = enemeyOBJ_spwn;
+            enemyObj_02 = spawnedObj;
         }
 
         if (instanceNumber == 3)
         {
-            enemyObj_03 = enemeyOBJ_spwn;
+            enemyObj_03 = spawnedObj;
         }
 
     }

@@ -2072,8 +2072,8 @@ public class SentientEnemy : MonoBehaviour {
 		ENEMY_DEAD = true;
 	}
 	public void EnemyInvisible() {
-		MeshRenderer spriteRendererComponent = GetComponent<MeshRenderer>();
-		spriteRendererComponent.enabled = false;
+		MeshRenderer meshRenderer = GetComponent<MeshRenderer>();
+		meshRenderer.enabled = false;
 	}
 	/// <summary>
 	/// Clears all confirm flags so the failed choice is not retried every frame. It has no effect
@@ -2127,9 +2127,9 @@ public class SentientEnemy : MonoBehaviour {
 
 		ALERTED_ENEMY = ALERTED_ENEMY_RESPAWN;
 
-		MeshRenderer spriteRendererComponent = GetComponent<MeshRenderer>();
+		MeshRenderer meshRenderer = GetComponent<MeshRenderer>();
 		// Undoes EnemyInvisible from a laser death.
-		spriteRendererComponent.enabled = true;
+		meshRenderer.enabled = true;
 
         enemyTran.position = enemy_respawn_pos;
         enemyRB.velocity = new Vector2(0, 0);
