@@ -52,7 +52,7 @@ public class CamFollowPlayer : MonoBehaviour
         targetName = "player";
 
         // Setting up the reference.
-        player = GameObject.FindGameObjectWithTag("" + targetName + "").transform;
+        player = GameObject.FindGameObjectWithTag(targetName).transform;
 
         //setup cam anims:
         camAnim = this.GetComponent<Animator>();
