@@ -1,4 +1,4 @@
-// J6 (player attacks hurt enemies) and J10 (stealth takedowns and cover), through Player, BodyCollision,
+// Player attacks that hurt enemies, and stealth takedowns and cover, through Player, BodyCollision,
 // SentientEnemy, BloodEnemySplatter, StealthArea, StealthHurtArea, StealthKill*, and PlayerCover.
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// J9: damage, death and respawn (Player, GlobalVars, FadeToBlack, HurtPlayer, NeonHurtPlayer, SparkBall,
-// Pit, CheckPoint); J19: traps and hazards (Laser, KilledByLaser, FireWall, FireWall_collider_A,
+// Damage, death and respawn (Player, GlobalVars, FadeToBlack, HurtPlayer, NeonHurtPlayer, SparkBall,
+// Pit, CheckPoint); traps and hazards (Laser, KilledByLaser, FireWall, FireWall_collider_A,
 // BreakablePlatform).
 using System;
 using System.Linq;

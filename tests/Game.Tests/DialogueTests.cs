@@ -1,4 +1,4 @@
-// J13: the dialogue box and the cutscenes that drive it (DialogueBox, Cutscene_*, Ivestigate_cutscene,
+// The dialogue box and the cutscenes that drive it (DialogueBox, Cutscene_*, Ivestigate_cutscene,
 // Loot_audio_dialogue, Subtitles, TextField), on a stage with the box and the tutorial box.
 using System;
 using System.Linq;
@@ -88,7 +88,7 @@ public class Talk
         return b.Add<Dynamic_btns>().Set("check_box_OBJ", World.Obj("Check", parent: b));
     }
 
-    /// <summary>The emote that the emote wheel (J11) ends in, delivered to an NPC's emote trigger.</summary>
+    /// <summary>The emote that the emote wheel ends in, delivered to an NPC's emote trigger.</summary>
     public void Emote(GameObject npc, string state = "emote_respect")
     {
         s.anim.Play(state);

@@ -1,4 +1,4 @@
-// J28: effects spawned by game events: smoke, drips, blood, objects that follow the screen,
+// Effects spawned by game events: smoke, drips, blood, objects that follow the screen,
 // scrolling textures and slime, each spawned, animated, moved and then destroyed.
 using System.Linq;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// J11 (emotes: the wheel, the emote, and how enemies, the crowd and pop-ups take it) and J12 (the mind
-// bond: probe, seduce, nightmare, cage, and the soul the cage gives), through Player, EmoteScreen(Class),
+// Emotes (the wheel, the emote, and how enemies, the crowd and pop-ups take it) and the mind bond
+// (probe, seduce, nightmare, cage, and the soul the cage gives), through Player, EmoteScreen(Class),
 // Btn_*, AnalogueStick, BodyCollision, SentientEnemy, Emote_indicator, Populous, PopulousState, AnimState,
 // Popups, PopupShell, Stink, MindZone, MindBondScreen(Class), MindBondStick, MindBondBtn_*, MindBond_Cage_btn,
 // GridScreen(Class), Nightmare, SoulCageParticle, SoulSpew and MindParticles.

@@ -1,4 +1,4 @@
-// J7 (enemy patrol, sight and chase) and J8 (enemy attacks, projectiles, allies): SentientEnemy with its
+// Enemy patrol, sight and chase, and enemy attacks, projectiles and allies: SentientEnemy with its
 // trigger zones, SightOfField, SparkBall, SpreadShot, HurtPlayer and AttackCollisions.
 using System;
 using System.Collections.Generic;
@@ -260,7 +260,7 @@ public class EnemyTests
         Assert.Empty(Host.Errors);
     }
 
-    // ---- J7 rules ----
+    // ---- patrol, sight and chase rules ----
 
     Foe One(Action<Foe> more = null, float x = 3) { Foe f = null; Build(st => f = Foe.Make(st, "Foe", x, more)); return f; }
 
@@ -459,7 +459,7 @@ public class EnemyTests
         Assert.Empty(Host.Errors);
     }
 
-    // ---- J8 rules ----
+    // ---- attack, projectile and ally rules ----
 
     [Fact]
     public void AttacksWaitForAnOpenStateAndTheCoolOff()

@@ -1,4 +1,4 @@
-// J20 loot saved to disk, J21 journal and case list, J22 loot locker, J24 paused inventory grid: one
+// Loot saved to disk, the journal and case list, the loot locker and the paused inventory grid: one
 // scene (stage, HUD, journal with its inventory and case list, loot spot and locker, pause grid).
 using System.Collections.Generic;
 using System.IO;

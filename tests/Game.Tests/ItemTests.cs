@@ -1,4 +1,4 @@
-// J17: investigate spots, crystals, upgrades and health (Item_ivestigate, Item, ItemUpgrade,
+// Investigate spots, crystals, upgrades and health (Item_ivestigate, Item, ItemUpgrade,
 // ItemHitArea(Upgrade), GlassImpact, ItemHealthAbsorb, ItemUG*Absorb, ItemUpgrade*Absorb), on the
 // dialogue scene of DialogueTests.
 using System;

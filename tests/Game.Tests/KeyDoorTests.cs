@@ -1,4 +1,4 @@
-// J18: keys, conduits and doors (KeyObject, KeyObjectArea, Conduit, ConduitArea, LockedDoor,
+// Keys, conduits and doors (KeyObject, KeyObjectArea, Conduit, ConduitArea, LockedDoor,
 // DoorReopen, DoorGhostArea).
 using UnityEngine;
 using Xunit;

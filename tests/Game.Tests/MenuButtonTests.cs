@@ -1,4 +1,4 @@
-// J14: the vendor menu's skin and tutorial buttons (Dynamic_btn_Skin, Dynamic_btn_Tutorial), on the
+// The vendor menu's skin and tutorial buttons (Dynamic_btn_Skin, Dynamic_btn_Tutorial), on the
 // scene of Talk.Build.
 using UnityEngine;
 using Xunit;

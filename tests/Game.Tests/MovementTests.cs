@@ -1,4 +1,4 @@
-// J3 run, jump, fall and the ground; J4 ledges, vaults, crawl and swim; J5 the camera.
+// Run, jump, fall and the ground; ledges, vaults, crawl and swim; the camera.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J14 (NPC talk and vendor menus), J15 (save-point AI) and J16 (tutorial box), on the scene of Talk.Build.
+// NPC talk and vendor menus, the save-point AI and the tutorial box, on the scene of Talk.Build.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J29: the polygon tree of Water2D_ClipperLib (PolyTree, PolyTree2).
+// The polygon tree of Water2D_ClipperLib (PolyTree, PolyTree2).
 using System.Collections.Generic;
 using Water2D_ClipperLib;
 using Xunit;

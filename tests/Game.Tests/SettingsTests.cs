@@ -1,4 +1,4 @@
-// J25: settings and controls, opened from the pause menu (PauseScreen, MenuSettings, SettingsScreen,
+// Settings and controls, opened from the pause menu (PauseScreen, MenuSettings, SettingsScreen,
 // MenuResolution, MenuGraphics, MenuControls, BindManagerScreen).
 using UnityEngine;
 using UnityEngine.UI;

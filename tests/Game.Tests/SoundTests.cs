@@ -1,4 +1,4 @@
-// J26: music and sound: SoundMixer's flags on GlobalAudio's channels and the AudioMixer, and the
+// Music and sound: SoundMixer's flags on GlobalAudio's channels and the AudioMixer, and the
 // player's and enemies' sound banks.
 using System.Collections.Generic;
 using System.Linq;

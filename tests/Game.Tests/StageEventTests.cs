@@ -1,4 +1,4 @@
-// J27: stage events (Sable_Avenue, the boss room with BossChaseType/BarrierFront/EnemyTakeDown,
+// Stage events (Sable_Avenue, the boss room with BossChaseType/BarrierFront/EnemyTakeDown,
 // Sable_Cyber_Labs_A, Sable_Underground_labs_A, WinterStreet, NLC_Plaza) and the room triggers.
 using System;
 using System.Linq;

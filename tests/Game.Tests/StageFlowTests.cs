@@ -1,4 +1,4 @@
-// J2 (stage loading and room changes) and J23 (pause menu and exit to title), through ExitRoom,
+// Stage loading and room changes, and the pause menu and exit to title, through ExitRoom,
 // GameManager, LoadingScreenManager, the black screens, the room controllers and the pause menus.
 using System.Linq;
 using TMPro;

@@ -1,4 +1,4 @@
-// J1: the intro and title menu, through TitleScreenManager, TitleScreen, FadeImage, SoundMixer and GlobalAudio.
+// The intro and title menu, through TitleScreenManager, TitleScreen, FadeImage, SoundMixer and GlobalAudio.
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
