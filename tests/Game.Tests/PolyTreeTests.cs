@@ -1,4 +1,4 @@
-// The polygon tree of Water2D_ClipperLib (PolyTree, PolyTree2).
+// The polygon tree of Water2D_ClipperLib (PolyTree) and the sort of its intersect nodes (ClipperInternals).
 using System.Collections.Generic;
 using Water2D_ClipperLib;
 using Xunit;
