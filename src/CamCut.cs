@@ -106,7 +106,10 @@ public class CamCut : MonoBehaviour {
 		// restores ACTIVE and drops any pending revert.
 		if (GlobalVars.RESPAWN_ENEMIES)
 		{
-			cam.GetComponent<CamFollowPlayer>().CamReset();
+			if (cam != null)
+			{
+				cam.GetComponent<CamFollowPlayer>().CamReset();
+			}
 			CamFollowPlayer.ChangeTarget("player");
 			ACTIVE = ACTIVE_RESPAWN;
 			DO_COLLSION = false;
@@ -150,7 +153,7 @@ public class CamCut : MonoBehaviour {
 
 				// CAM_Y_VALUE goes to z, the camera's distance. CamReset uses -8, so -12 sits
 				// farther out and -6 closer in.
-				cam.transform.position = new Vector3(cam.transform.position.x, cam.transform.position.y, (float)CAM_Y_VALUE);
+				cam.transform.position = new Vector3(cam.transform.position.x, cam.transform.position.y, CAM_Y_VALUE);
 				timer = 10;
 
 

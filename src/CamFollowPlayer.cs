@@ -42,6 +42,7 @@ public class CamFollowPlayer : MonoBehaviour
     float speed_slow = 0.2f; //camera looking at items speed
 
     Coroutine zoomCharacterRoutine;
+    Coroutine zoomItemRoutine;
 
 
     void Awake()
@@ -51,7 +52,7 @@ public class CamFollowPlayer : MonoBehaviour
         targetName = "player";
 
         // Setting up the reference.
-        player = GameObject.FindGameObjectWithTag("" + targetName + "").transform;
+        player = GameObject.FindGameObjectWithTag(targetName).transform;
 
         //setup cam anims:
         camAnim = this.GetComponent<Animator>();
@@ -103,7 +104,7 @@ public class CamFollowPlayer : MonoBehaviour
     {
 
         // -8 is the default distance that zone values and shots are measured against.
-        this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, (float)-8f);
+        this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -8f);
         this.transform.rotation = Quaternion.Euler(0, 0, 0);
         // Sets the field of view on Camera.main, which need not be this camera.
         Camera.main.fieldOfView = 60f;
@@ -160,20 +161,20 @@ public class CamFollowPlayer : MonoBehaviour
         //CUT SCENE 01 - item zoom
         if (DO_CAM_ZOOM_ITEM == true)
         {
-            StartCoroutine(CamZoomItem());
+            zoomItemRoutine = StartCoroutine(CamZoomItem());
             DO_CAM_ZOOM_CHARACTER = false;
             DO_CAM_ZOOM_ITEM = false;
         }
 
         if (DO_CAM_CLOSE_SHOT == true)
         {
-            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, (float)-6f);
+            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -6f);
             DO_CAM_CLOSE_SHOT = false;
         }
 
         if (DO_CAM_FAR_SHOT == true)
         {
-            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, (float)-12f);
+            this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, -12f);
             DO_CAM_FAR_SHOT = false;
         }
 
@@ -191,6 +192,11 @@ public class CamFollowPlayer : MonoBehaviour
             {
                 StopCoroutine(zoomCharacterRoutine);
                 zoomCharacterRoutine = null;
+            }
+            if (zoomItemRoutine != null)
+            {
+                StopCoroutine(zoomItemRoutine);
+                zoomItemRoutine = null;
             }
             DO_CAM_ZOOM_ITEM = false;
             DO_CAM_ZOOM_CHARACTER = false;

@@ -259,7 +259,7 @@ public class Player : MonoBehaviour {
         cam = GameObject.FindGameObjectWithTag("MainCamera");
 
         // Keep track of player starting position to allow respawns
-        playerPosX = (Vector2)playTransForm.position;
+        playerPosX = playTransForm.position;
         playerPosX = new Vector2(playTransForm.position.x, playTransForm.position.y);
 
         // Set a few things
@@ -4044,7 +4044,7 @@ public class Player : MonoBehaviour {
         playerAnim.Play("warp", -1, 1f);
         PlayerInvisible();
 
-        GameObject barlo = Instantiate(explodePreFab, new Vector2(transform.position.x - 2, transform.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
+        Instantiate(explodePreFab, new Vector2(transform.position.x - 2, transform.position.y + 2), Quaternion.Euler(new Vector3(0, 0, 0)));
         playerAudio.DeathByLaserSound();
 
 

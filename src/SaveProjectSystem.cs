@@ -63,10 +63,14 @@ public static class SaveProjectSystem
                 // checked.
                 formatter.Binder = new InventoryDataBinder();
                 FileStream stream = new FileStream(path, FileMode.Open);
-
-                InventoryData data = formatter.Deserialize(stream) as InventoryData;
-                stream.Close();
-                return data;
+                try
+                {
+                    return formatter.Deserialize(stream) as InventoryData;
+                }
+                finally
+                {
+                    stream.Close();
+                }
             }
             else
             {

@@ -1,4 +1,4 @@
-// J6 (player attacks hurt enemies) and J10 (stealth takedowns and cover), through Player, BodyCollision,
+// Player attacks that hurt enemies, and stealth takedowns and cover, through Player, BodyCollision,
 // SentientEnemy, BloodEnemySplatter, StealthArea, StealthHurtArea, StealthKill*, and PlayerCover.
 using System.Linq;
 using UnityEngine;
@@ -49,6 +49,7 @@ public class AttackTests
             enemyObj.transform.position = new Vector3(5, 0, 0);
             enemyObj.Add<Rigidbody2D>().gravityScale = 0;
             enemyObj.Add<BoxCollider2D>();
+            enemyObj.Add<MeshRenderer>();
             enemyAnim = enemyObj.Anim(EnemyStates);
             var voice = World.Obj("EnemyAudio", parent: enemyObj);
             var audio = voice.Add<EnemyAudio>();

@@ -1,4 +1,4 @@
-// J7 (enemy patrol, sight and chase) and J8 (enemy attacks, projectiles, allies): SentientEnemy with its
+// Enemy patrol, sight and chase, and enemy attacks, projectiles and allies: SentientEnemy with its
 // trigger zones, SightOfField, SparkBall, SpreadShot, HurtPlayer and AttackCollisions.
 using System;
 using System.Collections.Generic;
@@ -260,7 +260,7 @@ public class EnemyTests
         Assert.Empty(Host.Errors);
     }
 
-    // ---- J7 rules ----
+    // ---- patrol, sight and chase rules ----
 
     Foe One(Action<Foe> more = null, float x = 3) { Foe f = null; Build(st => f = Foe.Make(st, "Foe", x, more)); return f; }
 
@@ -361,6 +361,10 @@ public class EnemyTests
         Assert.Equal(new Vector2(-4, 6), foe.body.velocity);   // forward and up in the middle of the clip
         Host.Seconds(0.35f);
         Assert.Equal(Vector2.zero, foe.body.velocity);         // and stops near its end
+        foe.anim.runtimeAnimatorController.Add("fall_hostile", "fall_hostile");   // the tag its fall movement keys on
+        foe.body.isKinematic = false;
+        Assert.True(Host.RunUntil(() => foe.anim.State() == "land_hostile", 2));   // then falls back to the ground
+        foe.body.isKinematic = true; foe.body.velocity = Vector2.zero;
 
         var hoist = Spot<EnemyHoistRight>("HoistRight");
         Hostile(foe, "stalk");
@@ -455,7 +459,7 @@ public class EnemyTests
         Assert.Empty(Host.Errors);
     }
 
-    // ---- J8 rules ----
+    // ---- attack, projectile and ally rules ----
 
     [Fact]
     public void AttacksWaitForAnOpenStateAndTheCoolOff()

@@ -1,4 +1,4 @@
-// J14 (NPC talk and vendor menus), J15 (save-point AI) and J16 (tutorial box), on the scene of Talk.Build.
+// NPC talk and vendor menus, the save-point AI and the tutorial box, on the scene of Talk.Build.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -115,7 +115,7 @@ public class TutorialTests
         var t = Talk.Build(t =>
         {
             zone = World.Obj("TutorialZone").Add<TriggerTutorial>();
-            zone.text_asset = Talk.Text("Press AttackOne to strike.", "Combine presses for combos.");
+            zone.text_asset = Talk.Text("Press AttackOne to strike.", "Combine presses for combos.", "Mind the guard.");
             zone.ACTIVE = true;
             zone.Set("DIALOGUE_STRINGS", "attacking_tutorial");
         });
@@ -127,7 +127,19 @@ public class TutorialTests
         Assert.Equal("Press AttackOne to strike.", t.tutLine.text);
         Talk.Press("Jump");
         Talk.Press("AttackOne");
+        Talk.Press("Jump");
+        Assert.Equal("Combine presses for combos.", t.tutLine.text);
+        zone.gameObject.Touch(t.playerArea, "OnTriggerExit2D");
+        zone.text_asset = Talk.Text("Strike.");
+        zone.gameObject.Touch(t.playerArea, "OnTriggerStay2D");
+        Host.Frame();
+        Assert.Equal("Strike.", t.tutLine.text);
+        Talk.Press("AttackOne");
         Assert.False(TutorialBox.DIALOGUE_DISPLAY);
+        var stay = Contact.Keep(zone.gameObject, t.playerArea);
+        Host.Seconds(2.5f);
+        Assert.False(TutorialBox.DIALOGUE_DISPLAY);   // staying on does not open it again
+        UnityEngine.Object.Destroy(stay.gameObject);
         Host.Seconds(3.1f);
         Assert.False(t.tutPanel.activeSelf);
         Assert.Empty(Host.Errors);
@@ -156,6 +168,31 @@ public class NpcRuleTests
         Assert.Equal(key, t.box.dialogue_context);
         Assert.True(Host.RunUntil(() => t.line.text == text, 1f));
         Assert.Equal(emote != "emote_respect", npc.MOOD_STATE_HOSTILE);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void AWaitingNpcMadeHostileShowsTheWaitTextAndHearsTheNextEmote()
+    {
+        NPC npc = null;
+        var t = Talk.Build(t =>
+        {
+            npc = Talk.Npc("Botbot");
+            npc.MOOD_STATE_NEUTRAL = npc.MOOD_STATE_WAIT = true;
+            npc.Set("text_asset_hostile_2", Talk.Text("Go away.")).Set("text_asset_forgive", Talk.Text("Fine."))
+                .Set("DIALOGUE_STRINGS_WAIT", "MrBotBot_wait").Set("DIALOGUE_STRINGS_FORGIVE", "MrBotBot_forgive");
+        });
+        Host.Frame();
+        t.Emote(npc.gameObject, "emote_disrespect_2");
+        GlobalVars.EMOTE_DISRESPECT = false;
+        Host.Seconds(0.3f);
+        Assert.Equal("MrBotBot_wait", t.box.dialogue_context);
+        t.Next();
+        Host.Seconds(1.1f);
+        t.Emote(npc.gameObject);
+        GlobalVars.EMOTE_RESPECT = false;
+        Host.Seconds(0.3f);
+        Assert.Equal("MrBotBot_forgive", t.box.dialogue_context);
         Assert.Empty(Host.Errors);
     }
 
