@@ -674,9 +674,9 @@ public class SentientEnemy : MonoBehaviour {
 							}
 
 						} else if (mind_intrude_timer > 0 || ENEMY_IN_MIND_BOND == true) {
-								CamFollowPlayer.ChangeTarget("player");
-								ENEMY_IN_MIND_BOND = false;
-								mind_intrude_timer = 0;
+							CamFollowPlayer.ChangeTarget("player");
+							ENEMY_IN_MIND_BOND = false;
+							mind_intrude_timer = 0;
 						}
 					}
 				}
