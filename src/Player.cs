@@ -3870,6 +3870,7 @@ public class Player : MonoBehaviour {
         // Skin Changer
         pSkeleton.Skeleton.SetSkin("Huru_hunter");
         SKIN_HUNTER = 0;
+        GlobalVars.GLOBAL_SKIN = SKIN_HUNTER;
 
         // Status Changer
         player_health = player_max_health;
@@ -4231,6 +4232,7 @@ public class Player : MonoBehaviour {
         // Clear apparel
         pSkeleton.skeleton.SetToSetupPose();
         SKIN_HUNTER = 0;
+        GlobalVars.GLOBAL_SKIN = SKIN_HUNTER;
         
     }
 

@@ -77,6 +77,7 @@ public class DeathTests
             checkPoint.ACTIVE = true;
         }, "fall");
         // Hit in the air, the player dies thrown by the hit (a standing player dies in "death").
+        s.player.SKIN_HUNTER = GlobalVars.GLOBAL_SKIN = 2;    // in Noir, kept for the next scene
         checkPoint.gameObject.Touch(s.playerObj);
         enemy.transform.position = new Vector3(30, 0, 0);
         hit.gameObject.Touch(playerArea);
@@ -93,6 +94,7 @@ public class DeathTests
         Respawn();
         Assert.Equal(new Vector2(10, 5), (Vector2)s.playerObj.transform.position);
         Assert.Equal(3, Player.player_health);
+        Assert.Equal((0, 0), (s.player.SKIN_HUNTER, GlobalVars.GLOBAL_SKIN));    // back in the standard skin
         Assert.Equal(new Vector3(20, 0, 0), enemy.transform.position);
         Host.Frame();
         Assert.Equal("black_screen_fade_out", screen.GetComponent<Animator>().State());

@@ -681,6 +681,7 @@ public class MindBondTests
         Host.Seconds(6.1f);
         Assert.Null(soul.transform.Find("SoulMist"));
 
+        GlobalVars.GLOBAL_SKIN = 1;    // the form kept for the next scene, as Player.DynastySkin keeps it
         Input.Tap("Reject");
         Host.Frame();
         Assert.True(e.s.anim.GetBool("do_reject"));
@@ -688,7 +689,7 @@ public class MindBondTests
         Host.Frame();
         Assert.True(e.s.anim.GetCurrentAnimatorStateInfo(0).IsName("reject"));
         e.s.player.Call("RejectSoulComplete");
-        Assert.Equal(("Huru_hunter", 3, 0), (e.s.player.pSkeleton.skeleton.Skin, Player.player_health, e.s.player.SKIN_HUNTER));
+        Assert.Equal(("Huru_hunter", 3, 0, 0), (e.s.player.pSkeleton.skeleton.Skin, Player.player_health, e.s.player.SKIN_HUNTER, GlobalVars.GLOBAL_SKIN));
         Assert.Same(e.s.player.HuruController, e.s.anim.runtimeAnimatorController);
         var spew = Host.AllObjects.Single(o => o.name == "RejectedSoul(Clone)");
         Assert.Equal(-3f, spew.transform.position.x);
