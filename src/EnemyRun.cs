@@ -38,8 +38,7 @@ public class EnemyRun : MonoBehaviour
             // enemy-versus-enemy.
             if(enemy.MIND_STATE_FRIENDLY && enemy.FRIENDLY_ATTACK || enemy.MIND_STATE_ENEMY_VS_ENEMY){
                 if(otherEnemy.MIND_STATE_NEUTRAL || otherEnemy.MIND_STATE_HOSTILE || otherEnemy.MIND_STATE_FRIENDLY){
-                    // Both branches do the same thing, so dead or knocked-out targets are chased
-                    // as well.
+                    // Dead or knocked-out targets are not chased.
                     if(!otherEnemy.ENEMY_DEAD && !otherEnemy.ENEMY_KO){
                         distance = Vector2.Distance(enemy.transform.position, otherEnemy.transform.position);
                         // MaxDistance is in world units; at 100 almost any overlapping fighter
@@ -47,9 +46,6 @@ public class EnemyRun : MonoBehaviour
                         if(distance < MaxDistance){
                             TellEnemyRunToEnemy();
                         }
-                    }else{
-                        distance = Vector2.Distance(enemy.transform.position, otherEnemy.transform.position);
-                        if(distance < MaxDistance){TellEnemyRunToEnemy();}
                     }
                 }
             }

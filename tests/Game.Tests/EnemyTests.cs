@@ -577,6 +577,11 @@ public class EnemyTests
         Assert.True(ally.ai.FRIENDLY_ATTACK);
         Assert.True(Host.RunUntil(() => ally.anim.State() == "idle_hostile", 2));
         GameObject Z(string n) => ally.obj.transform.Find(n).gameObject;
+        foe.ai.ENEMY_KO = true;                                          // a knocked-out foe is not chased
+        Z("RunArea").Touch(foe.obj, "OnTriggerStay2D");
+        Host.Frames(2);
+        Assert.Equal("idle_hostile", ally.anim.State());
+        foe.ai.ENEMY_KO = false;
         Z("Close").Touch(foe.obj, "OnTriggerStay2D");
         Assert.Equal("attack_one", Next(ally.anim));
 
