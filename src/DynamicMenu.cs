@@ -128,7 +128,7 @@ public class DynamicMenu : MonoBehaviour
             {
                 if (btn_down_active == true)
                 {
-                    if(select_speed == 0)
+                    if(select_speed == 0 && DO_BTN_DELAY == false)
                     {
                         CURRENT_SEGMENT++;
                         globalAudio.MenuSelect();
@@ -144,7 +144,7 @@ public class DynamicMenu : MonoBehaviour
             {
                 if (btn_up_active == true)
                 {
-                    if (select_speed == 0)
+                    if (select_speed == 0 && DO_BTN_DELAY == false)
                     {
                         //BUTTON UP ARROW PRESSED (OR w) == move up
                         CURRENT_SEGMENT--;

@@ -168,7 +168,7 @@ public class Loot_Locker : MonoBehaviour
             }
             // Stops at the last index, so the cursor never runs past the end of the list; with an
             // empty list this is never true.
-            if (CURRENT_SEGMENT < (menu_list.Count -1) && btn_down_active && select_speed == 0)
+            if (CURRENT_SEGMENT < (menu_list.Count -1) && btn_down_active && select_speed == 0 && !DO_BTN_DELAY)
             {
                 CURRENT_SEGMENT++;
                 globalAudio.MenuSelect();
@@ -177,7 +177,7 @@ public class Loot_Locker : MonoBehaviour
             }
 
             // Stops at index 0; up and down in the same frame can both apply, and then cancel out.
-            if (CURRENT_SEGMENT > 0 && btn_up_active && select_speed == 0)
+            if (CURRENT_SEGMENT > 0 && btn_up_active && select_speed == 0 && !DO_BTN_DELAY)
             {
                 CURRENT_SEGMENT--;
                 globalAudio.MenuSelect();

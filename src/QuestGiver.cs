@@ -239,7 +239,7 @@ public class QuestGiver : MonoBehaviour
                 {
 
 
-                    if (btn_down_active == true && select_speed == 0)
+                    if (btn_down_active == true && select_speed == 0 && DO_BTN_DELAY == false)
                     {
                         {
                             CURRENT_SEGMENT = CURRENT_SEGMENT + 1;
@@ -262,7 +262,7 @@ public class QuestGiver : MonoBehaviour
                 {
 
 
-                    if (btn_up_active == true && select_speed == 0)
+                    if (btn_up_active == true && select_speed == 0 && DO_BTN_DELAY == false)
                     {
                         CURRENT_SEGMENT = CURRENT_SEGMENT - 1;
                         globalAudio.MenuSelect();

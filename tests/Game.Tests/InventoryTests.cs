@@ -29,7 +29,7 @@ public class InventoryScene
 
     static readonly string[] buttonStates = { "dynamic_btn_static", "dynamic_btn_highlighted:over", "dynamic_btn_static_confirm:confirm:0.2:dynamic_btn_highlighted" };
 
-    static Dynamic_btns Button(string name, GameObject parent)
+    internal static Dynamic_btns Button(string name, GameObject parent)
     {
         var go = World.Obj(name, parent: parent);
         go.Anim(buttonStates);
@@ -195,6 +195,14 @@ public class InventoryScene
         Frames(wait);
     }
 
+    /// <summary>Holds an axis for three frames coming six times as fast as the physics steps, then lets the menu's delay run out.</summary>
+    public void Hold(string axis, float v)
+    {
+        Time.fixedDeltaTime = 0.1f;
+        Input.SetAxis(axis, v); Frames(3); Input.SetAxis(axis, 0);
+        Time.fixedDeltaTime = 0.02f; Frames(14);
+    }
+
     public void Press(string button, int frames = 3) { Input.Tap(button); Frames(frames); }
 
     /// <summary>Reject while standing at a spot.</summary>
@@ -279,7 +287,7 @@ public class JournalTests
         Assert.True(x.journalLayer.activeSelf);
         Assert.False(x.inventoryLayer.activeSelf);
 
-        x.Step("Vertical", -1);
+        x.Hold("Vertical", -1);
         x.Press("AttackOne"); // second entry: the case list, its first case under the cursor
         Assert.True(x.caseLayer.activeSelf);
         Assert.Equal(("Case 01", "case 01 advanced"), (x.boxTitle.text, x.boxDescription.text));
@@ -303,6 +311,7 @@ public class JournalTests
     public void CaseTextFollowsCaseProgressAndAnOpenCaseShowsItsWindow()
     {
         var x = InventoryScene.Build();
+        x.quests.menu_list.Add(InventoryScene.Button("Case03", x.quests.caseSlotsOBJ).gameObject);
         GameManager.OBJECTIVE_MEET_THE_BOSS = true;
         x.Frames(5);
         x.Press("JournalKey");
@@ -317,7 +326,7 @@ public class JournalTests
         x.Press("AttackOne");
         Assert.Equal("NO DATA", x.caseName01.text);
         Assert.False(x.questWindow.activeSelf);
-        x.Step("Vertical", -1);
+        x.Hold("Vertical", -1);    // a held direction steps once at any frame rate
         GameManager.CASE_PROGRESS_02 = 2;
         x.Frames(2);
         Assert.Equal(("Case 02", "case 02 opened"), (x.boxTitle.text, x.boxDescription.text));
@@ -375,7 +384,8 @@ public class LockerTests
         Assert.False(GlobalVars.PLAYER_CONTROLLER);
         Assert.Equal(3f, x.s.playerObj.transform.position.x);
 
-        x.Step("DpadY", -1);
+        x.Hold("DpadY", -1);
+        Assert.Equal(1, x.locker.CURRENT_SEGMENT);
         x.Step("Vertical", -1);
         x.Step("Vertical", 1);
         Assert.Equal(1, x.locker.CURRENT_SEGMENT);
