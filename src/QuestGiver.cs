@@ -271,11 +271,12 @@ public class QuestGiver : MonoBehaviour
                 }
 
                 // The first confirm while the menu is inactive hides scrollMenu and turns the menu
-                // on; the same press is then also seen as a confirm by the loop below.
+                // on; that press is used up, so the loop below doesn't take it as a confirm.
                 if (btn_confirm_active == true && ACTIVE_MENU == false)
                 {
                     scrollMenu.SetActive(false);
                     ACTIVE_MENU = true;
+                    btn_confirm_active = false;
                 }
 
                 //MOVE THE LIST OF ENEMIES LEFT AND RIGHT

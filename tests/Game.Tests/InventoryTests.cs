@@ -321,6 +321,8 @@ public class JournalTests
         GameManager.CASE_PROGRESS_01 = 1;
         x.Frames(2);
         Assert.Equal("case 01 advanced", x.boxDescription.text);
+        x.Press("AttackOne");    // the first press only wakes the list: case 01 doesn't open
+        Assert.False(x.questWindow.activeSelf);
 
         GameManager.OBJECTIVE_MEET_THE_BOSS = false; // case 01 closed: no data, and confirming it opens nothing
         x.Press("AttackOne");
