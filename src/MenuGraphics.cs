@@ -32,10 +32,8 @@ public class MenuGraphics : MonoBehaviour
     //build graphics large menu
     void OnGUI()
     {
-        // i is a field and never reset, so the quality buttons draw only on the first OnGUI pass
-        // after Start.
         names = QualitySettings.names;
-        for (; i < names.Length; i++)
+        for (i = 0; i < names.Length; i++)
         {
             if (GUILayout.Button(names[i]))
             {
