@@ -1299,7 +1299,7 @@ public class Player : MonoBehaviour {
         // Fall Death - Far Fall - Could be -4 y from floor position
         if (playerAnim.GetCurrentAnimatorStateInfo(0).IsTag("falling")) {
             // playerFallFar goes up by 1 for each unpaused physics step spent in a falling state.
-            // It is not cleared on landing, only by the climb, vault, swim, cinematic, takedown,
+            // Ground clears it on landing, and so do the climb, vault, swim, cinematic, takedown,
             // death-air, crawl-climb, hang-drop and respawn paths.
             if (!GlobalVars.PAUSE_HARD) {
 
